@@ -1,0 +1,37 @@
+using PeldaLor.ViewModels;
+using System.Windows.Controls;
+
+namespace PeldaLor.Views
+{
+    /// <summary>
+    /// Interaction logic for TabStacking.xaml
+    /// </summary>
+    public partial class TabStacking : UserControl
+    {
+        public GlobalStackingVM globalStackingVM;
+        public GlobalStacking globalStacking;
+
+        public TabStacking()
+        {
+
+            GlobalStackingVM globalStackingVM = new GlobalStackingVM();
+            DataContext = this.globalStackingVM;
+
+            // InitializeComponent must run before StackingContentControl is touched, since the
+            // named control from the XAML is only assigned during this call.
+            InitializeComponent();
+
+            globalStacking = new GlobalStacking(globalStackingVM);
+            StackingContentControl.Content = globalStacking;
+        }
+
+        /// <summary>
+        /// Each call builds a fresh GlobalStacking view for the given model and replaces whatever
+        /// the content area held before.
+        /// </summary>
+        public void RefreshContext(GlobalStackingVM globalStackingVM)
+        {
+            this.StackingContentControl.Content = new GlobalStacking(globalStackingVM);
+        }
+    }
+}
