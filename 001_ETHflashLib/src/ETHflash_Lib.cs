@@ -10,7 +10,6 @@ using PcapDotNet.Packets.Ethernet;
 using System.Collections;
 using System.Text.RegularExpressions;
 using PcapDotNet.Core.Extensions;
-using PcapDotNet.Packets.IpV4;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 

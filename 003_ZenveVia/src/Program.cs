@@ -110,7 +110,7 @@ namespace ZenveVia
             {
                 // The third argument is a fixed MAC handed to the library next to the technician's
                 // local adapter MAC; its meaning is decided inside ETHflash_Lib.
-                exitCode = ethFlash.flash(opts.file, opts.mac, "00:E0:4C:00:00:00");
+                exitCode = (int)ethFlash.flash(opts.file, opts.mac, "00:E0:4C:00:00:00");
             }
             catch (Exception e)
             {

@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using PeldaLor.ViewModels;
 
 namespace PeldaLor.Models

@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Windows;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.ErrorCode;
 
 namespace PeldaLor.ViewModels
 {

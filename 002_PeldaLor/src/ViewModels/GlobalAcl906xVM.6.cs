@@ -4,8 +4,8 @@ using PeldaLor.Models;
 using PeldaLor.Utilities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PeldaLor.Utilities.ErrorCode;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.DataType;
 
 namespace PeldaLor.ViewModels
 {

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using System;
 using System.Linq;
 using System.Reflection;

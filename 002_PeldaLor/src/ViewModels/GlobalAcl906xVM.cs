@@ -8,7 +8,7 @@ using System.Windows;
 using System.Runtime.InteropServices;
 using PeldaLor.Models;
 using System.Collections.ObjectModel;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 

@@ -1,6 +1,6 @@
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,13 +1,13 @@
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using System.Windows.Threading;
 using System.Windows.Interop;
 using System.Windows;
 using System.Windows.Controls;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 
 namespace PeldaLor.ViewModels
 {

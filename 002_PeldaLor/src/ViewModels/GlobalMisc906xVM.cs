@@ -9,8 +9,8 @@ using System.Windows.Controls;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.ErrorCode;
 
 namespace PeldaLor.ViewModels
 {

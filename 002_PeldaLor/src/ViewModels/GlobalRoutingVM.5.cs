@@ -1,5 +1,5 @@
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using PeldaLor.Utilities;
 using Newtonsoft;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using PeldaLor.Models;
 using System.Windows;
 

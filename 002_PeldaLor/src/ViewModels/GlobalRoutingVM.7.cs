@@ -2,7 +2,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 using PeldaLor.Views;
 using System;
 using System.Collections.ObjectModel;

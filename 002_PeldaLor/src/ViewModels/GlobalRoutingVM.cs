@@ -7,7 +7,7 @@ using PcapDotNet.Packets.IpV4;
 using PcapDotNet.Packets.IpV6;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using PeldaLor.Utilities.ExternData;
 using System;
 using System.Collections.Generic;

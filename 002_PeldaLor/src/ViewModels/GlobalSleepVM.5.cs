@@ -5,7 +5,7 @@ using PeldaLor.Models;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 using PeldaLor.Utilities.Packet;
 
 namespace PeldaLor.ViewModels

@@ -1,6 +1,6 @@
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 using System;
 using System.Linq;
 using System.Windows;

@@ -1,7 +1,7 @@
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.ErrorCode;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 using System;
 using System.Windows.Input;
 using System.Runtime.InteropServices;

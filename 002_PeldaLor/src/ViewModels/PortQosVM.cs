@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using static PeldaLor.Utilities.ConfigHandler;
 using static PeldaLor.Utilities.ErrorCode;
 using static PeldaLor.Utilities.ToolConfig;

@@ -4,7 +4,7 @@ using System.Windows.Input;
 
 using PeldaLor.Models;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 using static PeldaLor.Utilities.ToolConfig;
 
 namespace PeldaLor.ViewModels

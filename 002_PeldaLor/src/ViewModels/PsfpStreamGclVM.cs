@@ -11,7 +11,7 @@ using System.Windows.Input;
 using NJson = Newtonsoft.Json;
 using PeldaLor.Utilities;
 using PeldaLor.Models;
-using PeldaLor.Utilities.ErrorCode;
+using static PeldaLor.Utilities.ErrorCode;
 using System.IO;
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
 using PeldaLor.Models;
-using PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.DataType;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
