@@ -241,7 +241,7 @@ namespace PeldaLor.ViewModels
                             // Negated before comparing, following the SDK sign rule described at
                             // the imports.
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.FilterMatch = temp.ToString();
@@ -262,7 +262,7 @@ namespace PeldaLor.ViewModels
                             // Type 1 is Gate_Pass.
                             sdkRetCode = privevio_psfp_FrameCounters_get((uint)i, 1, out temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.GatePass = temp.ToString();
@@ -283,7 +283,7 @@ namespace PeldaLor.ViewModels
                             // Type 2 is Gate_Drop.
                             sdkRetCode = privevio_psfp_FrameCounters_get((uint)i, 2, out temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.GateDrop = temp.ToString();
@@ -304,7 +304,7 @@ namespace PeldaLor.ViewModels
                             // Type 3 is MaxSDU_pass.
                             sdkRetCode = privevio_psfp_FrameCounters_get((uint)i, 3, out temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.MaxSDUpass = temp.ToString();
@@ -325,7 +325,7 @@ namespace PeldaLor.ViewModels
                             // Type 4 is MaxSDU_drop.
                             sdkRetCode = privevio_psfp_FrameCounters_get((uint)i, 4, out temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.MaxSDUdrop = temp.ToString();
@@ -346,7 +346,7 @@ namespace PeldaLor.ViewModels
                             // Type 5 is FlowMeter_drop.
                             sdkRetCode = privevio_psfp_FrameCounters_get((uint)i, 5, out temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.FlowMeterDrop = temp.ToString();
@@ -446,7 +446,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_ConfigChangeError_get((uint)i, out temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 entry.ConfigChangeError = temp.ToString();
@@ -740,7 +740,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Set Entry " + i + ":\n");
                             sdkRetCode = privevio_psfp_FlowMeterEntry_valid_set((uint)i, _valid);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -766,7 +766,7 @@ namespace PeldaLor.ViewModels
                     {
                         sdkRetCode = privevio_psfp_FlowMeterEntry_set((uint)i, _CIR, _CBS, _EIR, _EBS, _CF, _CM, _DYF, _DEI, _IPV_Enabled, _IPV);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -791,7 +791,7 @@ namespace PeldaLor.ViewModels
                         // the enable flag is written.
                         sdkRetCode = privevio_psfp_MarkAllFramesRed_set((uint)i, _MarkAllFramesRed, 1);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -817,7 +817,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Set Entry " + i + ":\n");
                             sdkRetCode = privevio_psfp_FlowMeterEntry_valid_set((uint)i, _valid);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -918,7 +918,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_FlowMeterEntry_get((uint)i, out _CIR, out _CBS, out _EIR, out _EBS, out _CF, out _CM, out _drop_on_yellow, out _DEI_selection, out _is_enable_IPV_for_yellow, out _IPV_for_yellow);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -943,7 +943,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_MarkAllFramesRed_get((uint)i, out _ren_enable, out _status);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -965,7 +965,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_FlowMeterEntry_valid_get((uint)i, out _valid);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -1274,7 +1274,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_StreamFilterEntry_valid_set((uint)i, _valid_temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -1299,7 +1299,7 @@ namespace PeldaLor.ViewModels
                     {
                         sdkRetCode = privevio_psfp_StreamFilterEntry_set((uint)i, _stream_handle_spec_temp, _priority_spec_temp, _stream_gate_instance_id_temp, _stream_max_SDU_temp, _flow_meter_instance_id_temp);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1323,7 +1323,7 @@ namespace PeldaLor.ViewModels
                         // flag is written.
                         sdkRetCode = privevio_psfp_StreamBlockedDueToOversizeFrame_set((uint)i, _is_enable_temp, 1);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1349,7 +1349,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_StreamFilterEntry_valid_set((uint)i, _valid_temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -1445,7 +1445,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_StreamFilterEntry_get((uint)i, out _stream_handle_spec_temp, out _priority_spec_temp, out _stream_gate_instance_id_temp, out _stream_max_SDU_temp, out _flow_meter_instance_id_temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -1466,7 +1466,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_StreamBlockedDueToOversizeFrame_get((uint)i, out _is_enable_temp, out _status_temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -1487,7 +1487,7 @@ namespace PeldaLor.ViewModels
                         {
                             sdkRetCode = privevio_psfp_StreamFilterEntry_valid_get((uint)i, out _valid_temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                             }
@@ -1668,7 +1668,7 @@ namespace PeldaLor.ViewModels
                         this.ExecLogsWriter("Admin Gate State:\n");
                         sdkRetCode = privevio_psfp_AdminGateState_set((uint)i, _AdminGateState);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1693,7 +1693,7 @@ namespace PeldaLor.ViewModels
                         this.ExecLogsWriter("Admin IPV:\n");
                         sdkRetCode = privevio_psfp_AdminIPV_set((uint)i, _AdminIPV);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1717,7 +1717,7 @@ namespace PeldaLor.ViewModels
                         this.ExecLogsWriter("Gate Control List Enable:\n");
                         sdkRetCode = privevio_psfp_GateEnabled_set((uint)i, _gateControlListEnable);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1742,7 +1742,7 @@ namespace PeldaLor.ViewModels
                         this.ExecLogsWriter("Gate Close due to Invalid RX:\n");
                         sdkRetCode = privevio_psfp_GateClosedDueToInvalidRx_set((uint)i, _GateClose_RX, _clear_status);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1766,7 +1766,7 @@ namespace PeldaLor.ViewModels
                         // fields are set. A 0 is also written here, after the fields.
                         sdkRetCode = privevio_psfp_StreamGateEntry_valid_set((uint)i, _valid);
                         sdkRetCode *= -1;
-                        if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                        if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                         {
                             this.ExecLogsWriter("OK");
                         }
@@ -1868,7 +1868,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("GetValid:\n");
                             sdkRetCode = privevio_psfp_StreamGateEntry_valid_get((uint)i, out _valid);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 // Only a raw 1 counts as valid.
@@ -1894,7 +1894,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Admin Gate State:\n");
                             sdkRetCode = privevio_psfp_AdminGateState_get((uint)i, out _adminGateState);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 // Raw 1 shows as "Open" and any other value as "Closed". This is
@@ -1921,7 +1921,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Admin Gate State:\n");
                             sdkRetCode = privevio_psfp_OperGateStates_get((uint)i, out _operGateState);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 // The operational state goes into the read-only column, separate
@@ -1948,7 +1948,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Admin IPV:\n");
                             sdkRetCode = privevio_psfp_AdminIPV_get((uint)i, out _adminIPV);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 // -1 shows as "Bypass" and other values as their number.
@@ -1974,7 +1974,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Operation IPV:\n");
                             sdkRetCode = privevio_psfp_OperIPV_get((uint)i, out _operIPV);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 // The operational IPV fills the read-only column beside the admin
@@ -2002,7 +2002,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Gate Control List Enable:\n");
                             sdkRetCode = privevio_psfp_GateEnabled_get((uint)i, out _gateControlListEnable_temp);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 _gateControlListEnable = (_gateControlListEnable_temp == 1) ? "Enabled" : "Disabled";
@@ -2031,7 +2031,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Gate Close due to Invalid RX:\n");
                             sdkRetCode = privevio_psfp_GateClosedDueToInvalidRx_get((uint)i, out _gcrxe, out _gcrxs);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 // Only a raw 1 shows as "Enabled" or "True". Any other value shows
@@ -2058,7 +2058,7 @@ namespace PeldaLor.ViewModels
                             this.ExecLogsWriter("Get Gate Close due to Exceed Octet:\n");
                             sdkRetCode = privevio_psfp_GateClosedDueToOctetsExceeded_get((uint)i, out _gcocs, out _gcocss);
                             sdkRetCode *= -1;
-                            if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                            if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                             {
                                 this.ExecLogsWriter("OK");
                                 _GateClose_OCState = (_gcocs == 1) ? "Enabled" : "Disabled";
@@ -2316,7 +2316,7 @@ namespace PeldaLor.ViewModels
                 // and flow meter tables and the counters.
                 sdkRetCode = privevio_psfp_Init();
                 sdkRetCode *= -1;
-                if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                 {
                     this.ExecLogsWriter("OK");
                 }
@@ -2329,7 +2329,7 @@ namespace PeldaLor.ViewModels
                 UInt32 _mode = 1;   // Enable
                 sdkRetCode = privevio_psfp_PSFPMode_set(_mode);
                 sdkRetCode *= -1;
-                if (sdkRetCode == (int)(SDGlobal.RT_SDK_ERROR.RT_ERR_OK))
+                if (sdkRetCode == (int)(ErrorCode.SdkError.RT_ERR_OK))
                 {
                     this.ExecLogsWriter("OK");
                 }

@@ -1042,16 +1042,16 @@ namespace PeldaLor.ViewModels
                 switch (ToolConfig.SelectedSwitchUnit)
                 {
                         
-                    case switch_unit.Switch_Unit0:
+                    case 0:
                         ToolConfig.Ptpenable = true;
                         break;
-                    case switch_unit.Switch_Unit1:
+                    case 1:
                         ToolConfig.Ptpenable_S1 = true;
                         break;
-                    case switch_unit.Switch_Unit2:
+                    case 2:
                         ToolConfig.Ptpenable_S2 = true;
                         break;
-                    case switch_unit.Switch_Unit3:
+                    case 3:
                         ToolConfig.Ptpenable_S3 = true;
                         break;
                 }
@@ -1061,16 +1061,16 @@ namespace PeldaLor.ViewModels
             {
                 switch (ToolConfig.SelectedSwitchUnit)
                 {
-                    case switch_unit.Switch_Unit0:
+                    case 0:
                         ToolConfig.Ptpenable = false;
                         break;
-                    case switch_unit.Switch_Unit1:
+                    case 1:
                         ToolConfig.Ptpenable_S1 = false;
                         break;
-                    case switch_unit.Switch_Unit2:
+                    case 2:
                         ToolConfig.Ptpenable_S2 = false;
                         break;
-                    case switch_unit.Switch_Unit3:
+                    case 3:
                         ToolConfig.Ptpenable_S3 = false;
                         break;
                 }              
@@ -1079,16 +1079,16 @@ namespace PeldaLor.ViewModels
             bool gptpEnabled = false;
             switch (ToolConfig.SelectedSwitchUnit)
             {
-                case switch_unit.Switch_Unit0:
+                case 0:
                     gptpEnabled = ToolConfig.gPtpenable;
                     break;
-                case switch_unit.Switch_Unit1:
+                case 1:
                     gptpEnabled = ToolConfig.gPtpenable_S1;
                     break;
-                case switch_unit.Switch_Unit2:
+                case 2:
                     gptpEnabled = ToolConfig.gPtpenable_S2;
                     break;
-                case switch_unit.Switch_Unit3:
+                case 3:
                     gptpEnabled = ToolConfig.gPtpenable_S3;
                     break;
             }

@@ -1,0 +1,5 @@
+namespace PeldaLor.ViewModels
+{
+    public class EntryFrerStreamVM : ViewModelBase { }
+    public class EntryFrerCountersVM : ViewModelBase { }
+}

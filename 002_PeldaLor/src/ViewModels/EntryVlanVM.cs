@@ -1,0 +1,4 @@
+namespace PeldaLor.ViewModels
+{
+    public class EntryVlanVM : ViewModelBase { }
+}
