@@ -9,10 +9,10 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
-using static DataType;
 
 namespace PeldaLor.Utilities
 {
+    using static DataType;
     
     public static class ToolConfig
     {

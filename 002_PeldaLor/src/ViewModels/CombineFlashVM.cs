@@ -20,27 +20,27 @@ namespace PeldaLor.ViewModels
         [DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int privevio_spiflash_cal(byte ch, byte spd, out DataType.privevio_spic_pattern_s spic_pattern);
 
-        private PeldaLor.Utilities.RelayCommandParam _inputChannel = null;
+        private RelayCommandParam _inputChannel = null;
         public ICommand InputChannel
         {
             get
             {
                 if (_inputChannel == null)
                 {
-                    _inputChannel = new PeldaLor.Utilities.RelayCommandParam(
+                    _inputChannel = new RelayCommandParam(
                       param => inputChannel(param));
                 }
                 return _inputChannel;
             }
         }
-        private PeldaLor.Utilities.RelayCommandParam _inputSpeed = null;
+        private RelayCommandParam _inputSpeed = null;
         public ICommand InputSpeed
         {
             get
             {
                 if (_inputSpeed == null)
                 {
-                    _inputSpeed = new PeldaLor.Utilities.RelayCommandParam(
+                    _inputSpeed = new RelayCommandParam(
                       param => inputSpeed(param));
                 }
                 return _inputSpeed;
@@ -48,11 +48,11 @@ namespace PeldaLor.ViewModels
         }
         public ICommand Calibrate_6620
         {
-            get { return new PeldaLor.Utilities.RelayCommand(this.calibrate_6620, this.CanExecute); }
+            get { return new RelayCommand(this.calibrate_6620, this.CanExecute); }
         }
         public ICommand Combine
         {
-            get { return new PeldaLor.Utilities.RelayCommand(this.combine, this.CanExecute); }
+            get { return new RelayCommand(this.combine, this.CanExecute); }
         }
 
         private UInt32 selectChannel = 0;

@@ -14,8 +14,8 @@ namespace PeldaLor.ViewModels
     using Models;
     using Newtonsoft.Json.Linq;
     using PeldaLor.Utilities;
-    using PeldaLor.Utilities.ErrorCode;
-    using PeldaLor.Utilities.DataType;
+    using static PeldaLor.Utilities.ErrorCode;
+    using static PeldaLor.Utilities.DataType;
     using System.Timers;
 
     using ToolTabPages;
