@@ -289,7 +289,9 @@ namespace PeldaLor.ViewModels
         public ToolError SaveConfig()
         {
             ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalOtp") ?? new JObject();
+            JObject obj = configHandler.GetGlobalConfig("GlobalOtp");
+            if (obj == null)
+                return ToolError.TOOL_ERR_CONFIG_SAVE;
             obj["P10MacID"] = P10MacID;
             obj["P10SMID"] = P10SMID;
             obj["P10SerNum"] = P10SerNum;
