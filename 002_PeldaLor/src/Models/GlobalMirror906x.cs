@@ -43,9 +43,10 @@ namespace PeldaLor.Models
         public string MirroringTopologySet_1 { get; set; }
         public bool IsMirrorTopologyEnable_1 { get; set; }
         /// <summary>
-        /// Carries WPF Visibility directly so the view can bind it without a converter.
+        /// Whether the topology settings are shown; kept as bool so the model loads without WPF
+        /// (the console converter).
         /// </summary>
-        public System.Windows.Visibility IsMirrorTopologyVisible_1 { get; set; }
+        public bool IsMirrorTopologyVisible_1 { get; set; }
         public bool EgressPortsEnable_1 { get; set; }
         public bool MirrorTopologyEnable_1 { get; set; }
         public string MirroringTopologyTxt_1 { get; set; }
@@ -72,7 +73,7 @@ namespace PeldaLor.Models
 
         public string MirroringTopologySet_2 { get; set; }
         public bool IsMirrorTopologyEnable_2 { get; set; }
-        public System.Windows.Visibility IsMirrorTopologyVisible_2 { get; set; }
+        public bool IsMirrorTopologyVisible_2 { get; set; }
         public bool EgressPortsEnable_2 { get; set; }
         public bool MirrorTopologyEnable_2 { get; set; }
         public string MirroringTopologyTxt_2 { get; set; }
