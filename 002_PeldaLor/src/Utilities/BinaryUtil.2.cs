@@ -6,7 +6,6 @@ using System.Windows;
 using PeldaLor;
 using Microsoft.Win32;
 
-using PeldaLor.MacSetMVVM.ViewModel;
 
 
 namespace PeldaLor.Utilities

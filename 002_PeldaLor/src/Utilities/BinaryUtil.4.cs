@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using static PeldaLor.Utilities.ALLDefs;
-using static PeldaLor.Utilities.GlobalUtil;
 
 namespace PeldaLor.Utilities {
     /// <summary>

@@ -1,14 +1,11 @@
-using PeldaLor.windows;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Windows;
 
-using PeldaLor.privevio_switch;
 using PcapDotNet.Packets;
 using static PeldaLor.Utilities.BinaryUtil;
-using static PeldaLor.Utilities.Form2;
 
 namespace PeldaLor.Utilities
 {

@@ -8,14 +8,9 @@ namespace PeldaLor.Utilities
     using PeldaLor.ViewModels;
     using PeldaLor.Views;
     using System.Net.NetworkInformation;
-    using MahApps.Metro.Controls.Dialogs;
     using MahApps.Metro.Controls;
-    using PeldaLor.Properties;
     using Newtonsoft.Json;
-    using PcapDotNet.Packets.IpV4;
-    using Crc32_C;
     using MessageBox = System.Windows.MessageBox;
-    using PeldaLor.OCP;
 
     /// <summary>
     /// Config section bits for 906x, each mask being 1 shifted by the same-named

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.IO;
 using System.Net.Sockets;
-using MahApps.Metro.Controls.Dialogs;
 using PcapDotNet.Core;
 using PcapDotNet.Packets.Ethernet;
 using Microsoft.Win32;

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using MahApps.Metro.Controls.Dialogs;
 using PeldaLor.Utilities;
-using PeldaLor.Libraries;
 using PeldaLor.Views;
 using System.Windows;
 using System.Runtime.InteropServices;
@@ -138,27 +136,14 @@ namespace PeldaLor.ViewModels
 		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
 		public static extern Int32 privevio_acl_aggregator_get(UInt16 aclRuleIndex, out UInt32 p_agg_op);
 
-		private RelayCommandParam _addToolUdfOrCheck;
-		private RelayCommandParam _deleteToolUdfOrCheck;
-
-		private RelayCommandParam _clearToolUdfOrCheck;
-		private RelayCommandParam _input_AggreTg;
-
-		private RelayCommandParam _input_AggrePie;
-		private RelayCommandParam _input_Oper;
-
-		private RelayCommandParam _addRegUdfOrCheck;
-		private RelayCommandParam _deleteRegUdfOrCheck;
-		private RelayCommandParam _dumpUdfOrCheck;
-
 		private int fieldMax = 12;
 
-		public GlobalAcl906x globalAcl906x { get; set; }
+		public Models.GlobalAcl906x globalAcl906x { get; set; }
 
 		public GlobalAcl906xVM()
 		{
 			StringWriter writer = new StringWriter();
-			globalAcl906x = new GlobalAcl906x();
+			globalAcl906x = new Models.GlobalAcl906x();
 			globalAcl906x.EntryAclList = new ObservableCollection<EntryAcl906xVM>();
 			globalAcl906x.EntryAclUdfList = new ObservableCollection<EntryAclUdfVM>();
 			globalAcl906x.EntryAclRangeList = new ObservableCollection<EntryAclRangeVM>();

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PeldaLor.Utilities;
 using System.Windows;
-using PeldaLor.Dialogs;
-using PeldaLor.DynamicLinkLibraryTool;
 using PeldaLor.Views;
 using Microsoft.Win32;
 using PeldaLor.Models;
@@ -12,12 +10,9 @@ using DT = PeldaLor.Utilities.DataType;
 using TC = PeldaLor.Utilities.ToolConfig;
 using MahApps.Metro.Controls;
 using System.Timers;
-using MahApps.Metro.Controls.Dialogs;
 using System.Windows.Controls;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using PeldaLor.Models.InitConfigModel;
-using PeldaLor.PrivevioFileReader;
 
 
 namespace PeldaLor.ViewModels

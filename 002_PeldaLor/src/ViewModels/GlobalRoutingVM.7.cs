@@ -10,22 +10,8 @@ using System.Linq;
 
 namespace PeldaLor.ViewModels
 {
-    public class GlobalRoutingVM : ViewModelBase
+    public partial class GlobalRoutingVM : ViewModelBase
     {
-        public GlobalRouting globalRouting { get; set; }
-        public string SelectedACLExtension { get; set; }
-        public bool downgrade_L2 { get; set; }
-        public ObservableCollection<EntryRoutingHostVM> RoutingHostList { get; set; }
-        public ObservableCollection<EntryRoutingInterfaceVM> RoutingInterfaceList { get; set; }
-        public ObservableCollection<EntryRoutingStaticVM> RoutingStaticList { get; set; }
-        public ObservableCollection<EntryRoutingMultiVM> RoutingMultiList { get; set; }
-        public ObservableCollection<EntryRoutingHostVM> RoutingMultiList_image { get; set; }
-        public ObservableCollection<EntrySpecialUnicastVM> RoutingUniList { get; set; }
-        public ObservableCollection<EntryRoutingHostVM> RoutingUniList_image { get; set; }
-        public ObservableCollection<EntryRoutingNetVM> RoutingNetworkList { get; set; }
-        public bool RoutingFirewall { get; set; }
-        public bool RoutingEnable { get; set; }
-        public bool IsVlanSource { get; set; }
         /// <summary>
         /// Writes every routing list of the selected switch unit into the "GlobalRouting" section
         /// and returns the result code. If that section cannot be loaded, nothing is written and

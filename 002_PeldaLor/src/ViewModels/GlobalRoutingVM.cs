@@ -1,14 +1,10 @@
 using Microsoft.Win32;
 using PcapDotNet.Core;
 using PcapDotNet.Packets;
-using PcapDotNet.Packets.Arp;
 using PcapDotNet.Packets.Ethernet;
-using PcapDotNet.Packets.IpV4;
-using PcapDotNet.Packets.IpV6;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
-using PeldaLor.Utilities.ExternData;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.ErrorCode;
-using PeldaLor.Utilities.Packet;
 
 namespace PeldaLor.ViewModels
 {

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using PeldaLor.Utilities;
 using System.Windows;
-using MahApps.Metro.Controls.Dialogs;
 
 namespace PeldaLor.ViewModels
 {

@@ -18,7 +18,6 @@ namespace PeldaLor.ViewModels
     using static PeldaLor.Utilities.DataType;
     using System.Timers;
 
-    using ToolTabPages;
 
     public partial class GlobalStackingVM : ViewModelBase
     {

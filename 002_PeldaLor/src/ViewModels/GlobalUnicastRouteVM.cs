@@ -1,6 +1,4 @@
-using PeldaLor.Base;
 using PeldaLor.Models;
-using PeldaLor.Properties;
 using PeldaLor.Utilities;
 
 using System.IO.Ports;

@@ -27,7 +27,7 @@ namespace PeldaLor.ViewModels
         #endregion
 
         //Model
-        public PortQbv portQbv { get; set; }
+        public Models.PortQbv portQbv { get; set; }
 
         #region Constructor
 
@@ -50,7 +50,7 @@ namespace PeldaLor.ViewModels
             qbvQueueSDUList.Add(new QbvQueueSDU(1500));
           
             //Display model
-            portQbv = new PortQbv
+            portQbv = new Models.PortQbv
             {
                 PortNum = portNum,
                 SelectedAdminGS = AdminGSEnum.All_Open,

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using System.Windows;
 using System.Windows.Input;
 using NJson = Newtonsoft.Json;

@@ -1,11 +1,7 @@
 using MahApps.Metro.Controls;
 using PeldaLor;
-using PeldaLor.Utils;
 using System.Windows;
 using System.Windows.Controls;
-using static PeldaLor.Configs;
-using static PeldaLor.DataBase;
-using static PeldaLor.LocalExtension;
 
 namespace PeldaLor.Views
 {

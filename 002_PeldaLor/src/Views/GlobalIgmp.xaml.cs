@@ -7,9 +7,6 @@ using Microsoft.Win32;
 
 using PeldaLor.ViewModels;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.Hardware;
-using PeldaLor.Utilities.TestEnvironment;
-using PeldaLor.Utilities.Con;
 
 namespace PeldaLor.Views
 {

@@ -6,10 +6,6 @@ using Microsoft.Win32;
 
 using PeldaLor.ViewModels;
 using PeldaLor.Utilities;
-using PeldaLor.Utilities.Communicate;
-using PeldaLor.Utilities.Con;
-using PeldaLor.Utilities.PktFilter;
-using PeldaLor.Utilities.TestEnvironment;
 
 namespace PeldaLor.Views
 {

@@ -1,6 +1,5 @@
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
-using PeldaLor.Data;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
@@ -8,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using static PeldaLor.Models.GlobalData;
-using static PeldaLor.Utilities.Misc;
 using static PeldaLor.Utilities.ToolConfig;
 using static PeldaLor.Utilities.ToolConfig.Chip;
 

@@ -1,24 +1,17 @@
 using MahApps.Metro.Controls;
-using PeldaLor.Utilities.BinHandler_Tests;
 using PeldaLor.ViewModels;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using PeldaLor.Models.Mirror_9069A;
 using System.Windows.Forms;
-using static PeldaLor.Utilities.BinFileHandler;
 using PeldaLor.Utilities;
 using System.Xml.Serialization;
 using static PeldaLor.Utilities.ToolConfig;
-using static PeldaLor.Views.PingTestFunction;
-using static PeldaLor.Views.PortDataSummary;
 using System.Windows.Threading;
 using Newtonsoft.Json.Linq;
 using System.Windows.Media.Media3D;
-using PeldaLor.Utilities.BinHandler_906x;
-using PeldaLor.Models.Mirror_906x;
 
 namespace PeldaLor.Views
 {

@@ -1,5 +1,4 @@
 using MahApps.Metro.Controls;
-using PeldaLor.Utilities.BinHandler_Tests;
 using PeldaLor.ViewModels;
 using System.Timers;
 using System.Windows;
@@ -9,20 +8,14 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
-using PeldaLor.Models.Mirror_9069A;
 using System.Windows.Forms;
-using static PeldaLor.Utilities.BinFileHandler;
 using PeldaLor.Utilities;
 using System.IO;
 using System.Xml.Serialization;
 using static PeldaLor.Utilities.ToolConfig;
-using static PeldaLor.Views.PingTestFunction;
-using static PeldaLor.Views.PortDataSummary;
 using System.Windows.Threading;
 using Newtonsoft.Json.Linq;
 using System.Windows.Media.Media3D;
-using PeldaLor.Utilities.BinHandler_906x;
-using PeldaLor.Models.Mirror_906x;
 using System.Windows.Interop;
 
 namespace PeldaLor.Views

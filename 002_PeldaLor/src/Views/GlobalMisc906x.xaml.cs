@@ -1,6 +1,4 @@
 using PeldaLor.ViewModels;
-using TalnoLor.Helper;
-using TalnoLor.Utilities;
 using PeldaLor.Utilities;
 using System.Net.NetworkInformation;
 using System.Windows;

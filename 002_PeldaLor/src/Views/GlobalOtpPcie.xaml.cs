@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using MahApps.Metro.Controls.Dialogs;
 using PeldaLor.ViewModels;
 using PeldaLor.Utilities;
 

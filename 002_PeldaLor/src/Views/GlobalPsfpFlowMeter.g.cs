@@ -13,7 +13,6 @@ using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
 using PeldaLor.Views;
 using PeldaLor.Views.Dialogs;
-using PeldaLor.Views.LiveDataPlotter;
 using System;
 using System.Diagnostics;
 using System.Windows;

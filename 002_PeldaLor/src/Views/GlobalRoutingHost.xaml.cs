@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using PeldaLor.Common;
 using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
 using PeldaLor.Views.Dialogs;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using PrivevioApi;
 using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using PeldaLor.ViewModels;
 using static PeldaLor.Utilities.ToolConfig;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json;
-using PcapDotNet.Base;
 using System.Windows.Threading;
 using PcapDotNet.Packets;
 using PcapDotNet.Packets.Ethernet;

@@ -11,7 +11,6 @@ using System.Diagnostics;
 using PeldaLor.Views.Dialogs;
 using System.Runtime.InteropServices;
 using PeldaLor.ViewModels;
-using MahApps.Metro.Controls.Dialogs;
 using System.IO;
 using PcapDotNet.Packets.Ethernet;
 

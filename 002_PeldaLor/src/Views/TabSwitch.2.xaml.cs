@@ -8,7 +8,6 @@ using PeldaLor.Utilities;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
 
-using PeldaLor.AppLog;
 using Newtonsoft.Json;
 using PeldaLor.ViewModels;
 using PeldaLor.Views.Dialogs;

@@ -1,5 +1,4 @@
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
@@ -13,7 +12,6 @@ using System.Windows.Threading;
 using System.Windows.Media.Animation;
 
 
-using PcapDotNet.Base;
 
 namespace PeldaLor.Views
 {

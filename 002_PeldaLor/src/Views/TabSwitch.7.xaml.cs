@@ -10,13 +10,7 @@ namespace PeldaLor.Views
     using System.Windows.Threading;
     using Utilities;
     using Newtonsoft.Json;
-    using static Utilities.PRIVEVIO_MDIO;
     using static Utilities.ToolConfig;
-    using static Utilities.UsrCfgIo;
-    using static Utilities.ChipConfig;
-    using static Utilities.LogConfig;
-    using static Utilities.PortCfgAccess;
-    using LinkStateDatas;
 
     /// <summary>
     /// TabSwitch.xaml 的交互逻辑

@@ -6,23 +6,17 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using PcapDotNet.Core;
 using PcapDotNet.Core.Extensions;
 using PcapDotNet.Packets;
-using PcapDotNet.Packets.IpV4;
-using PcapDotNet.Packets.Transport;
 using PcapDotNet.Packets.Ethernet;
 using System.Data.SqlTypes;
 using PeldaLor.ViewModels;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
-using static PeldaLor.Utilities.Log;
 using static PeldaLor.Utilities.RegDefaultInfo;
 using static PeldaLor.Utilities.RegDefaultInfo6620;
-using static PeldaLor.Utilities.GlobalDefaultInfo6620;
-using static PeldaLor.Utilities.ConfigParam906x;
 
 namespace PeldaLor.Views
 {

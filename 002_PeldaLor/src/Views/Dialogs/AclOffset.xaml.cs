@@ -1,4 +1,3 @@
-using PrivevioTool.Utilities;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,3 @@
-using PeldaLor.Models.Privevio903XE;
 using PeldaLor.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

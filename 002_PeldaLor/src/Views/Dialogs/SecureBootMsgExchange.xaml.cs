@@ -1,4 +1,3 @@
-using PrivevioTool.Views.Components;
 using System.Windows;
 using System.Windows.Controls;
 
