@@ -213,7 +213,7 @@ namespace PeldaLor.ViewModels
                 {
                     privevio_906x_filter_field_type_e filter = privevio_906x_filter_field_type_e.FILTER_FIELD_FMT;
                     EntryAcl906xVM entryAclVM = new EntryAcl906xVM();
-                    entryAclVM.comboIndex = "Temp " + amt;
+                    entryAclVM.ComboIndex = "Temp " + amt;
                     // This acl is a separate local that shadows nothing; it is scoped to this loop
                     // body.
                     string[] acl = new string[12];

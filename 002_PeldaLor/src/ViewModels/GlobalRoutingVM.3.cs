@@ -322,7 +322,7 @@ namespace PeldaLor.ViewModels
                                     ef, 0, tl, nextHopState));
                             else
                                 RoutingHostList.Add(new EntryRoutingHostVM("", "Static", entry.IpType, "", entry.Ip + "/" + entry.Mask, 0, 0, 0, 0, 0, "",
-                                    ef, 0, tl, entry.nextHopIp));
+                                    ef, 0, tl, entry.NextHopIp));
                         }
                     }
                 }
@@ -613,7 +613,7 @@ namespace PeldaLor.ViewModels
                             // The IPv6 branch passes the expanded source and destination, and the
                             // IPv4 branch passes SIP and DIP as typed. The next-hop argument is
                             // always empty for network routes.
-                            if (entry.IPtype == IpTypeEnum.IPv6)
+                            if (entry.IPType == IpTypeEnum.IPv6)
                                 RoutingHostList.Add(new EntryRoutingHostVM("", "NetRoute", entry.IPType, SrcipState, DestipState, entry.SPort, entry.DPort
                                , entry.SPortCare, entry.DPortCare, entry.L2Index, "", ef, entry.EgressIdx, tl, ""));
                             else

@@ -92,7 +92,7 @@ namespace PeldaLor.ViewModels
                             new JProperty("IpType",entryInterface.IpType.ToString()),
                             new JProperty("Mask",entryInterface.Mask),
                             new JProperty("Port",entryInterface.Port),
-                            new JProperty("InterfaceID",entryInterface.InterfaceID),
+                            new JProperty("InterfaceID",entryInterface.ID),
                             new JProperty("Mac",entryInterface.Mac)
 
                         });
