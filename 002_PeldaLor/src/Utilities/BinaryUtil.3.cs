@@ -20,9 +20,9 @@ namespace PeldaLor.Utilities
             LinkedList<struct_VlanTable_info_form> gVlanTableHdr, 
             LinkedList<struct_RoutingTable_info_form_906x> gRoutingTableHdr, 
             LinkedList<struct_RoutingIntf_info_form_906x> gRoutingIntfHdr, 
-            LinkedList<struct_RoutingMc_info_form_906x> gRoutingMcHdr, 
+            LinkedList<DataType.rt_hwmc_tbl_s> gRoutingMcHdr, 
             LinkedList<struct_RoutingNet_info_form_906x> gRoutingNetHdr, 
-            LinkedList<norvolio905x_routing_static_host_tbl_s> gRoutingUniHdr, 
+            LinkedList<DataType.rt_static_host_tbl_s> gRoutingUniHdr, 
             struct_aclRule_info_form_906x[] gACLRuleArray, 
             struct_aclTemplate_info_form_906x[] gACLTemplateArray, 
             List<struct_final_reg> modifiedMacRegList, byte[] phyFlashHeader, ref string errMsg)
@@ -93,7 +93,7 @@ namespace PeldaLor.Utilities
                             else
                             {
                                 i = 0x00000000;
-                                i = (0x00000001 << (setRegNodeNow.Value.bitMsb + 1));
+                                i = (uint)(0x00000001 << (setRegNodeNow.Value.bitMsb + 1));
                                 i = (i - 1);
                             }
                             i = (((i >> setRegNodeNow.Value.bitLsb) << setRegNodeNow.Value.bitLsb));
@@ -150,7 +150,7 @@ namespace PeldaLor.Utilities
                                     else
                                     {
                                         i = 0x00000000;
-                                        i = (0x00000001 << (setRegNodeNow.Value.bitMsb + 1));
+                                        i = (uint)(0x00000001 << (setRegNodeNow.Value.bitMsb + 1));
                                         i = (i - 1);
                                     }
                                     i = (((i >> setRegNodeNow.Value.bitLsb) << setRegNodeNow.Value.bitLsb));
@@ -201,7 +201,7 @@ namespace PeldaLor.Utilities
                                 else
                                 {
                                     i = 0x00000000;
-                                    i = (0x00000001 << (setRegNodeNow.Value.bitMsb + 1));
+                                    i = (uint)(0x00000001 << (setRegNodeNow.Value.bitMsb + 1));
                                     i = (i - 1);
                                 }
                                 i = (((i >> setRegNodeNow.Value.bitLsb) << setRegNodeNow.Value.bitLsb));
@@ -232,7 +232,7 @@ namespace PeldaLor.Utilities
                         else
                         {
                             i = 0x00000000;
-                            i = (0x00000001 << (firstSetRegNode.Value.bitMsb + 1));
+                            i = (uint)(0x00000001 << (firstSetRegNode.Value.bitMsb + 1));
                             i = (i - 1);
                         }
 
@@ -275,7 +275,7 @@ namespace PeldaLor.Utilities
                                     else
                                     {
                                         i = 0x00000000;
-                                        i = (0x00000001 << (firstSetRegNode.Value.bitMsb + 1));
+                                        i = (uint)(0x00000001 << (firstSetRegNode.Value.bitMsb + 1));
                                         i = (i - 1);
                                     }
                                     i = (((i >> firstSetRegNode.Value.bitLsb) << firstSetRegNode.Value.bitLsb));
@@ -309,7 +309,7 @@ namespace PeldaLor.Utilities
                                 else
                                 {
                                     i = 0x00000000;
-                                    i = (0x00000001 << (firstSetRegNode.Value.bitMsb + 1));
+                                    i = (uint)(0x00000001 << (firstSetRegNode.Value.bitMsb + 1));
                                     i = (i - 1);
                                 }
                                 i = (((i >> firstSetRegNode.Value.bitLsb) << firstSetRegNode.Value.bitLsb));
@@ -1303,7 +1303,10 @@ namespace PeldaLor.Utilities
 
                 // Like the network table, this replaces the caller's serial number with the placed
                 // L2 slot.
-                gRoutingUniNodeNow.Value.l2_idx = final_l2_index[gRoutingUniNodeNow.Value.l2_idx];
+                // The entry is a struct, so it is changed through a copy and stored back.
+                DataType.rt_static_host_tbl_s uniEntry = gRoutingUniNodeNow.Value;
+                uniEntry.l2_idx = final_l2_index[uniEntry.l2_idx];
+                gRoutingUniNodeNow.Value = uniEntry;
 
                 for (j = 0; j < 16; j++)
                 {

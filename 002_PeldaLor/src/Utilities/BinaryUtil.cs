@@ -41,14 +41,14 @@ namespace PeldaLor.Utilities
         public LinkedList<struct_RoutingTable_info_form_906x> gRoutingTableHdr = new LinkedList<struct_RoutingTable_info_form_906x>();
         public LinkedListNode<struct_RoutingTable_info_form_906x> gRoutingTableNodeNow = null;
 
-        public LinkedList<struct_RoutingMc_info_form_906x> gRoutingMcHdr = new LinkedList<struct_RoutingMc_info_form_906x>();
-        public LinkedListNode<struct_RoutingMc_info_form_906x> gRoutingMcNodeNow = null;
+        public LinkedList<DataType.rt_hwmc_tbl_s> gRoutingMcHdr = new LinkedList<DataType.rt_hwmc_tbl_s>();
+        public LinkedListNode<DataType.rt_hwmc_tbl_s> gRoutingMcNodeNow = null;
 
         public LinkedList<struct_RoutingNet_info_form_906x> gRoutingNetHdr = new LinkedList<struct_RoutingNet_info_form_906x>();
         public LinkedListNode<struct_RoutingNet_info_form_906x> gRoutingNetNodeNow = null;
 
-        public LinkedList<norvolio905x_routing_static_host_tbl_s> gRoutingUniHdr = new LinkedList<norvolio905x_routing_static_host_tbl_s>();
-        public LinkedListNode<norvolio905x_routing_static_host_tbl_s> gRoutingUniNodeNow = null;
+        public LinkedList<DataType.rt_static_host_tbl_s> gRoutingUniHdr = new LinkedList<DataType.rt_static_host_tbl_s>();
+        public LinkedListNode<DataType.rt_static_host_tbl_s> gRoutingUniNodeNow = null;
 
         public LinkedList<struct_RoutingIntf_info_form_906x> gRoutingIntfHdr = new LinkedList<struct_RoutingIntf_info_form_906x>();
         public LinkedListNode<struct_RoutingIntf_info_form_906x> gRoutingIntfNodeNow = null;

@@ -578,9 +578,9 @@ namespace PeldaLor.ViewModels
         /// Multicast export copies the stored ConfigInfo, HostTblIdx and RhTblGrp, so these must
         /// already have been set by an earlier index pass.
         /// </summary>
-        public void AddRoutingMcBinEntry(EntryRoutingHostVM entryRoutingHostVM, LinkedList<struct_RoutingMc_info_form_906x> gRoutingMcHdr)
+        public void AddRoutingMcBinEntry(EntryRoutingHostVM entryRoutingHostVM, LinkedList<rt_hwmc_tbl_s> gRoutingMcHdr)
         {
-            struct_RoutingMc_info_form_906x localentryRoutingMc = new struct_RoutingMc_info_form_906x();
+            rt_hwmc_tbl_s localentryRoutingMc = new rt_hwmc_tbl_s();
 
             string ip_version = "IPv4";
             byte ip_config_info = 0;
@@ -590,6 +590,7 @@ namespace PeldaLor.ViewModels
             if (Dest_split.Length == 8)
                 ip_version = "IPv6";
             localentryRoutingMc.mc_dip_addr = new byte[16];
+            localentryRoutingMc.mc_sip_addr = new byte[16];
             if (ip_version == "IPv4")
             {
                 localentryRoutingMc.ip_ver = 4;
@@ -600,7 +601,6 @@ namespace PeldaLor.ViewModels
                 localentryRoutingMc.mc_dip_addr[1] = Convert.ToByte(Destsplit[1], 10);
                 localentryRoutingMc.mc_dip_addr[2] = Convert.ToByte(Destsplit[2], 10);
                 localentryRoutingMc.mc_dip_addr[3] = Convert.ToByte(Destsplit[3], 10);
-                // mc_sip_addr is not allocated in this method, unlike mc_dip_addr.
                 localentryRoutingMc.mc_sip_addr[0] = Convert.ToByte(Sourcesplit[0], 10);
                 localentryRoutingMc.mc_sip_addr[1] = Convert.ToByte(Sourcesplit[1], 10);
                 localentryRoutingMc.mc_sip_addr[2] = Convert.ToByte(Sourcesplit[2], 10);
@@ -652,9 +652,9 @@ namespace PeldaLor.ViewModels
         /// Unicast export writes the stored 16-bit config word and host table index unchanged.
         /// Convert.ToUInt16 throws if ConfigInfo is outside 0 to 65535.
         /// </summary>
-        public void AddRoutingUniBinEntry(EntryRoutingHostVM entryRoutingHostVM, LinkedList<norvolio905x_routing_static_host_tbl_s> gRoutingUniHdr)
+        public void AddRoutingUniBinEntry(EntryRoutingHostVM entryRoutingHostVM, LinkedList<rt_static_host_tbl_s> gRoutingUniHdr)
         {
-            norvolio905x_routing_static_host_tbl_s entryUcSwitch = new norvolio905x_routing_static_host_tbl_s();
+            rt_static_host_tbl_s entryUcSwitch = new rt_static_host_tbl_s();
 
             string ip_version = "IPv4";
             ushort ip_config_info = 0;
