@@ -41,7 +41,7 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 // Only the exact text "Enable" yields true; any other value,
                                 // including null or a different letter case, stores false. The
@@ -57,28 +57,28 @@ namespace PeldaLor.ViewModels
                                 break;
                             }
 
-                        // Each switch unit keeps its own set of fields: no suffix for NORVOLIO9048, _S1
-                        // for NORVOLIO9046, _S2 for NORVOLIO9045 and _S3 for NORVOLIO9044. The mapping has to
+                        // Each switch unit keeps its own set of fields: no suffix for unit 0, _S1
+                        // for unit 1, _S2 for unit 2 and _S3 for unit 3. The mapping has to
                         // stay the same in every port case, or a setting saved for one unit would
                         // be read back under another.
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
 
-                                // As for NORVOLIO9048, the port number is the index, so
+                                // As for unit 0, the port number is the index, so
                                 // RemoteWakeEnable_S1 needs room for index 10.
                                 ToolConfig.RemoteWakeEnable_S1[0] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_0_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[0] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_0_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[0] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_0_S3 = RemoteWakePorts.ToArray();
@@ -99,14 +99,14 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[1] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
 
                                 ToolConfig.RemoteWakeEnable_S1[1] = SelectedRemoteWake == "Enable" ? true : false;
@@ -114,14 +114,14 @@ namespace PeldaLor.ViewModels
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[1] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_1_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[1] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_1_S3 = RemoteWakePorts.ToArray();
@@ -140,28 +140,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[2] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[2] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_2_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[2] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_2_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[2] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_2_S3 = RemoteWakePorts.ToArray();
@@ -180,28 +180,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[3] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_3 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[3] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_3_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[3] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_3_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[3] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_3_S3 = RemoteWakePorts.ToArray();
@@ -219,28 +219,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[4] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_4 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[4] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_4_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[4] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_4_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[4] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_4_S3 = RemoteWakePorts.ToArray();
@@ -259,28 +259,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[5] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_5 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[5] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_5_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[5] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_5_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[5] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_5_S3 = RemoteWakePorts.ToArray();
@@ -299,28 +299,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[6] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_6 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[6] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_6_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[6] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_6_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[6] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_6_S3 = RemoteWakePorts.ToArray();
@@ -339,28 +339,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[7] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_7 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[7] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_7_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[7] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_7_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[7] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_7_S3 = RemoteWakePorts.ToArray();
@@ -382,7 +382,7 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 // Port 9 writes index 9, so this array must be at least 10 long;
                                 // port 10 below needs 11.
@@ -391,21 +391,21 @@ namespace PeldaLor.ViewModels
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[9] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_9_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[9] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_9_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[9] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_9_S3 = RemoteWakePorts.ToArray();
@@ -425,28 +425,28 @@ namespace PeldaLor.ViewModels
                     switch (ToolConfig.SelectedSwitchUnit)
                     {
 
-                        case (UInt32)SwitchUnit.NORVOLIO9048:
+                        case 0:
                             {
                                 ToolConfig.RemoteWakeEnable[10] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_10 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9046:
+                        case 1:
                             {
                                 ToolConfig.RemoteWakeEnable_S1[10] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_10_S1 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9045:
+                        case 2:
                             {
                                 ToolConfig.RemoteWakeEnable_S2[10] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_10_S2 = RemoteWakePorts.ToArray();
                                 break;
                             }
 
-                        case (UInt32)SwitchUnit.NORVOLIO9044:
+                        case 3:
                             {
                                 ToolConfig.RemoteWakeEnable_S3[10] = SelectedRemoteWake == "Enable" ? true : false;
                                 ToolConfig.RemoteWakePorts_10_S3 = RemoteWakePorts.ToArray();

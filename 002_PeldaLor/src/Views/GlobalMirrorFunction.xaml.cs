@@ -28,9 +28,9 @@ namespace PeldaLor.Views
             this.globalMirror906xVM = globalMirror906xVM;
             this.DataContext = globalMirror906xVM;
             InitializeComponent();
-            // For 9075AV2, 9075AV3 and 9072N nothing is hidden, and all ports 0 to 14 stay shown.
+            // For 9075AV2, 9075AV3 and 9075AVA nothing is hidden, and all ports 0 to 14 stay shown.
             // Ports 4 to 9 and 11 are never hidden for any chip.
-            if (Savedchip != NORVOLIO9075AV2 && Savedchip != NORVOLIO9075AV3 && Savedchip != NORVOLIO9072N)
+            if (Savedchip != NORVOLIO9075AV2 && Savedchip != NORVOLIO9075AV3 && Savedchip != NORVOLIO9075AVA)
             {
                 // For 9054AVA only port 10 is hidden. Every other chip loses ports 12 to 14.
                 if (Savedchip != NORVOLIO9054AVA)

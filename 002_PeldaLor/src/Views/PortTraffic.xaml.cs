@@ -42,7 +42,7 @@ namespace PeldaLor.Views
             // other unit the controls keep their XAML visibility.
             switch (ToolConfig.SelectedSwitchUnit)
             {
-                case ToolConfig.SwitchUnit.CUS1:
+                case 0:
                     if (ToolConfig.IsGateEnabled[(uint)inputPortNum])
                     {
                         ShowGateSettings();
@@ -52,7 +52,7 @@ namespace PeldaLor.Views
                         HideGateSettings();
                     }
                     break;
-                case ToolConfig.SwitchUnit.S1:
+                case 1:
                     if (ToolConfig.IsGateEnabled_S1[(uint)inputPortNum])
                     {
                         ShowGateSettings();
@@ -62,7 +62,7 @@ namespace PeldaLor.Views
                         HideGateSettings();
                     }
                     break;
-                case ToolConfig.SwitchUnit.S2:
+                case 2:
                     if (ToolConfig.IsGateEnabled_S2[(uint)inputPortNum])
                     {
                         ShowGateSettings();
@@ -72,7 +72,7 @@ namespace PeldaLor.Views
                         HideGateSettings();
                     }
                     break;
-                case ToolConfig.SwitchUnit.S3:
+                case 3:
                     if (ToolConfig.IsGateEnabled_S3[(uint)inputPortNum])
                     {
                         ShowGateSettings();
