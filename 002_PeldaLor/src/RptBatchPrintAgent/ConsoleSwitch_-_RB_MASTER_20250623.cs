@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;   //for read .bin file
 using System.Runtime.InteropServices;
-using System.Windows.Automation;
 using Newtonsoft.Json.Linq; //json.net
 using Newtonsoft.Json;
 using System.Linq;
