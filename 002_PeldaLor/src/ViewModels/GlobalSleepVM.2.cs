@@ -19,7 +19,7 @@ namespace PeldaLor.ViewModels
         public void inputSleepWakeConfig(object paramChip)
         {
             SelectedSleepWakeConfig = Convert.ToString(paramChip);
-            if (BinaryMode)
+            if (!NotBinaryMode)
             {
                 // The option name must match one of these literal labels exactly. Any other text
                 // keeps the previously shown port list.
@@ -160,7 +160,7 @@ namespace PeldaLor.ViewModels
         public void inputRemoteWakePorts(object paramChip)
         {
             SelectedRemotWakePorts = Convert.ToString(paramChip);
-            if (BinaryMode)
+            if (!NotBinaryMode)
             {
                 // The select-all box is reset before the stored list is loaded, so a tick left
                 // over from another port does not appear to describe the newly loaded list.
