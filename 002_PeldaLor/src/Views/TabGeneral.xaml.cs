@@ -88,7 +88,7 @@ namespace PeldaLor.Views
         /// </summary>
         public TabGeneral()
         {
-            DataContext = tabGeneralVM;
+            DataContext = tabGeneralVM = new TabGeneralVM(selectedEtherIfView, sourceMacView, destMacView, false, false);
             // Named elements such as NicBtn and the MAC boxes exist only after this call, so every
             // control access below must follow it.
             InitializeComponent();
