@@ -78,16 +78,16 @@ namespace PeldaLor.ViewModels
                 // that table.
                 switch (SelectedSwitchUnit)
                 {
-                    case (uint)SwitchIndex.S0:
+                    case (byte)SwitchIndex.S0:
                         PerPortPtp[(int)portPtp.PortNum] = true;
                         break;
-                    case (uint)SwitchIndex.S1:
+                    case (byte)SwitchIndex.S1:
                         PerPortPtp_S1[(int)portPtp.PortNum] = true;
                         break;
-                    case (uint)SwitchIndex.S2:
+                    case (byte)SwitchIndex.S2:
                         PerPortPtp_S2[(int)portPtp.PortNum] = true;
                         break;
-                    case (uint)SwitchIndex.S3:
+                    case (byte)SwitchIndex.S3:
                         PerPortPtp_S3[(int)portPtp.PortNum] = true;
                         break;
                 }
@@ -96,16 +96,16 @@ namespace PeldaLor.ViewModels
             {
                 switch (SelectedSwitchUnit)
                 {
-                    case (uint)SwitchIndex.S0:
+                    case (byte)SwitchIndex.S0:
                         PerPortPtp[(int)portPtp.PortNum] = false;
                         break;
-                    case (uint)SwitchIndex.S1:
+                    case (byte)SwitchIndex.S1:
                         PerPortPtp_S1[(int)portPtp.PortNum] = false;
                         break;
-                    case (uint)SwitchIndex.S2:
+                    case (byte)SwitchIndex.S2:
                         PerPortPtp_S2[(int)portPtp.PortNum] = false;
                         break;
-                    case (uint)SwitchIndex.S3:
+                    case (byte)SwitchIndex.S3:
                         PerPortPtp_S3[(int)portPtp.PortNum] = false;
                         break;
                 }
