@@ -120,9 +120,9 @@ namespace PeldaLor.ViewModels
 
         public async void erase()
         {
-            // Runs only when the saved interface is None, SPI or MDC_MDIO (the negated test) or
+            // Runs only when the saved interface is I2C, SPI or MDC_MDIO (the negated test) or
             // ETHERNET; for any other interface the command returns without doing anything.
-            if (!(ToolConfig.SavedIF != ToolConfig.Interface.None &&
+            if (!(ToolConfig.SavedIF != ToolConfig.Interface.I2C &&
                  ToolConfig.SavedIF != ToolConfig.Interface.SPI &&
                  ToolConfig.SavedIF != ToolConfig.Interface.MDC_MDIO) || ToolConfig.SavedIF == ToolConfig.Interface.ETHERNET)
             {
