@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Runtime.InteropServices;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
 
@@ -13,6 +14,18 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class TabSwitchVM : ViewModelBase
     {
+        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int NORVOLIO9040_REGIF_I2C_WRITE(uint regAddr, uint regVal);
+
+        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int NORVOLIO9040_REGIF_SPI_WRITE(uint regAddr, uint regVal);
+
+        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int NORVOLIO9040_REGIF_MDCMDIO_WRITE(uint regAddr, uint regVal);
+
+        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int NORVOLIO9040_REGIF_ETHERNET_WRITE(uint regAddr, uint regVal);
+
         public TabSwitch tabSwitch { get; set; }
 
         public TabSwitchVM()
@@ -173,13 +186,13 @@ namespace PeldaLor.ViewModels
                 if (ToolConfig.SelectedToolVersion == ToolConfig.ToolVersion.NORVOLIO906X)
                     ret = ToolConfig.NORVOLIO906X_REGISTER_SET(regAddr, regVal);
                 else if (ToolConfig.SavedIF == ToolConfig.Interface.I2C)
-                    ret = TabDebugVM.NORVOLIO9040_REGIF_I2C_WRITE(regAddr, regVal);
+                    ret = NORVOLIO9040_REGIF_I2C_WRITE(regAddr, regVal);
                 else if (ToolConfig.SavedIF == ToolConfig.Interface.SPI)
-                    ret = TabDebugVM.NORVOLIO9040_REGIF_SPI_WRITE(regAddr, regVal);
+                    ret = NORVOLIO9040_REGIF_SPI_WRITE(regAddr, regVal);
                 else if (ToolConfig.SavedIF == ToolConfig.Interface.MDC_MDIO)
-                    ret = TabDebugVM.NORVOLIO9040_REGIF_MDCMDIO_WRITE(regAddr, regVal);
+                    ret = NORVOLIO9040_REGIF_MDCMDIO_WRITE(regAddr, regVal);
                 else
-                    ret = TabDebugVM.NORVOLIO9040_REGIF_ETHERNET_WRITE(regAddr, regVal);
+                    ret = NORVOLIO9040_REGIF_ETHERNET_WRITE(regAddr, regVal);
             }
             catch (Exception exception)
             {
