@@ -1,0 +1,36 @@
+using PeldaLor.Models;
+using static PeldaLor.Utilities.ToolConfig;
+
+namespace PeldaLor.ViewModels
+{
+    /// <summary>
+    /// View model for a 904x port main panel: the port, its switch and the "switch-port" label.
+    /// </summary>
+    public class PortMainVM : ViewModelBase
+    {
+        public PortMain portMain { get; set; }
+
+        public PortMainVM(PortIndex portNum, SwitchIndex switchNum)
+        {
+            portMain = new PortMain() { PortNum = portNum, SwitchNum = switchNum, portInfo = switchNum.ToString() + "-" + portNum.ToString() };
+        }
+
+        public SwitchIndex SwitchNum
+        {
+            get { return portMain.SwitchNum; }
+            set { portMain.SwitchNum = value; RaisePropertyChanged(nameof(this.SwitchNum)); }
+        }
+
+        public PortIndex PortNum
+        {
+            get { return portMain.PortNum; }
+            set { portMain.PortNum = value; RaisePropertyChanged(nameof(this.PortNum)); }
+        }
+
+        public string PortInfo
+        {
+            get { return portMain.portInfo; }
+            set { portMain.portInfo = value; RaisePropertyChanged(nameof(this.PortInfo)); }
+        }
+    }
+}
