@@ -1,0 +1,393 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+using Newtonsoft.Json.Linq;
+using PeldaLor.Models;
+using PeldaLor.Utilities;
+using static PeldaLor.Utilities.DataType;
+using static PeldaLor.Utilities.ErrorCode;
+
+namespace PeldaLor.ViewModels
+{
+    /// <summary>
+    /// View model of the 904x QoS page (GlobalQos and the GlobalQosPriDec*/PriRmk pages): where
+    /// the priority is taken from, the priority-to-queue map, the decoding tables (inner/outer tag
+    /// PCP and DSCP to priority) and the remarking tables, each row a TableQosVM with eight
+    /// columns; kept under "GlobalQos". A 904x port has 8 queues or, with Is8QueuesPerPort off,
+    /// PRIVEVIO_MAX_NUM_OF_QUEUE. The 904x SDK declares only per-port QoS entry points (PortQosVM),
+    /// so these global tables are held for the export only.
+    /// </summary>
+    public class GlobalQosVM : ViewModelBase
+    {
+        private static readonly Dictionary<string, privevio_priority_extraction_source_e> prioritySources =
+            new Dictionary<string, privevio_priority_extraction_source_e>
+            {
+                { "Default", privevio_priority_extraction_source_e.QOS_DEFAULT_PRIORITY },
+                { "Port-based", privevio_priority_extraction_source_e.QOS_PORT_BASE_PRIORITY },
+                { "InnerTag-based", privevio_priority_extraction_source_e.QOS_ITAG_PRIORITY },
+                { "OuterTag-based", privevio_priority_extraction_source_e.QOS_OTAG_PRIORITY },
+                { "Hybrid-based", privevio_priority_extraction_source_e.QOS_DOT1Q_PORT_BASE_PRIORITY },
+                { "DSCP-based", privevio_priority_extraction_source_e.QOS_DSCP_BASE_PRIORITY },
+            };
+
+        public GlobalQos globalQos { get; set; }
+
+        /// <summary>Choices of the queue columns (8 traffic classes).</summary>
+        public List<uint> QosTrafficClass { get; private set; }
+        /// <summary>Choices of the PCP/priority columns.</summary>
+        public List<uint> QosPriorityLevel8 { get; private set; }
+        /// <summary>Choices of the DSCP columns.</summary>
+        public List<uint> QosPriorityLevel64 { get; private set; }
+
+        public GlobalQosVM() : base()
+        {
+            QosTrafficClass = Enumerable.Range(0, 8).Select(x => (uint)x).ToList();
+            QosPriorityLevel8 = Enumerable.Range(0, 8).Select(x => (uint)x).ToList();
+            QosPriorityLevel64 = Enumerable.Range(0, 64).Select(x => (uint)x).ToList();
+            globalQos = new GlobalQos();
+            globalQos.PriDecQueueList = new ObservableCollection<TableQosVM>();
+            globalQos.PriDecQueueList.CollectionChanged += EntryListChanged;
+            globalQos.PriDecInnerInnerList = new ObservableCollection<TableQosVM>();
+            globalQos.PriDecInnerInnerList.CollectionChanged += EntryListChanged;
+            globalQos.PriDecOuterOuterList = new ObservableCollection<TableQosVM>();
+            globalQos.PriDecOuterOuterList.CollectionChanged += EntryListChanged;
+            globalQos.PriDecDscpDscpList = new ObservableCollection<TableQosVM>();
+            globalQos.PriDecDscpDscpList.CollectionChanged += EntryListChanged;
+            globalQos.PriRmkInnerList = new ObservableCollection<TableQosVM>();
+            globalQos.PriRmkInnerList.CollectionChanged += EntryListChanged;
+            globalQos.PriRmkOuterList = new ObservableCollection<TableQosVM>();
+            globalQos.PriRmkOuterList.CollectionChanged += EntryListChanged;
+            globalQos.PriRmkDscpList = new ObservableCollection<TableQosVM>();
+            globalQos.PriRmkDscpList.CollectionChanged += EntryListChanged;
+            setDefaultTables();
+            if (loadJsonConfig(globalQos) != ToolError.TOOL_ERR_OK)
+            {
+                ExecLogsWriter("Failed to load default setting");
+                setDefaultTables();
+                SelectedPrioritySource = "Default";
+                globalQos.SelectedPrioritySourcePort = "0";
+                globalQos.SelectedPriorityRemarkingPort = "0";
+                globalQos.SelectedQueueRemappingPort = "0";
+                globalQos.Is8QueuesPerPort = true;
+                globalQos.IsPrioritySourcePortEnabled = false;
+            }
+        }
+
+        private static void setColumn(TableQosVM entry, uint column, uint value)
+        {
+            switch (column)
+            {
+                case 0: entry.Column0 = value; break;
+                case 1: entry.Column1 = value; break;
+                case 2: entry.Column2 = value; break;
+                case 3: entry.Column3 = value; break;
+                case 4: entry.Column4 = value; break;
+                case 5: entry.Column5 = value; break;
+                case 6: entry.Column6 = value; break;
+                case 7: entry.Column7 = value; break;
+            }
+        }
+
+        /// <summary>Identity maps: priority i to queue i, PCP i to priority i, DSCP d to priority d/8 and priority i to DSCP 8i.</summary>
+        private void setDefaultTables()
+        {
+            globalQos.PriDecQueueList.Clear();
+            for (int row = 0; row < 1; row++)
+            {
+                TableQosVM entry = new TableQosVM("Queue");
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, i);
+                globalQos.PriDecQueueList.Add(entry);
+            }
+            globalQos.PriDecInnerInnerList.Clear();
+            for (int row = 0; row < 1; row++)
+            {
+                TableQosVM entry = new TableQosVM("Priority");
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, i);
+                globalQos.PriDecInnerInnerList.Add(entry);
+            }
+            globalQos.PriDecOuterOuterList.Clear();
+            for (int row = 0; row < 1; row++)
+            {
+                TableQosVM entry = new TableQosVM("Priority");
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, i);
+                globalQos.PriDecOuterOuterList.Add(entry);
+            }
+            globalQos.PriDecDscpDscpList.Clear();
+            for (int row = 0; row < 8; row++)
+            {
+                TableQosVM entry = new TableQosVM("DSCP " + (row * 8) + "-" + (row * 8 + 7));
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, ((uint)row * 8 + i) >> 3);
+                globalQos.PriDecDscpDscpList.Add(entry);
+            }
+            globalQos.PriRmkInnerList.Clear();
+            for (int row = 0; row < 1; row++)
+            {
+                TableQosVM entry = new TableQosVM("PCP");
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, i);
+                globalQos.PriRmkInnerList.Add(entry);
+            }
+            globalQos.PriRmkOuterList.Clear();
+            for (int row = 0; row < 1; row++)
+            {
+                TableQosVM entry = new TableQosVM("PCP");
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, i);
+                globalQos.PriRmkOuterList.Add(entry);
+            }
+            globalQos.PriRmkDscpList.Clear();
+            for (int row = 0; row < 1; row++)
+            {
+                TableQosVM entry = new TableQosVM("DSCP");
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, i << 3);
+                globalQos.PriRmkDscpList.Add(entry);
+            }
+        }
+
+        #region Properties
+        /// <summary>Text of the priority source menu; also sets PrioritySource, the value for the chip.</summary>
+        public string SelectedPrioritySource
+        {
+            get { return globalQos.SelectedPrioritySource; }
+            set
+            {
+                globalQos.SelectedPrioritySource = value;
+                privevio_priority_extraction_source_e source;
+                if (value != null && prioritySources.TryGetValue(value, out source))
+                    globalQos.PrioritySource = source;
+                RaisePropertyChanged("SelectedPrioritySource");
+            }
+        }
+
+        public privevio_priority_extraction_source_e PrioritySource
+        {
+            get { return globalQos.PrioritySource; }
+        }
+
+        public string SelectedPrioritySourcePort
+        {
+            get { return globalQos.SelectedPrioritySourcePort; }
+            set { globalQos.SelectedPrioritySourcePort = value; RaisePropertyChanged("SelectedPrioritySourcePort"); }
+        }
+
+        public string SelectedPriorityRemarkingPort
+        {
+            get { return globalQos.SelectedPriorityRemarkingPort; }
+            set { globalQos.SelectedPriorityRemarkingPort = value; RaisePropertyChanged("SelectedPriorityRemarkingPort"); }
+        }
+
+        public string SelectedQueueRemappingPort
+        {
+            get { return globalQos.SelectedQueueRemappingPort; }
+            set { globalQos.SelectedQueueRemappingPort = value; RaisePropertyChanged("SelectedQueueRemappingPort"); }
+        }
+
+        /// <summary>
+        /// Turning the 8 queues off is refused with a message while the priority-to-queue map still
+        /// sends a priority to a queue above the PRIVEVIO_MAX_NUM_OF_QUEUE a port then has.
+        /// </summary>
+        public bool Is8QueuesPerPort
+        {
+            get { return globalQos.Is8QueuesPerPort; }
+            set
+            {
+                if (!value)
+                {
+                    foreach (TableQosVM entry in PriDecQueueList)
+                    {
+                        uint[] queues = { entry.Column0, entry.Column1, entry.Column2, entry.Column3,
+                                          entry.Column4, entry.Column5, entry.Column6, entry.Column7 };
+                        for (int pri = 0; pri < 8; pri++)
+                        {
+                            if (queues[pri] >= PRIVEVIO_MAX_NUM_OF_QUEUE)
+                            {
+                                ExecutingResult = "Priority " + pri + " maps to queue " + queues[pri] + "; with " + PRIVEVIO_MAX_NUM_OF_QUEUE + " queues per port the queues are 0-" + (PRIVEVIO_MAX_NUM_OF_QUEUE - 1);
+                                RaisePropertyChanged("Is8QueuesPerPort");
+                                return;
+                            }
+                        }
+                    }
+                }
+                globalQos.Is8QueuesPerPort = value;
+                RaisePropertyChanged("Is8QueuesPerPort");
+            }
+        }
+
+        public bool IsPrioritySourcePortEnabled
+        {
+            get { return globalQos.IsPrioritySourcePortEnabled; }
+            set { globalQos.IsPrioritySourcePortEnabled = value; RaisePropertyChanged("IsPrioritySourcePortEnabled"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriDecQueueList
+        {
+            get { return globalQos.PriDecQueueList; }
+            set { globalQos.PriDecQueueList = value; RaisePropertyChanged("PriDecQueueList"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriDecInnerInnerList
+        {
+            get { return globalQos.PriDecInnerInnerList; }
+            set { globalQos.PriDecInnerInnerList = value; RaisePropertyChanged("PriDecInnerInnerList"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriDecOuterOuterList
+        {
+            get { return globalQos.PriDecOuterOuterList; }
+            set { globalQos.PriDecOuterOuterList = value; RaisePropertyChanged("PriDecOuterOuterList"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriDecDscpDscpList
+        {
+            get { return globalQos.PriDecDscpDscpList; }
+            set { globalQos.PriDecDscpDscpList = value; RaisePropertyChanged("PriDecDscpDscpList"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriRmkInnerList
+        {
+            get { return globalQos.PriRmkInnerList; }
+            set { globalQos.PriRmkInnerList = value; RaisePropertyChanged("PriRmkInnerList"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriRmkOuterList
+        {
+            get { return globalQos.PriRmkOuterList; }
+            set { globalQos.PriRmkOuterList = value; RaisePropertyChanged("PriRmkOuterList"); }
+        }
+
+        public ObservableCollection<TableQosVM> PriRmkDscpList
+        {
+            get { return globalQos.PriRmkDscpList; }
+            set { globalQos.PriRmkDscpList = value; RaisePropertyChanged("PriRmkDscpList"); }
+        }
+
+        public string ExecutingResult
+        {
+            get { return globalQos.ExecutingResult; }
+            set { globalQos.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
+        }
+        #endregion
+
+        #region Commands
+        private RelayCommandParam _inputPrioritySource;
+        private RelayCommandParam _inputQueueRemappingPort;
+        private RelayCommandParam _inputPriorityRemarkingPort;
+
+        public ICommand InputPrioritySource
+        {
+            get { return _inputPrioritySource ?? (_inputPrioritySource = new RelayCommandParam(p => SelectedPrioritySource = p.ToString())); }
+        }
+        public ICommand InputQueueRemappingPort
+        {
+            get { return _inputQueueRemappingPort ?? (_inputQueueRemappingPort = new RelayCommandParam(p => SelectedQueueRemappingPort = p.ToString())); }
+        }
+        public ICommand InputPriorityRemarkingPort
+        {
+            get { return _inputPriorityRemarkingPort ?? (_inputPriorityRemarkingPort = new RelayCommandParam(p => SelectedPriorityRemarkingPort = p.ToString())); }
+        }
+        #endregion
+
+        #region JSON
+        /// <summary>Replaces the rows of the table by the saved ones, when the key is there.</summary>
+        private static void loadTable(JToken token, ObservableCollection<TableQosVM> table)
+        {
+            if (token == null)
+                return;
+            List<TableQosVM> rows = new List<TableQosVM>();
+            foreach (JToken row in token.Children())
+            {
+                TableQosVM entry = new TableQosVM((string)row["Item"]);
+                for (uint i = 0; i < 8; i++)
+                    setColumn(entry, i, (uint)row["Column" + i]);
+                rows.Add(entry);
+            }
+            table.Clear();
+            foreach (TableQosVM entry in rows)
+                table.Add(entry);
+        }
+
+        private static JArray saveTable(ObservableCollection<TableQosVM> table)
+        {
+            JArray rows = new JArray();
+            foreach (TableQosVM entry in table)
+            {
+                rows.Add(new JObject(
+                    new JProperty("Item", entry.Item),
+                    new JProperty("Column0", entry.Column0),
+                    new JProperty("Column1", entry.Column1),
+                    new JProperty("Column2", entry.Column2),
+                    new JProperty("Column3", entry.Column3),
+                    new JProperty("Column4", entry.Column4),
+                    new JProperty("Column5", entry.Column5),
+                    new JProperty("Column6", entry.Column6),
+                    new JProperty("Column7", entry.Column7)));
+            }
+            return rows;
+        }
+
+        private ToolError loadJsonConfig(GlobalQos globalQos)
+        {
+            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalQos");
+            if (obj == null)
+                return ToolError.TOOL_ERR_CONFIG_LOAD;
+            try
+            {
+                SelectedPrioritySource = (string)obj["SelectedPrioritySource"] ?? "Default";
+                globalQos.SelectedPrioritySourcePort = (string)obj["SelectedPrioritySourcePort"] ?? "0";
+                globalQos.SelectedPriorityRemarkingPort = (string)obj["SelectedPriorityRemarkingPort"] ?? "0";
+                globalQos.SelectedQueueRemappingPort = (string)obj["SelectedQueueRemappingPort"] ?? "0";
+                globalQos.Is8QueuesPerPort = obj["Is8QueuesPerPort"] == null || (bool)obj["Is8QueuesPerPort"];
+                globalQos.IsPrioritySourcePortEnabled = obj["IsPrioritySourcePortEnabled"] != null && (bool)obj["IsPrioritySourcePortEnabled"];
+                loadTable(obj["PriDecQueueList"], globalQos.PriDecQueueList);
+                loadTable(obj["PriDecInnerInnerList"], globalQos.PriDecInnerInnerList);
+                loadTable(obj["PriDecOuterOuterList"], globalQos.PriDecOuterOuterList);
+                loadTable(obj["PriDecDscpDscpList"], globalQos.PriDecDscpDscpList);
+                loadTable(obj["PriRmkInnerList"], globalQos.PriRmkInnerList);
+                loadTable(obj["PriRmkOuterList"], globalQos.PriRmkOuterList);
+                loadTable(obj["PriRmkDscpList"], globalQos.PriRmkDscpList);
+            }
+            catch (Exception)
+            {
+                return ToolError.TOOL_ERR_CONFIG_LOAD;
+            }
+            return ToolError.TOOL_ERR_OK;
+        }
+
+        public ToolError SaveConfig()
+        {
+            ConfigHandler configHandler = new ConfigHandler();
+            JObject obj = configHandler.GetGlobalConfig("GlobalQos");
+            if (obj == null)
+                return ToolError.TOOL_ERR_CONFIG_SAVE;
+            try
+            {
+                obj["SelectedPrioritySource"] = SelectedPrioritySource;
+                obj["SelectedPrioritySourcePort"] = SelectedPrioritySourcePort;
+                obj["SelectedPriorityRemarkingPort"] = SelectedPriorityRemarkingPort;
+                obj["SelectedQueueRemappingPort"] = SelectedQueueRemappingPort;
+                obj["Is8QueuesPerPort"] = Is8QueuesPerPort;
+                obj["IsPrioritySourcePortEnabled"] = IsPrioritySourcePortEnabled;
+                obj["PriDecQueueList"] = saveTable(PriDecQueueList);
+                obj["PriDecInnerInnerList"] = saveTable(PriDecInnerInnerList);
+                obj["PriDecOuterOuterList"] = saveTable(PriDecOuterOuterList);
+                obj["PriDecDscpDscpList"] = saveTable(PriDecDscpDscpList);
+                obj["PriRmkInnerList"] = saveTable(PriRmkInnerList);
+                obj["PriRmkOuterList"] = saveTable(PriRmkOuterList);
+                obj["PriRmkDscpList"] = saveTable(PriRmkDscpList);
+                return configHandler.SetGlobalConfig("GlobalQos", obj);
+            }
+            catch (Exception)
+            {
+                return ToolError.TOOL_ERR_CONFIG_SAVE;
+            }
+        }
+        #endregion
+    }
+}
