@@ -259,69 +259,6 @@ namespace PeldaLor.ViewModels
             Marshal.FreeHGlobal(ptr);
             return arr;
         }
-        /// <summary>
-        /// Maps action-table field names to display names. An unknown name is returned unchanged,
-        /// so a caller checking for "None" never matches on this path.
-        /// </summary>
-        private void actionConverter(string actionVal, out string displayAction)
-        {
-            switch (actionVal)
-            {
-                case "fno":
-                    displayAction = "Flow 1";
-                    break;
-                case "drop":
-                    displayAction = "Drop";
-                    break;
-                case "copytocpu":
-                    displayAction = "Copy";
-                    break;
-                case "priormk":
-                    displayAction = "PRI Remark";
-                    break;
-                case "itag":
-                    displayAction = "VID Remark";
-                    break;
-                case "redir":
-                    displayAction = "Forward";
-                    break;
-                default:
-                    displayAction = actionVal;
-                    break;
-            }
-        }
-        /// <summary>
-        /// Each action field reads its own word of the AIF array, words 4 to 9. Other fields give
-        /// an empty string, which the dump shows as "00000000".
-        /// </summary>
-        private void aifToStrConverter(string fieldName, norvolio906x_tool_aclAct_aif_s pActAif, out string displayAif)
-        {
-            switch (fieldName)
-            {
-                case "otag":
-                    // Throws if val is null or has fewer than 10 words. The dump allocates 12.
-                    displayAif = pActAif.val[4].ToString("X8");
-                    break;
-                case "itag":
-                    displayAif = pActAif.val[5].ToString("X8");
-                    break;
-                case "priormk":
-                    displayAif = pActAif.val[6].ToString("X8");
-                    break;
-                case "redir":
-                    displayAif = pActAif.val[7].ToString("X8");
-                    break;
-                case "dscprmk":
-                    displayAif = pActAif.val[8].ToString("X8");
-                    break;
-                case "prioasn":
-                    displayAif = pActAif.val[9].ToString("X8");
-                    break;
-                default:
-                    displayAif = "";
-                    break;
-            }
-        }
         private bool isFieldFormatCorrect(string hexStr)
         {
             // Accepts 1 to 4 hex digits only, so an empty string or a 0x prefix is rejected.
@@ -329,30 +266,6 @@ namespace PeldaLor.ViewModels
             if (!regex.IsMatch(hexStr))
                 return false;
             return true;
-        }
-        /// <summary>
-        /// Removes the "Template 0" and "Template 1" rows, then sorts the rest by numeric index.
-        /// Any other non-numeric ComboIndex makes Convert.ToInt32 throw, and SingleOrDefault throws
-        /// on duplicates.
-        /// </summary>
-        public ObservableCollection<EntryAclVM> OrderAclList(ObservableCollection<EntryAclVM> aclListToOrder)
-        {
-            var template0 = aclListToOrder.SingleOrDefault(x => x.ComboIndex == "Template 0");
-            if (template0 != null)
-                aclListToOrder.Remove(template0);
-            var template1 = aclListToOrder.SingleOrDefault(x => x.ComboIndex == "Template 1");
-            if (template1 != null)
-                aclListToOrder.Remove(template1);
-
-            var sortedList = new ObservableCollection<EntryAclVM>(aclListToOrder.OrderBy(p => Convert.ToInt32(p.ComboIndex)));
-            // The same collection instance is cleared and refilled so that existing bindings stay
-            // attached to it.
-            aclListToOrder.Clear();
-
-            foreach (var item in sortedList)
-                aclListToOrder.Add(item);
-
-            return aclListToOrder;
         }
         /// <summary>
         /// Maps display action names to the binary codes 0 to 6. These names must match the strings
