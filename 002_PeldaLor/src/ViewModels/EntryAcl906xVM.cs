@@ -23,8 +23,10 @@ namespace PeldaLor.ViewModels
         private string _policer;
         private bool _isPolicerEnabled;
 
+        /// <summary>A new row has twelve empty filter fields.</summary>
         public EntryAcl906xVM()
         {
+            ComboField = new string[12];
         }
 
         public string ComboIndex

@@ -357,7 +357,7 @@ namespace PeldaLor.ViewModels
             norvolio906x_tool_acl_action act0 = GlobalAclTg906xVmList[cur_tg].SelectedAction;
             norvolio906x_tool_acl_action act1 = GlobalAclTg906xVmList[cur_tg].SelectedAction1;
             norvolio906x_tool_acl_action act2 = GlobalAclTg906xVmList[cur_tg].SelectedAction2;
-            privevio_ACL_REVERSE_e reverseLog = ReserveAction ? privevio_ACL_REVERSE_e.REVERSE_OP_LOGIC_REVERSE : privevio_ACL_REVERSE_e.REVERSE_OP_LOGIC_NOT_REVERSE;
+            privevio_ACL_REVERSE_e reverseLog = ReserveAction ? privevio_ACL_REVERSE_e.REVERSE : privevio_ACL_REVERSE_e.NORMAL;
             ushort pie_idx = Convert.ToUInt16(pie);
             // Same flat index as in addToolEntry. For example, group 1 and pie 3 give tbl_idx 35.
             ushort tbl_idx = (ushort)(cur_tg * 32 + pie_idx);
