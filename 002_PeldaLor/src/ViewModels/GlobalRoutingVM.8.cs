@@ -116,6 +116,40 @@ namespace PeldaLor.ViewModels
         }
         #endregion
 
+        #region Interface dialog
+        /// <summary>
+        /// Called for each interface when the interface dialog closes: a ticked interface must be
+        /// well formed, and no two interfaces of one IP type may share a non-zero VLAN ID. On a
+        /// fault the reason is shown in ExecutingResult and the dialog stays open.
+        /// </summary>
+        public bool closeIntfWindow(EntryRoutingInterfaceVM intf, GlobalRoutingVM globalRoutingVM)
+        {
+            RuntimeExecLogs = new System.IO.StringWriter();
+            if (intf.IsCheck && !isIntfEntryFormatCorrect(intf))
+            {
+                ExecLogsWriter("Interface " + intf.Index + ": Invalid IP, mask or MAC format");
+                ExecutingResult = RuntimeExecLogs.ToString();
+                return false;
+            }
+            if (DuplicateVID(globalRoutingVM))
+            {
+                ExecLogsWriter("Duplicate VLAN ID in Routing Interface");
+                ExecutingResult = RuntimeExecLogs.ToString();
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Called when the interface dialog closes with no interface: routing then works without
+        /// interfaces (isNotFilter), which is allowed.
+        /// </summary>
+        public bool enterFilterMode(GlobalRoutingVM globalRoutingVM)
+        {
+            return globalRoutingVM.isNotFilter;
+        }
+        #endregion
+
         #region Format checks
         /// <summary>True when ip is an address of the given type (IPv6 may be compressed with "::").</summary>
         private static bool isIpCorrect(IpTypeEnum ipType, string ip)

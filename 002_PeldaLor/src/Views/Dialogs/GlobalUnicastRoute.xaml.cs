@@ -64,7 +64,7 @@ namespace PeldaLor.Views.Dialogs
             if (comboBox.SelectedItem != null)
             {
                 EntrySpecialUnicastVM entrySpecialUnicastVM = (EntrySpecialUnicastVM)this.RoutingUniList.SelectedItem;
-                entrySpecialUnicastVM.IsFirewall = (comboBox.SelectedItem.ToString() == "ON" ? true : false);
+                entrySpecialUnicastVM.UcFirewall = (comboBox.SelectedItem.ToString() == "ON" ? true : false);
             }
         }
 
