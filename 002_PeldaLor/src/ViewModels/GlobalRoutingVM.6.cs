@@ -551,7 +551,7 @@ namespace PeldaLor.ViewModels
                                                         break;
                                                 }
 
-                                                MessageBox.Show(name);
+                                                ExecLogsWriter(name);
                                                 // This break leaves the foreach over
                                                 // RoutingHostList. Host entries after the colliding
                                                 // one are not read, and neither this entry nor any
@@ -830,7 +830,7 @@ namespace PeldaLor.ViewModels
                                                         break;
                                                 }
 
-                                                MessageBox.Show(name);
+                                                ExecLogsWriter(name);
                                                 break;
                                             }
                                         }
@@ -3101,7 +3101,7 @@ namespace PeldaLor.ViewModels
                                                     name = name + ToolConfig.colIdxTbl_S3[0].ToString("X2") + " and Index " + ToolConfig.colIdxTbl_S3[1].ToString("X2") + "!";
                                                     break;
                                             }
-                                            MessageBox.Show(name);
+                                            ExecLogsWriter(name);
                                         }
                                     }
 
@@ -3329,10 +3329,10 @@ namespace PeldaLor.ViewModels
                     catch (Exception e)
                     {
                         // Any exception from parsing, conversion or the native calls lands here.
-                        // The full exception text is shown, and the call reports a load error.
+                        // The full exception text goes to the log, and the call reports a load error.
                         ret = Utilities.ErrorCode.ToolError.TOOL_ERR_CONFIG_LOAD;
 
-                        System.Windows.MessageBox.Show(e.ToString());
+                        ExecLogsWriter(e.ToString());
                     }
                 }
                 else
