@@ -49,6 +49,12 @@ namespace PeldaLor.ViewModels
             get { return ToolConfig.SavedIF != ToolConfig.Interface.BINARY; }
         }
 
+        /// <summary>False when the saved interface is ETHERNET or BINARY.</summary>
+        public bool NotEtherOrBinMode
+        {
+            get { return ToolConfig.SavedIF != ToolConfig.Interface.ETHERNET && NotBinaryMode; }
+        }
+
         /// <summary>Handler the view models attach to their collections: an edit of an entry refreshes the bindings.</summary>
         public void EntryListChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
