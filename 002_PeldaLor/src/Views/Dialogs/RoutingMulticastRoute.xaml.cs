@@ -1,24 +1,6 @@
 namespace PeldaLor.Views.Dialogs {
-    public class RoutingMulticastRoute : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class RoutingMulticastRoute : System.Windows.Window {
         public PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM;
-
-        internal RoutingMulticastRoute RoutingMulticastRouteDialog;
-
-        internal System.Windows.Controls.DataGrid RoutingMultiList;
-
-        internal System.Windows.Controls.DataGridComboBoxColumn IpTypeEnum;
-
-        internal System.Windows.Controls.DataGridTextColumn sport;
-
-        internal System.Windows.Controls.DataGridTextColumn Dport;
-
-        internal System.Windows.Controls.Label dont_care_label;
-
-        internal System.Windows.Controls.CheckBox dont_care;
-
-        internal System.Windows.Controls.Button select_all;
-
-        private bool _contentLoaded;
 
         public string StrValue { get; set; }
 
@@ -75,7 +57,6 @@ namespace PeldaLor.Views.Dialogs {
         private void SelectBtn_Click(object sender, System.Windows.RoutedEventArgs e) {
 
         }
-
 
         private void Dont_care_Click(object sender, System.Windows.RoutedEventArgs e) {
             if ((dont_care.IsChecked == true)) {
@@ -160,84 +141,6 @@ namespace PeldaLor.Views.Dialogs {
                         PeldaLor.Utilities.ToolConfig.IsMultiCheck_S3 = false;
                         break;
                 }
-            }
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/TalnoLor;component/views/dialogs/routingmulticastroute.xaml", System.UriKind.Relative);
-
-#line 1 "..\..\..\..\views\dialogs\RoutingMulticastRoute.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-
-#line default
-#line hidden
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId) {
-                case 1:
-                    this.RoutingMulticastRouteDialog = ((RoutingMulticastRoute)(target));
-                    return;
-                case 2:
-                    ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.Add_Click);
-                    return;
-                case 3:
-                    ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.SelectBtn_Click);
-                    return;
-                case 4:
-                    this.RoutingMultiList = ((System.Windows.Controls.DataGrid)(target));
-                    return;
-                case 6:
-                    this.IpTypeEnum = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
-                    return;
-                case 7:
-                    this.sport = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 8:
-                    this.Dport = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 9:
-                    this.dont_care_label = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 10:
-                    this.dont_care = ((System.Windows.Controls.CheckBox)(target));
-                    this.dont_care.Click += new System.Windows.RoutedEventHandler(this.Dont_care_Click);
-                    return;
-                case 11:
-                    this.select_all = ((System.Windows.Controls.Button)(target));
-
-#line 170 "..\..\..\..\views\dialogs\RoutingMulticastRoute.xaml"
-                    this.select_all.Click += new System.Windows.RoutedEventHandler(this.Button_Click);
-
-#line default
-#line hidden
-                    return;
-            }
-            this._contentLoaded = true;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target) {
-            switch (connectionId) {
-                case 5:
-
-#line 37 "..\..\..\..\views\dialogs\RoutingMulticastRoute.xaml"
-                    ((System.Windows.Style)(target)).Setters.Add(new System.Windows.EventSetter(System.Windows.UIElement.MouseDownEvent, new System.Windows.Input.MouseButtonEventHandler(this.Row_DoubleClick)));
-
-#line default
-#line hidden
-                    break;
             }
         }
     }
