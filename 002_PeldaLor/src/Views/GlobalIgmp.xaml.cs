@@ -29,16 +29,16 @@ namespace PeldaLor.Views
             bool SwitchRoutingenb = false;
             switch (ToolConfig.SelectedSwitchUnit)
             {
-                case (int)OBRODEXCLIENTS.DUT_1:
+                case 0:
                     SwitchRoutingenb = ToolConfig.Routingenb;
                     break;
-                case (int)OBRODEXCLIENTS.SWITCH_2:
+                case 1:
                     SwitchRoutingenb = ToolConfig.Routingenb_S1;
                     break;
-                case (int)OBRODEXCLIENTS.SWITCH_3:
+                case 2:
                     SwitchRoutingenb = ToolConfig.Routingenb_S2;
                     break;
-                case (int)OBRODEXCLIENTS.SWITCH_4:
+                case 3:
                     SwitchRoutingenb = ToolConfig.Routingenb_S3;
                     break;
             }
@@ -136,16 +136,16 @@ namespace PeldaLor.Views
             bool SwitchRoutingenb = false;
             switch (ToolConfig.SelectedSwitchUnit)
             {
-                case (int)OBRODEXCLIENTS.DUT_1:
+                case 0:
                     SwitchRoutingenb = ToolConfig.Routingenb;
                     break;
-                case (int)OBRODEXCLIENTS.SWITCH_2:
+                case 1:
                     SwitchRoutingenb = ToolConfig.Routingenb_S1;
                     break;
-                case (int)OBRODEXCLIENTS.SWITCH_3:
+                case 2:
                     SwitchRoutingenb = ToolConfig.Routingenb_S2;
                     break;
-                case (int)OBRODEXCLIENTS.SWITCH_4:
+                case 3:
                     SwitchRoutingenb = ToolConfig.Routingenb_S3;
                     break;
             }

@@ -32,10 +32,10 @@ namespace PeldaLor.Views
             
             InitializeComponent();
 
-            // Chips NORVOLIO9075AV2, NORVOLIO9075AV3 and None skip this block, so every port option stays
+            // Chips NORVOLIO9075AV2, NORVOLIO9075AV3 and NORVOLIO9075AVA skip this block, so every port option stays
             // visible for them. Collapsing runs after InitializeComponent because the named
             // elements exist only from then on.
-            if (ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AV2 && ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AV3 && ToolConfig.Savedchip != ToolConfig.Chip.None)
+            if (ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AV2 && ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AV3 && ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AVA)
             {
                 // Any other chip except NORVOLIO9054AVA loses ports 12 to 14. NORVOLIO9054AVA keeps them and
                 // loses port 10 in the else branch.

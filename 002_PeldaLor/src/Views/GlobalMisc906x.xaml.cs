@@ -72,7 +72,7 @@ namespace PeldaLor.Views
 
             // These chips take their PHY IDs from PhyId9075, which skips 8 to 11 and offers 12 and
             // 13 instead. Every other chip gets the contiguous 0 to 10 list.
-            if (Savedchip == Chip.NORVOLIO9075AV2 || Savedchip == Chip.NORVOLIO9075AV3 || Savedchip == Chip.NORVOLIO9075A || Savedchip == Chip.NORVOLIO9054AVA)
+            if (Savedchip == Chip.NORVOLIO9075AV2 || Savedchip == Chip.NORVOLIO9075AV3 || Savedchip == Chip.NORVOLIO9075AVA || Savedchip == Chip.NORVOLIO9054AVA)
             {
                 MenuItem[] PhyIdItem = new MenuItem[PhyId9075.Length];
                 for (int i = 0; i < PhyId9075.Length; i++)

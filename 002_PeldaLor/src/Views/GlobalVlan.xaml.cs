@@ -40,9 +40,9 @@ namespace PeldaLor.Views
             var colorBurshStr = "#828282";
             Brush brush = (Brush)brushConverter.ConvertFromString(colorBurshStr);
 
-            // For these chips and for UNKNOWN, both labels are hidden. For every other chip, only
+            // For these chips, both labels are hidden. For every other chip, only
             // the Runtime label shows, as in the other constructor.
-            if (ToolConfig.Savedchip == ToolConfig.Chip.UNKNOWN ||
+            if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AVA ||
                 ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9072AVA ||
                 ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9068AVA ||
                 ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9054AVA)

@@ -564,10 +564,10 @@ namespace PeldaLor.Views
                         validPortRange.Add(privevio_906x_mode_ext_e.MODE_EXT_MII_PHY);
                         validPortRange.Add(privevio_906x_mode_ext_e.MODE_EXT_MII_MAC);
 
-                        // FAST ETHERNET is left out on NORVOLIO9075AV2, NORVOLIO9075AV3 and an unknown chip.
+                        // FAST ETHERNET is left out on NORVOLIO9075AV2, NORVOLIO9075AV3 and NORVOLIO9075AVA.
                         if(ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AV2&&
                            ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AV3&&
-                           ToolConfig.Savedchip!=ToolConfig.Chip.UNKNOWN
+                           ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AVA
                            ) validPortRange.Add(privevio_906x_mode_ext_e.MODE_EXT_FAST_ETHERNET);
                     }
 
@@ -705,7 +705,7 @@ namespace PeldaLor.Views
                     // offers FAST ETHERNET on P9.
                     if(ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AV2&&
                        ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AV3&&
-                       ToolConfig.Savedchip != ToolConfig.Chip.UNKNOWN&&
+                       ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AVA&&
                        ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9054AVA)
                     {
                         validPortRange.Add(privevio_906x_mode_ext_e.MODE_EXT_100BASE_T1_PHY);
@@ -831,11 +831,11 @@ namespace PeldaLor.Views
                     break;
 
                 case (ushort)ToolConfig.PortIndex.P10:
-                    // An unknown chip is treated like NORVOLIO9075AV2/AV3 and gets no 100BASE T1 PHY on
+                    // NORVOLIO9075AVA is treated like NORVOLIO9075AV2/AV3 and gets no 100BASE T1 PHY on
                     // P10.
                     if (ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AV2&&
                         ToolConfig.Savedchip!=ToolConfig.Chip.NORVOLIO9075AV3&&
-                        ToolConfig.Savedchip != ToolConfig.Chip.UNKNOWN)
+                        ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AVA)
                     {
                         validPortRange.Add(privevio_906x_mode_ext_e.MODE_EXT_100BASE_T1_PHY);
                     }

@@ -24,11 +24,11 @@ namespace PeldaLor.Views
             portNum = inputPortNum;
             InitializeComponent();
 
-            // Ports 12 to 14 stay visible only for the 9075 V2/V3 chips and for UNKNOWN. Every
+            // Ports 12 to 14 stay visible only for the 9075 V2/V3/VA chips. Every
             // other chip hides both their labels and their checkboxes.
             if (ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AV2 &&
                 ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AV3 &&
-                ToolConfig.Savedchip != ToolConfig.Chip.UNKNOWN)
+                ToolConfig.Savedchip != ToolConfig.Chip.NORVOLIO9075AVA)
             {
                 label_PortIsolation12.Visibility = Visibility.Collapsed;
                 label_PortIsolation13.Visibility = Visibility.Collapsed;
@@ -64,53 +64,53 @@ namespace PeldaLor.Views
             }
 
             // The checkbox for the edited port itself is disabled, so only other ports can be
-            // toggled. A port hidden above may still be disabled here. A value outside Port0 to
-            // Port14 leaves every checkbox enabled.
+            // toggled. A port hidden above may still be disabled here. A value outside P0 to
+            // P14 leaves every checkbox enabled.
             switch (inputPortNum)
             {
-                case ToolConfig.PortIndex.Port0:
+                case ToolConfig.PortIndex.P0:
                      PortIsolation0.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port1:
+                case ToolConfig.PortIndex.P1:
                     PortIsolation1.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port2:
+                case ToolConfig.PortIndex.P2:
                     PortIsolation2.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port3:
+                case ToolConfig.PortIndex.P3:
                     PortIsolation3.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port4:
+                case ToolConfig.PortIndex.P4:
                     PortIsolation4.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port5:
+                case ToolConfig.PortIndex.P5:
                     PortIsolation5.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port6:
+                case ToolConfig.PortIndex.P6:
                     PortIsolation6.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port7:
+                case ToolConfig.PortIndex.P7:
                     PortIsolation7.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port8:
+                case ToolConfig.PortIndex.P8:
                     PortIsolation8.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port9:
+                case ToolConfig.PortIndex.P9:
                     PortIsolation9.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port10:
+                case ToolConfig.PortIndex.P10:
                     PortIsolation10.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port11:
+                case ToolConfig.PortIndex.P11:
                     PortIsolation11.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port12:
+                case ToolConfig.PortIndex.P12:
                     PortIsolation12.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port13:
+                case ToolConfig.PortIndex.P13:
                     PortIsolation13.IsEnabled = false;
                     break;
-                case ToolConfig.PortIndex.Port14:
+                case ToolConfig.PortIndex.P14:
                     PortIsolation14.IsEnabled = false;
                     break;
             }

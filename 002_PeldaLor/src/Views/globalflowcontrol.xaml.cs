@@ -45,9 +45,9 @@ namespace PeldaLor.Views
                     P10_toggle.Visibility = Visibility.Visible;
                 }
                 p11_lbl.Visibility = Visibility.Visible;
-                // P12 to P14 exist only on NORVOLIO9051MD and NORVOLIO9054AVA; on any other chip they stay
+                // P12 to P14 exist only on NORVOLIO9075AVA and NORVOLIO9054AVA; on any other chip they stay
                 // hidden.
-                if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9051MD ||
+                if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AVA ||
                     ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9054AVA)
                 {
                     p12_lbl.Visibility = Visibility.Visible;
@@ -254,8 +254,8 @@ namespace PeldaLor.Views
                     P10_toggle.Visibility = Visibility.Visible;
                 }
                 P11_toggle.Visibility = Visibility.Visible;
-                // Same rule as the constructor: only NORVOLIO9051MD and NORVOLIO9054AVA show P12 to P14.
-                if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9051MD ||
+                // Same rule as the constructor: only NORVOLIO9075AVA and NORVOLIO9054AVA show P12 to P14.
+                if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AVA ||
                     ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9054AVA)
                 {
                     p12_lbl.Visibility = Visibility.Visible;
