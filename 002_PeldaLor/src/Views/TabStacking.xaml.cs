@@ -14,7 +14,7 @@ namespace PeldaLor.Views
         public TabStacking()
         {
 
-            GlobalStackingVM globalStackingVM = new GlobalStackingVM();
+            globalStackingVM = new GlobalStackingVM();
             DataContext = this.globalStackingVM;
 
             // InitializeComponent must run before StackingContentControl is touched, since the

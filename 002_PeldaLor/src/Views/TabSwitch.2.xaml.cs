@@ -23,26 +23,6 @@ namespace PeldaLor.Views
     /// </summary>
     public partial class TabSwitch : UserControl
     {
-        public GlobalMain globalMain;
-
-        public GlobalMain906x globalMainS0;
-        public GlobalMain906x globalMainS1;
-        public GlobalMain906x globalMainS2;
-        public GlobalMain906x globalMainS3;
-
-        /// <summary>
-        /// This is the seven-port list used only in OBRODEX mode. The 906x lists below hold fifteen
-        /// ports per unit.
-        /// </summary>
-        public List<PortMain> portMainList;
-
-        public List<PortMain906x> portMainListS0;
-        public List<PortMain906x> portMainListS1;
-        public List<PortMain906x> portMainListS2;
-        public List<PortMain906x> portMainListS3;
-
-        public GlobalMain906x globalMain906X;
-
         private byte[] fwVer = new byte[1];
 
         private ToolConfig.Chip chip = ToolConfig.Chip.NORVOLIO9075AV2;

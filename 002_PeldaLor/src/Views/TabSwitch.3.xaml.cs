@@ -13,20 +13,6 @@ namespace PeldaLor.Views
     /// </summary>
     public partial class TabSwitch : UserControl
     {
-        public GlobalMain globalMain;
-        public GlobalMain906x globalMainS0;
-        public GlobalMain906x globalMainS1;
-        public GlobalMain906x globalMainS2;
-        public GlobalMain906x globalMainS3;
-        public List<PortMain> portMainList;
-        public List<PortMain906x> portMainListS0;
-        public List<PortMain906x> portMainListS1;
-        public List<PortMain906x> portMainListS2;
-        public List<PortMain906x> portMainListS3;
-        public GlobalMain906x globalMain906X;
-        public List<PortMain906x> portMainList906X;
-        public TabSwitchVM tabSwitchVM;
-        public BinaryUtil binaryUtil;
         public void RefreshContext(TabSwitchVM tabSwitchVM)
         {
             // Points the shared 906x fields and Savedchip at the selected stacked unit (0..3). For
@@ -378,13 +364,6 @@ namespace PeldaLor.Views
                 "(Switch)Physical port:P7 -> (Tool)Port to configure:P11");
 
         }
-
-        /// <summary>
-        /// Native register read from the SDK DLL, imported under a 906x-specific managed name. It
-        /// uses the Cdecl calling convention and passes the value by reference.
-        /// </summary>
-        [DllImport("PeldaLor_SDK6620.dll", EntryPoint = "privevio_tool_reg_read", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int privevio_tool_reg_read_906x(uint unit, uint reg, ref uint value);
 
     }
 }

@@ -45,28 +45,28 @@ namespace PeldaLor.Views
                 if (ToolConfig.Stackmem == 4)
                 {
                     ToolConfig.GenImagecount = 4;
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit0));
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit1));
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit2));
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit3));
+                    Generate_QUARIREN_Image(0);
+                    Generate_QUARIREN_Image(1);
+                    Generate_QUARIREN_Image(2);
+                    Generate_QUARIREN_Image(3);
                 }
                 else if (ToolConfig.Stackmem == 3)
                 {
                     ToolConfig.GenImagecount = 3;
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit0));
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit1));
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit2));
+                    Generate_QUARIREN_Image(0);
+                    Generate_QUARIREN_Image(1);
+                    Generate_QUARIREN_Image(2);
                 }
                 else if (ToolConfig.Stackmem == 2)
                 {
                     ToolConfig.GenImagecount = 2;
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit0));
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit1));
+                    Generate_QUARIREN_Image(0);
+                    Generate_QUARIREN_Image(1);
                 }
                 else
                 {
                     ToolConfig.GenImagecount = 1;
-                    Generate_QUARIREN_Image((int)(BinaryUnit.StackUnit0));
+                    Generate_QUARIREN_Image(0);
                 }
             }
             else /* Old Customer application */
@@ -74,85 +74,85 @@ namespace PeldaLor.Views
                 if (ToolConfig.Stackmem == 4)
                 {
                     ToolConfig.GenImagecount = 4;
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit0;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit0;
+                    ToolConfig.SelectedSwitchUnit = 0;
+                    ToolConfig.StackUnit = 0;
                     chip = ToolConfig.SavedS0Chip;
                     // The unit number and chip are set and the view refreshed before each build,
                     // so that it uses that unit's data.
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit0,verNum);
+                    GenerateBinaryBtn906x(0,verNum);
 
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit1;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit1;
+                    ToolConfig.SelectedSwitchUnit = 1;
+                    ToolConfig.StackUnit = 1;
                     chip = ToolConfig.SavedS1Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit1, verNum);
+                    GenerateBinaryBtn906x(1, verNum);
 
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit2;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit2;
+                    ToolConfig.SelectedSwitchUnit = 2;
+                    ToolConfig.StackUnit = 2;
                     chip = ToolConfig.SavedS2Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit2, verNum);
+                    GenerateBinaryBtn906x(2, verNum);
 
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit3;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit3;
+                    ToolConfig.SelectedSwitchUnit = 3;
+                    ToolConfig.StackUnit = 3;
                     chip = ToolConfig.SavedS3Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit3, verNum);
+                    GenerateBinaryBtn906x(3, verNum);
                 }
 
 
                 else if (ToolConfig.Stackmem == 3)
                 {
                     ToolConfig.GenImagecount = 3;
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit0;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit0;
+                    ToolConfig.SelectedSwitchUnit = 0;
+                    ToolConfig.StackUnit = 0;
                     chip = ToolConfig.SavedS0Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit0, verNum);
+                    GenerateBinaryBtn906x(0, verNum);
 
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit1;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit1;
+                    ToolConfig.SelectedSwitchUnit = 1;
+                    ToolConfig.StackUnit = 1;
                     chip = ToolConfig.SavedS1Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit1, verNum);
+                    GenerateBinaryBtn906x(1, verNum);
 
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit2;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit2;
+                    ToolConfig.SelectedSwitchUnit = 2;
+                    ToolConfig.StackUnit = 2;
                     chip = ToolConfig.SavedS2Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit2, verNum);
+                    GenerateBinaryBtn906x(2, verNum);
                 }
                 else if (ToolConfig.Stackmem == 2)
                 {
                     ToolConfig.GenImagecount = 2;
                     
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit0;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit0;
+                    ToolConfig.SelectedSwitchUnit = 0;
+                    ToolConfig.StackUnit = 0;
                     chip = ToolConfig.SavedS0Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit0, verNum);
+                    GenerateBinaryBtn906x(0, verNum);
 
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit1;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit1;
+                    ToolConfig.SelectedSwitchUnit = 1;
+                    ToolConfig.StackUnit = 1;
                     chip = ToolConfig.SavedS1Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit1, verNum);
+                    GenerateBinaryBtn906x(1, verNum);
                 }
                 else
                 {
                     ToolConfig.GenImagecount = 1;
-                    ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit0;
-                    ToolConfig.StackUnit = (int)BinaryUnit.StackUnit0;
+                    ToolConfig.SelectedSwitchUnit = 0;
+                    ToolConfig.StackUnit = 0;
                     chip = ToolConfig.SavedS0Chip;
                     Refresh(new TabSwitchVM());
-                    GenerateBinaryBtn906x((int)BinaryUnit.StackUnit0, verNum);
+                    GenerateBinaryBtn906x(0, verNum);
                 }
 
                 // Afterwards the selection goes back to unit 0 so the tab shows the first chip
                 // again.
-                ToolConfig.SelectedSwitchUnit = (int)BinaryUnit.StackUnit0;
-                ToolConfig.StackUnit = (int)BinaryUnit.StackUnit0;
+                ToolConfig.SelectedSwitchUnit = 0;
+                ToolConfig.StackUnit = 0;
                 chip = ToolConfig.SavedS0Chip;
                 RefreshContext(new TabSwitchVM());
             }
@@ -179,25 +179,25 @@ namespace PeldaLor.Views
                     globalMain906X = globalMainS0;
                     portMainList906X = portMainListS0;
                     ToolConfig.Savedchip = ToolConfig.SavedS0Chip;
-                    ToolConfig.StackUnit = (int)StackUnit.StackUnit0;
+                    ToolConfig.StackUnit = 0;
                     break;
                 case 1:
                     globalMain906X = globalMainS1;
                     portMainList906X = portMainListS1;
                     ToolConfig.Savedchip = ToolConfig.SavedS1Chip;
-                    ToolConfig.StackUnit = (int)StackUnit.StackUnit1;
+                    ToolConfig.StackUnit = 1;
                     break;
                 case 2:
                     globalMain906X = globalMainS2;
                     portMainList906X = portMainListS2;
                     ToolConfig.Savedchip = ToolConfig.SavedS2Chip;
-                    ToolConfig.StackUnit = (int)StackUnit.StackUnit2;
+                    ToolConfig.StackUnit = 2;
                     break;
                 case 3:
                     globalMain906X = globalMainS3;
                     portMainList906X = portMainListS3;
                     ToolConfig.Savedchip = ToolConfig.SavedS3Chip;
-                    ToolConfig.StackUnit = (int)StackUnit.StackUnit3;
+                    ToolConfig.StackUnit = 3;
                     break;
             }
 

@@ -173,22 +173,22 @@ namespace PeldaLor.Views
             // portMainList906X and Savedchip in place.
             switch (ToolConfig.SelectedSwitchUnit)
             {
-                case ToolConfig.UnitNumber.S0:
+                case 0:
                     globalMain906X = globalMainS0;
                     portMainList906X = portMainListS0;
                     ToolConfig.Savedchip = ToolConfig.SavedS0Chip;
                     break;
-                case ToolConfig.UnitNumber.S1:
+                case 1:
                     globalMain906X = globalMainS1;
                     portMainList906X = portMainListS1;
                     ToolConfig.Savedchip = ToolConfig.SavedS1Chip;
                     break;
-                case ToolConfig.UnitNumber.S2:
+                case 2:
                     globalMain906X = globalMainS2;
                     portMainList906X = portMainListS2;
                     ToolConfig.Savedchip = ToolConfig.SavedS2Chip;
                     break;
-                case ToolConfig.UnitNumber.S3:
+                case 3:
                     globalMain906X = globalMainS3;
                     portMainList906X = portMainListS3;
                     ToolConfig.Savedchip = ToolConfig.SavedS3Chip;

@@ -210,6 +210,10 @@ namespace PeldaLor.Views
         public GlobalMain906x globalMainS2;
         public GlobalMain906x globalMainS3;
 
+        /// <summary>
+        /// This is the seven-port list used only in OBRODEX mode. The 906x lists below hold fifteen
+        /// ports per unit.
+        /// </summary>
         public List<PortMain> portMainList;
         public List<PortMain906x> portMainListS0;
         public List<PortMain906x> portMainListS1;
@@ -415,18 +419,11 @@ namespace PeldaLor.Views
         internal Button JsonToBin;
         internal ContentControl SwitchContentControl;
 
-        public TabSwitch()
+        public TabSwitch(PeldaLor.ViewModels.TabSwitchVM vm)
         {
             // The tree must be built before anything reads the named fields, because every control
             // field is null until InitializeComponent returns.
             InitializeComponent();
-            this.Loaded += TabSwitch_Loaded;
-        }
-
-        public TabSwitch(PeldaLor.ViewModels.TabSwitchVM vm)
-        {
-            InitializeComponent();
-            this.Loaded += TabSwitch_Loaded;
             tabSwitchVM = vm;
             // DataContext is set after the tree exists, and every child inherits it, so bindings
             // anywhere in the tree resolve against this view model.
@@ -439,7 +436,7 @@ namespace PeldaLor.Views
         /// one row, with ports 0 to 14 left to right. There are 8 rows in total: 15 port buttons,
         /// then an IF title row and a value row for each of S0, S1, S2 and S3. Inserting or
         /// dropping a single element shifts every later label one column and puts it under the
-        /// wrong port. In the DockPanel the four top-docked panels stack in the order they are
+        /// wrong port. In the DockPanel the five top-docked panels stack in the order they are
         /// added. SwitchContentControl must stay the last child, because LastChildFill gives it the
         /// remaining space.
         /// </summary>
@@ -447,15 +444,23 @@ namespace PeldaLor.Views
         {
             switchUserControl = this;
             this.Name = "switchUserControl";
+            // The controls below are registered in this name scope, so FindName finds them.
+            NameScope.SetNameScope(this, new NameScope());
 
             var switchBar = new StackPanel { Orientation = Orientation.Horizontal };
             S0 = AddButton(switchBar, "S0", "S0");
             S1 = AddButton(switchBar, "S1", "S1");
             S2 = AddButton(switchBar, "S2", "S2");
             S3 = AddButton(switchBar, "S3", "S3");
+            S0.Click += S0_Click;
+            S1.Click += S1_Click;
+            S2.Click += S2_Click;
+            S3.Click += S3_Click;
+            AddButton(switchBar, "GlobalMainBtn", "Global").Click += GlobalMainBtn_Click;
             IsStkEnbl = new CheckBox { Name = "IsStkEnbl", Content = "Stacking", Margin = new Thickness(2), VerticalAlignment = VerticalAlignment.Center };
             switchBar.Children.Add(IsStkEnbl);
             stkid = AddButton(switchBar, "stkid", "Stacking ID");
+            stkid.Click += Stkid_Click;
             OCPLabel = AddLabel(switchBar, "OCPLabel", "OCP");
             OCPCheckBox = new CheckBox { Name = "OCPCheckBox", Margin = new Thickness(2), VerticalAlignment = VerticalAlignment.Center };
             switchBar.Children.Add(OCPCheckBox);
@@ -467,6 +472,7 @@ namespace PeldaLor.Views
             S0ID = AddLabel(s0Info, "S0ID");
             S0Model = AddLabel(s0Info, "S0Model");
             UpdateIfButton = AddButton(s0Info, "UpdateIfButton", "Update Interface");
+            UpdateIfButton.Click += UpdateIFsButton_Click;
             infoGrid.Children.Add(s0Info);
 
             var s1Info = new StackPanel();
@@ -474,6 +480,7 @@ namespace PeldaLor.Views
             S1ID = AddLabel(s1Info, "S1ID");
             S1Model = AddLabel(s1Info, "S1Model");
             UpdateIfButtonS1 = AddButton(s1Info, "UpdateIfButtonS1", "Update Interface");
+            UpdateIfButtonS1.Click += UpdateIFsButtonS1_Click;
             infoGrid.Children.Add(s1Info);
 
             var s2Info = new StackPanel();
@@ -481,6 +488,7 @@ namespace PeldaLor.Views
             S2ID = AddLabel(s2Info, "S2ID");
             S2Model = AddLabel(s2Info, "S2Model");
             UpdateIfButton_S2 = AddButton(s2Info, "UpdateIfButton_S2", "Update Interface");
+            UpdateIfButton_S2.Click += UpdateIFsButtonS2_Click;
             infoGrid.Children.Add(s2Info);
 
             var s3Info = new StackPanel();
@@ -488,6 +496,7 @@ namespace PeldaLor.Views
             S3ID = AddLabel(s3Info, "S3ID");
             S3Model = AddLabel(s3Info, "S3Model");
             UpdateIfButtonS3 = AddButton(s3Info, "UpdateIfButtonS3", "Update Interface");
+            UpdateIfButtonS3.Click += UpdateIFsButtonS3_Click;
             infoGrid.Children.Add(s3Info);
 
             var portGrid = new UniformGrid { Columns = 15 };
@@ -506,6 +515,8 @@ namespace PeldaLor.Views
             P12 = AddButton(portGrid, "P12", "P12");
             P13 = AddButton(portGrid, "P13", "P13");
             P14 = AddButton(portGrid, "P14", "P14");
+            foreach (Button port in new[] { P0, P1, P2, P3, P4, P5, P6, P7, P8, P9, P10, P11, P12, P13, P14 })
+                port.Click += PortBtn_Click;
 
             P0IfTitle = AddLabel(portGrid, "P0IfTitle", "IF");
             P1IfTitle = AddLabel(portGrid, "P1IfTitle", "IF");
@@ -643,7 +654,27 @@ namespace PeldaLor.Views
             ExportJson = AddButton(jsonBar, "ExportJson", "Export Json");
             GenerBinBtn906x = AddButton(jsonBar, "GenerBinBtn906x", "Generate Bin");
             JsonToBin = AddButton(jsonBar, "JsonToBin", "Json To Bin");
+            ImportJson.Click += LoadConfigBtn_Click;
+            ExportJson.Click += ExportConfigBtn_Click;
+            GenerBinBtn906x.Click += GenerateBinaryBtn906x_Click;
+            AddButton(jsonBar, "SecureBootBtn", "Secure Boot").Click += SecureBootBtn_Click;
+            AddButton(jsonBar, "SecureImgBtn", "Secure Image").Click += SecureImgBtn_Click;
             ExecutingResult_Label = AddLabel(jsonBar, "ExecutingResult_Label");
+
+            // Enter in the address box reads the register, Enter in the value box writes it. The
+            // text reaches the view model on every keystroke, so it is there when Enter is pressed.
+            var regBar = new StackPanel { Orientation = Orientation.Horizontal };
+            AddLabel(regBar, "RegAddrLabel", "Reg Addr");
+            var regAddr = new TextBox { Width = 100, Margin = new Thickness(2) };
+            regAddr.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding("InputRegAddr") { UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
+            regAddr.KeyDown += Read_KeyDown;
+            regBar.Children.Add(regAddr);
+            AddLabel(regBar, "RegValLabel", "Reg Val");
+            var regVal = new TextBox { Width = 100, Margin = new Thickness(2) };
+            regVal.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding("InputRegVal") { UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
+            regVal.KeyDown += Write_KeyDown;
+            regBar.Children.Add(regVal);
+            AddLabel(regBar, "RegReadResultLabel").SetBinding(ContentProperty, new System.Windows.Data.Binding("RegReadResult"));
 
             SwitchContentControl = new ContentControl { Name = "SwitchContentControl" };
 
@@ -652,25 +683,29 @@ namespace PeldaLor.Views
             DockPanel.SetDock(infoGrid, Dock.Top);
             DockPanel.SetDock(imagegrid, Dock.Top);
             DockPanel.SetDock(jsonBar, Dock.Top);
+            DockPanel.SetDock(regBar, Dock.Top);
             root.Children.Add(switchBar);
             root.Children.Add(infoGrid);
             root.Children.Add(imagegrid);
             root.Children.Add(jsonBar);
+            root.Children.Add(regBar);
             root.Children.Add(SwitchContentControl);
 
             this.Content = root;
         }
 
         /// <summary>
-        /// Setting Name here does not register the control in a WPF name scope, so FindName will
-        /// not find it unless RegisterName is also called. The name must be a valid identifier, or
-        /// WPF throws when it is assigned. The button is added to the panel before it is returned,
+        /// Setting Name alone does not register the control in a WPF name scope, so the control is
+        /// also registered in this control's own scope, where FindName looks it up. The name must
+        /// be a valid identifier, or WPF throws when it is assigned, and unique, or RegisterName
+        /// throws. The button is added to the panel before it is returned,
         /// so callers must not add it again, because a visual can only have one parent.
         /// </summary>
-        private static Button AddButton(Panel panel, string name, string content)
+        private Button AddButton(Panel panel, string name, string content)
         {
             var button = new Button { Name = name, Content = content, Margin = new Thickness(2) };
             panel.Children.Add(button);
+            RegisterName(name, button);
             return button;
         }
 
@@ -678,10 +713,11 @@ namespace PeldaLor.Views
         /// Content defaults to an empty string, so value labels start blank until filled. The same
         /// single-parent and name-scope rules as AddButton apply here.
         /// </summary>
-        private static Label AddLabel(Panel panel, string name, string content = "")
+        private Label AddLabel(Panel panel, string name, string content = "")
         {
             var label = new Label { Name = name, Content = content, Margin = new Thickness(2) };
             panel.Children.Add(label);
+            RegisterName(name, label);
             return label;
         }
     }
