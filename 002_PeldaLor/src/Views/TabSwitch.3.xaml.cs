@@ -150,10 +150,18 @@ namespace PeldaLor.Views
                     ConfigHandler cp = new ConfigHandler();
                     var fileName = "DefaultConfig906x.json";
                     cp.loadConfig(fileName);
-                    // This creates a new view in globalMain906X, replacing the unit view assigned
-                    // above. The S0..S3 fields are not set here.
+                    // The selected unit's views are built again from the config just loaded and
+                    // replace the ones assigned above, so the page shown is the one saved and
+                    // generated.
                     globalMain906X = new GlobalMain906x();
                     init906xPortMain();
+                    switch (ToolConfig.SelectedSwitchUnit)
+                    {
+                        case 0: globalMainS0 = globalMain906X; portMainList906X = portMainListS0; break;
+                        case 1: globalMainS1 = globalMain906X; portMainList906X = portMainListS1; break;
+                        case 2: globalMainS2 = globalMain906X; portMainList906X = portMainListS2; break;
+                        case 3: globalMainS3 = globalMain906X; portMainList906X = portMainListS3; break;
+                    }
                     ToolConfig.IsToolUiUpdated = true;
                 }
                 else
@@ -163,9 +171,8 @@ namespace PeldaLor.Views
                     globalMain906X.LayoutRefresh();
                 }
                 SwitchContentControl.Content = globalMain906X;
-                // portMainList906X comes from the switch statement above, unless init906xPortMain
-                // has set it on the first load. If the selected unit's list is unset, it is null
-                // here.
+                // portMainList906X is the selected unit's list, from the switch statement above
+                // or, on the first load, the list init906xPortMain has just built.
                 foreach (PortMain906x portMain in portMainList906X)
                 {
                     portMain.LayoutRefresh();
