@@ -147,7 +147,7 @@ namespace PeldaLor.Views
                                 Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9068AV3 ||
                                  Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9075AV2 ||
                                   Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9075AV3 ||
-                                   Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9070AV2 ||
+                                   Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9075AVA ||
                                     Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9068AVA ||
                                 Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9072AVA ||
                                 Utilities.ToolConfig.SavedS0Chip == Utilities.ToolConfig.Chip.NORVOLIO9054AVA )
