@@ -509,8 +509,13 @@ namespace PeldaLor.Views
             P12 = AddButton(portGrid, "P12", "P12");
             P13 = AddButton(portGrid, "P13", "P13");
             P14 = AddButton(portGrid, "P14", "P14");
-            foreach (Button port in new[] { P0, P1, P2, P3, P4, P5, P6, P7, P8, P9, P10, P11, P12, P13, P14 })
-                port.Click += PortBtn_Click;
+            // A port button is enabled only for the ports the selected chip has.
+            Button[] portButtons = { P0, P1, P2, P3, P4, P5, P6, P7, P8, P9, P10, P11, P12, P13, P14 };
+            for (int i = 0; i < portButtons.Length; i++)
+            {
+                portButtons[i].Click += PortBtn_Click;
+                portButtons[i].SetBinding(IsEnabledProperty, new System.Windows.Data.Binding("PortAvailability[" + i + "]"));
+            }
 
             P0IfTitle = AddLabel(portGrid, "P0IfTitle", "IF");
             P1IfTitle = AddLabel(portGrid, "P1IfTitle", "IF");
@@ -669,6 +674,8 @@ namespace PeldaLor.Views
             regVal.KeyDown += Write_KeyDown;
             regBar.Children.Add(regVal);
             AddLabel(regBar, "RegReadResultLabel").SetBinding(ContentProperty, new System.Windows.Data.Binding("RegReadResult"));
+            AddLabel(regBar, "HexRegReadResultLabel").SetBinding(ContentProperty, new System.Windows.Data.Binding("HexRegReadResult"));
+            AddLabel(regBar, "RegExecutingResultLabel").SetBinding(ContentProperty, new System.Windows.Data.Binding("ExecutingResult"));
 
             SwitchContentControl = new ContentControl { Name = "SwitchContentControl" };
 
