@@ -324,7 +324,7 @@ namespace RptBatchPrintAgent
                             ToolConfig.SelectedToolVersion = ToolConfig.ToolVersion.OBRODEX;
                         else if (ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9072AV2 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9072AV3
                                 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9068AV2 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9068AV3 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9075AV2
-                                || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9075AV3 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9075AV4 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9068AVA
+                                || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9075AV3 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9075AVA || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9068AVA
                                 || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9072AVA || ToolConfig.SavedS0Chip == ToolConfig.Chip.NORVOLIO9054AVA)
                             ToolConfig.SelectedToolVersion = ToolConfig.ToolVersion.NORVOLIO906X;
                         // The interface parsed just above is always replaced by BINARY.
@@ -1582,7 +1582,7 @@ namespace RptBatchPrintAgent
 
             // The first argument to the register read depends on the chip family (5, 4, 3 or 2).
             // The value read is discarded, and chips not listed make no read.
-            if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AV2 || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AV3 || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AV4)
+            if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AV2 || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AV3 || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AVA)
             {
                 UInt32 value = 0;
                 privevio_tool_reg_read_906x(5, 0x4A180000, ref value);
