@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using PeldaLor.Utilities;
+using static PeldaLor.Utilities.DataType;
+
+namespace PeldaLor.ViewModels
+{
+    public partial class GlobalStackingVM
+    {
+        /// <summary>
+        /// Manual stacking "Save Bin": the manual list must pass CheckManual, then the SDK builds
+        /// the stacking configuration of its members. ToolConfig.IsSavedToBin records whether it
+        /// did, which binary generation of two or more units requires.
+        /// </summary>
+        public void manualGen()
+        {
+            ExecutingResult = "";
+            RuntimeExecLogs = new StringWriter();
+            ToolConfig.IsSavedToBin = false;
+            if (!CheckManual())
+                return;
+            int ret = ManualGen(StackingList, GroupID);
+            ExecLogsWriter("Save to Bin:");
+            if (ret == 0)
+                ExecLogsWriter(" OK");
+            else
+                ExecLogsWriter(Enum.GetName(typeof(ErrorCode.SdkError), ret));
+            ExecutingResult = RuntimeExecLogs.ToString();
+        }
+
+        /// <summary>
+        /// Hands up to four manual stacking members to norvolio906x_stacking_manual_gen, one array
+        /// slot each in list order, and sets ToolConfig.IsSavedToBin when it returns 0. Shared by
+        /// the stacking page and the console converter (ConsoleSwitch.manualGen).
+        /// </summary>
+        public static unsafe int ManualGen(IList<EntryStackingVM> members, string groupId)
+        {
+            norvolio906x_stkSwitchManual_s devs = new norvolio906x_stkSwitchManual_s();
+            devs.model = new UInt16[4];
+            devs.mac = new UInt16[4];
+            devs.isMaster = new byte[4];
+            devs.id = new byte[4];
+            devs.s0to = new byte[4];
+            devs.s1to = new byte[4];
+            devs.unitmap_id = new byte[4, 4];
+            devs.unitmap_port = new byte[4, 4];
+            devs.reg = new UInt32[4, 6];
+            uint masterCfg;
+
+            for (int index = 0; index < members.Count; index++)
+            {
+                EntryStackingVM member = members[index];
+                devs.model[index] = (UInt16)member.Model;
+                // The MAC's last two bytes, e.g. "00:E0:4C:00:12:34" gives 0x1234.
+                string mac = member.Mac_addr.Replace(":", "").Replace("-", "");
+                devs.mac[index] = Convert.ToUInt16(mac.Substring(mac.Length - 4), 16);
+                devs.isMaster[index] = (byte)(member.Master ? 1 : 0);
+                devs.id[index] = Convert.ToByte(member.Uid);
+                // A link holds the neighbour's unit ID; "OFF" and "N/A" link to nothing (0).
+                byte linkTo;
+                devs.s0to[index] = byte.TryParse(member.S0, out linkTo) ? linkTo : (byte)0;
+                devs.s1to[index] = byte.TryParse(member.S1, out linkTo) ? linkTo : (byte)0;
+            }
+
+            int ret = norvolio906x_stacking_manual_gen((uint)members.Count, Convert.ToUInt16(groupId), ref devs, &masterCfg);
+            ToolConfig.IsSavedToBin = (ret == 0);
+            return ret;
+        }
+    }
+}
