@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using PeldaLor.Utilities;
+
+namespace PeldaLor.Views
+{
+    public partial class TabSwitch : UserControl
+    {
+        /// <summary>
+        /// Builds the image of one stack unit (0 to 3) from the unit's settings selected by Refresh:
+        /// the SerDes writes of ports 10 and 11 for their interfaces (stacking ports take the
+        /// stacking USXGMII writes), the version number from BinVerDialog in register 0x1B004C,
+        /// then the step BinaryUtil shares with the console converter. A failure shows its message.
+        /// </summary>
+        private void GenerateBinaryBtn906x(int unit, uint verNum)
+        {
+            LinkedList<pcs_serdis_struct> pcsLst;
+            LinkedList<dphy_serdis_struct> dphyLst;
+            switch (unit)
+            {
+                case 1: pcsLst = gPRIVEVIOPcsLst1Hdr; dphyLst = gPRIVEVIODphyLst1Hdr; break;
+                case 2: pcsLst = gPRIVEVIOPcsLst2Hdr; dphyLst = gPRIVEVIODphyLst2Hdr; break;
+                case 3: pcsLst = gPRIVEVIOPcsLst3Hdr; dphyLst = gPRIVEVIODphyLst3Hdr; break;
+                default: pcsLst = gPRIVEVIOPcsLstHdr; dphyLst = gPRIVEVIODphyLstHdr; break;
+            }
+            pcsLst.Clear();
+            dphyLst.Clear();
+
+            List<struct_final_reg> sgMacRegList = new List<struct_final_reg>();
+            string p10If = portMainList906X[10].portGeneral906xVM.SelectedPortIf;
+            string p11If = portMainList906X[11].portGeneral906xVM.SelectedPortIf;
+            AddXgmiiParams(10, p10If, dphyLst, pcsLst, sgMacRegList, unit);
+            AddXgmiiParams(11, p11If, dphyLst, pcsLst, sgMacRegList, unit);
+            if (JudgeifP10isStk(unit) || p10If == "USXGMII")
+                AddUsxgLastParams(0x4, dphyLst);
+            if (JudgeifP11isStk(unit) || p11If == "USXGMII")
+                AddUsxgLastParams(0x8, dphyLst);
+
+            // SerDes writes go to domain 4 (24-bit address, 16-bit value): port mask in the top
+            // address byte, then page and register (PCS) or the 16-bit register (direct PHY).
+            foreach (pcs_serdis_struct pcs in pcsLst)
+                sgMacRegList.Add(forceWrittenReg(0, (uint)(pcs.portMask << 16 | pcs.regPage << 8 | pcs.regAddr), 4, 0, (uint)(pcs.regData0 << 8 | pcs.regData1), true));
+            foreach (dphy_serdis_struct dphy in dphyLst)
+                sgMacRegList.Add(forceWrittenReg(0, (uint)(dphy.portMask << 16 | dphy.regAddr0 << 8 | dphy.regAddr1), 4, 0, (uint)(dphy.regData0 << 8 | dphy.regData1), true));
+            sgMacRegList.Add(forceWrittenReg(0, 0x1B004C, 6, 0, verNum, true));
+
+            string errMsg = "";
+            if (binaryUtil.GenerateUnitBinary906x(globalMain906X.globalRoutingVM, sgMacRegList, ref errMsg) != 0)
+                MessageBox.Show(errMsg, "Error");
+        }
+    }
+}
