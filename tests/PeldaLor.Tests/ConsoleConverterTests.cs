@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using PeldaLor.Utilities;
+using RptBatchPrintAgent;
+using Xunit;
+
+namespace PeldaLor.Tests
+{
+    /// <summary>RptBatchPrintAgent.exe run under Mono, as its users run it, in a fresh folder.</summary>
+    public class ConsoleConverterTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "rbpa-" + Guid.NewGuid().ToString("N"));
+        private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+
+        public ConsoleConverterTests()
+        {
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(Bin, "DefaultConfig906x.json"), Path.Combine(dir, "DefaultConfig906x.json"));
+        }
+
+        public void Dispose() => Directory.Delete(dir, true);
+
+        private string Run(string args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "RptBatchPrintAgent.exe") + "\" " + args)
+            {
+                WorkingDirectory = dir,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        private void WriteJson(string savedChip, string otp = "")
+        {
+            File.WriteAllText(Path.Combine(dir, "cfg.json"), "{\"ViewModels\":{\"Global\":{\"TabGeneral\":{\"SavedChip\":\"" + savedChip
+                + "\",\"SavedIF\":\"BINARY\"},\"GlobalOtp\":{" + otp + "}},\"Port\":{}}}");
+        }
+
+        private string[] Written() =>
+            Directory.GetFiles(dir).Select(Path.GetFileName).Except(new[] { "DefaultConfig906x.json", "cfg.json", "fw.bin" }).ToArray();
+
+        [Fact]
+        public void QuarirenRunWritesTheBootImageWithFirmwareHeaderAndOtpBlock()
+        {
+            WriteJson("NORVOLIO9075AVA", "\"P10MacID\":\"001122334455\",\"P10SMID\":\"A1B2C3D4\",\"P10SerNum\":\"0102030405060708\"");
+            byte[] fw = Enumerable.Range(0, 0x1234).Select(i => (byte)(i * 7)).ToArray();
+            File.WriteAllBytes(Path.Combine(dir, "fw.bin"), fw);
+
+            string output = Run("cfg.json fw.bin 1 0 True");
+
+            Assert.Contains("Generate OTP Programming Image success!", output);
+            byte[] img = File.ReadAllBytes(Path.Combine(dir, "OTP_Boot_Image.bin"));
+            Assert.Equal(0x60000, img.Length);
+            Assert.Equal(fw, img.Take(fw.Length).ToArray());
+            Assert.Equal(new byte[] { 0x99, 0x88 }, img.Skip(0x40020).Take(2).ToArray());
+            Assert.Equal(new byte[] { 0x24, 0x01 }, img.Skip(0x40024).Take(2).ToArray()); // (0x1234 + 15) >> 4
+            // Port 10 OTP block: enable bits of MAC, SMID and serial cleared, MAC split 3 + 3.
+            byte[] otp = img.Skip(0x40060).Take(ToolConfig.QUARIREN_OTP_data_Len).ToArray();
+            Assert.Equal(new byte[] { 0xF8, 0x00, 0x11, 0x22, 0x33, 0x44, 0x55, 0xA1, 0xB2, 0xC3, 0xD4, 1, 2, 3, 4, 5, 6, 7, 8 },
+                otp.Skip(384).Take(19).ToArray());
+            Assert.Equal(otp.Aggregate((byte)0, (a, b) => (byte)(a ^ b)), img[0x40060 + otp.Length]);
+        }
+
+        [Fact]
+        public void MissingFirmwareArgumentWritesNothing()
+        {
+            WriteJson("NORVOLIO9075AVA");
+            Assert.Contains("Invalid firmware file.", Run("cfg.json"));
+            Assert.Empty(Written());
+        }
+
+        [Fact]
+        public void JsonOfTheOtherChipGenerationWritesNothing()
+        {
+            WriteJson("NORVOLIO9075AV3");
+            File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
+            Assert.Contains("Chip version in .json is not matched.", Run("cfg.json fw.bin 1 0 True"));
+            Assert.Empty(Written());
+        }
+    }
+
+    [Collection("ToolConfig")]
+    public class ConsoleSerdesTests
+    {
+        [Fact]
+        public void SerdesParameterStringsParseForEachInterfaceOfPorts10And11()
+        {
+            var console = new ConsoleSwitch();
+            for (int i = 0; i < 8; i++)
+                ToolConfig.StkPortEnbl[i] = false;
+            foreach (int port in new[] { 10, 11 })
+                foreach (string selectedIf in new[] { "SGMII", "HISGMII", "USXGMII", "PCIE_5G", "RGMII", "stacking" })
+                {
+                    var dphy = new LinkedList<ConsoleSwitch.dphy_serdis_struct>();
+                    var pcs = new LinkedList<ConsoleSwitch.pcs_serdis_struct>();
+                    ToolConfig.StkPortEnbl[port - 10] = selectedIf == "stacking";
+                    console.AddXgmiiParams(port, selectedIf, dphy, pcs, new List<struct_final_reg>(), 0);
+
+                    if (selectedIf == "PCIE_5G")
+                        Assert.Empty(dphy);
+                    else if (selectedIf == "RGMII")
+                    {
+                        // Only the PCIe disable write: (port, 0, 0x370, 0, 15, 0x1500).
+                        var w = Assert.Single(dphy);
+                        Assert.Equal(new byte[] { (byte)(port == 10 ? 4 : 8), 0x03, 0x70, 0x15, 0x00 },
+                            new[] { w.portMask, w.regAddr0, w.regAddr1, w.regData0, w.regData1 });
+                    }
+                    else
+                    {
+                        Assert.NotEmpty(dphy);
+                        Assert.NotEmpty(pcs);
+                        Assert.All(pcs, w => Assert.Equal(port == 10 ? 4 : 8, w.portMask));
+                    }
+                }
+            ToolConfig.StkPortEnbl[1] = false;
+        }
+    }
+}
