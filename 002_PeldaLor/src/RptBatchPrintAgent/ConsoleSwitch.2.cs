@@ -20,7 +20,7 @@ namespace RptBatchPrintAgent
                 Console.WriteLine("Invalid Stacking List");
                 return;
             }
-            int ret = GlobalStackingVM.ManualGen(StackingConfig.entryStackingVMs, StackingConfig.GroupID);
+            int ret = GlobalStackingVM.ManualStackingGen(StackingConfig.entryStackingVMs, StackingConfig.GroupID);
             if (ret != 0)
                 Console.WriteLine("Save to Bin: " + Enum.GetName(typeof(ErrorCode.SdkError), ret));
         }

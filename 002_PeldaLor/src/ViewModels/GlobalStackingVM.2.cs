@@ -20,7 +20,7 @@ namespace PeldaLor.ViewModels
             ToolConfig.IsSavedToBin = false;
             if (!CheckManual())
                 return;
-            int ret = ManualGen(StackingList, GroupID);
+            int ret = ManualStackingGen(StackingList, GroupID);
             ExecLogsWriter("Save to Bin:");
             if (ret == 0)
                 ExecLogsWriter(" OK");
@@ -34,7 +34,7 @@ namespace PeldaLor.ViewModels
         /// slot each in list order, and sets ToolConfig.IsSavedToBin when it returns 0. Shared by
         /// the stacking page and the console converter (ConsoleSwitch.manualGen).
         /// </summary>
-        public static unsafe int ManualGen(IList<EntryStackingVM> members, string groupId)
+        public static unsafe int ManualStackingGen(IList<EntryStackingVM> members, string groupId)
         {
             norvolio906x_stkSwitchManual_s devs = new norvolio906x_stkSwitchManual_s();
             devs.model = new UInt16[4];
