@@ -551,7 +551,7 @@ namespace PeldaLor.ViewModels
                                                         break;
                                                 }
 
-                                                MessageBox.Show(name);
+                                                ShowMessage(name);
                                                 // This break leaves the foreach over
                                                 // RoutingHostList. Host entries after the colliding
                                                 // one are not read, and neither this entry nor any
@@ -830,7 +830,7 @@ namespace PeldaLor.ViewModels
                                                         break;
                                                 }
 
-                                                MessageBox.Show(name);
+                                                ShowMessage(name);
                                                 break;
                                             }
                                         }
@@ -3101,7 +3101,7 @@ namespace PeldaLor.ViewModels
                                                     name = name + ToolConfig.colIdxTbl_S3[0].ToString("X2") + " and Index " + ToolConfig.colIdxTbl_S3[1].ToString("X2") + "!";
                                                     break;
                                             }
-                                            MessageBox.Show(name);
+                                            ShowMessage(name);
                                         }
                                     }
 
@@ -3332,7 +3332,7 @@ namespace PeldaLor.ViewModels
                         // The full exception text is shown, and the call reports a load error.
                         ret = Utilities.ErrorCode.ToolError.TOOL_ERR_CONFIG_LOAD;
 
-                        System.Windows.MessageBox.Show(e.ToString());
+                        ShowMessage(e.ToString());
                     }
                 }
                 else
