@@ -13,20 +13,6 @@ namespace PeldaLor.Views
     /// </summary>
     public partial class TabSwitch : UserControl
     {
-        public GlobalMain globalMain;
-        public GlobalMain906x globalMainS0;
-        public GlobalMain906x globalMainS1;
-        public GlobalMain906x globalMainS2;
-        public GlobalMain906x globalMainS3;
-        public List<PortMain> portMainList;
-        public List<PortMain906x> portMainListS0;
-        public List<PortMain906x> portMainListS1;
-        public List<PortMain906x> portMainListS2;
-        public List<PortMain906x> portMainListS3;
-        public GlobalMain906x globalMain906X;
-        public List<PortMain906x> portMainList906X;
-        public TabSwitchVM tabSwitchVM;
-        public BinaryUtil binaryUtil;
         public void RefreshContext(TabSwitchVM tabSwitchVM)
         {
             // Points the shared 906x fields and Savedchip at the selected stacked unit (0..3). For
@@ -164,10 +150,18 @@ namespace PeldaLor.Views
                     ConfigHandler cp = new ConfigHandler();
                     var fileName = "DefaultConfig906x.json";
                     cp.loadConfig(fileName);
-                    // This creates a new view in globalMain906X, replacing the unit view assigned
-                    // above. The S0..S3 fields are not set here.
+                    // The selected unit's views are built again from the config just loaded and
+                    // replace the ones assigned above, so the page shown is the one saved and
+                    // generated.
                     globalMain906X = new GlobalMain906x();
                     init906xPortMain();
+                    switch (ToolConfig.SelectedSwitchUnit)
+                    {
+                        case 0: globalMainS0 = globalMain906X; portMainList906X = portMainListS0; break;
+                        case 1: globalMainS1 = globalMain906X; portMainList906X = portMainListS1; break;
+                        case 2: globalMainS2 = globalMain906X; portMainList906X = portMainListS2; break;
+                        case 3: globalMainS3 = globalMain906X; portMainList906X = portMainListS3; break;
+                    }
                     ToolConfig.IsToolUiUpdated = true;
                 }
                 else
@@ -177,9 +171,8 @@ namespace PeldaLor.Views
                     globalMain906X.LayoutRefresh();
                 }
                 SwitchContentControl.Content = globalMain906X;
-                // portMainList906X comes from the switch statement above, unless init906xPortMain
-                // has set it on the first load. If the selected unit's list is unset, it is null
-                // here.
+                // portMainList906X is the selected unit's list, from the switch statement above
+                // or, on the first load, the list init906xPortMain has just built.
                 foreach (PortMain906x portMain in portMainList906X)
                 {
                     portMain.LayoutRefresh();
@@ -378,13 +371,6 @@ namespace PeldaLor.Views
                 "(Switch)Physical port:P7 -> (Tool)Port to configure:P11");
 
         }
-
-        /// <summary>
-        /// Native register read from the SDK DLL, imported under a 906x-specific managed name. It
-        /// uses the Cdecl calling convention and passes the value by reference.
-        /// </summary>
-        [DllImport("PeldaLor_SDK6620.dll", EntryPoint = "privevio_tool_reg_read", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int privevio_tool_reg_read_906x(uint unit, uint reg, ref uint value);
 
     }
 }
