@@ -138,6 +138,34 @@ namespace PeldaLor.Tests
         }
 
         [Fact]
+        public void AclTemplateGroupsAndTablesRoundTrip()
+        {
+            EmptyGlobalSections("GlobalAcl906x");
+            var acl = new GlobalAcl906xVM();
+            var tg = acl.GlobalAclTg906xVmList[2];
+            tg.SelectedFltr[1] = DataType.privevio_906x_filter_field_type_e.FILTER_FIELD_ETHERTYPE;
+            tg.InputField[1] = "0800";
+            tg.SelectedAction = DataType.norvolio906x_tool_acl_action.TOOL_ACL_ACTION_FORWARD;
+            acl.DefaultAction = false;
+            var rule = new EntryAcl906xVM { ComboIndex = "65", Reserve = "Off", Valid = "1", Action = "Forward" };
+            rule.ComboField[1] = "0800/FFFF";
+            acl.EntryAclList.Add(rule);
+            acl.EntryAclRangeList.Add(new EntryAclRangeVM("L4 Port", 3, "TCP Dest Port", "80", "8080"));
+            acl.EntryAclAggreList.Add(new EntryAclAggreVM(5, 1, "Index 5 and Index 37 are aggregated"));
+            Assert.Equal(ToolError.TOOL_ERR_OK, acl.SaveConfig());
+
+            var acl2 = new GlobalAcl906xVM();
+            var tg2 = acl2.GlobalAclTg906xVmList[2];
+
+            Assert.Equal((DataType.privevio_906x_filter_field_type_e.FILTER_FIELD_ETHERTYPE, "0800", DataType.norvolio906x_tool_acl_action.TOOL_ACL_ACTION_FORWARD),
+                (tg2.SelectedFltr[1], tg2.InputField[1], tg2.SelectedAction));
+            Assert.Equal("Drop", acl2.DefaultAct);
+            Assert.Equal(("65", "Forward", "0800/FFFF"), (acl2.EntryAclList.Single().ComboIndex, acl2.EntryAclList[0].Action, acl2.EntryAclList[0].ComboField[1]));
+            Assert.Equal(("TCP Dest Port", "8080"), (acl2.EntryAclRangeList.Single().SubType, acl2.EntryAclRangeList[0].UpperValue));
+            Assert.Equal((5, 1u), (acl2.EntryAclAggreList.Single().Index, acl2.EntryAclAggreList[0].Aggre_oper));
+        }
+
+        [Fact]
         public void PsfpAndRoutingRowsRoundTrip()
         {
             EmptyGlobalSections("GlobalPsfp", "GlobalRouting");

@@ -257,6 +257,105 @@ namespace PeldaLor.ViewModels
             return aclListToOrder;
         }
 
+        /// <summary>
+        /// Writes the ACL page back under "GlobalAcl906x" with the keys loadJsonConfig reads: the
+        /// 16 template groups under "0" to "15", the default action, reversal and copy reason,
+        /// and the rule, UDF, range, group and aggregation lists.
+        /// </summary>
+        public ErrorCode.ToolError SaveConfig()
+        {
+            ConfigHandler configHandler = new ConfigHandler();
+            Newtonsoft.Json.Linq.JObject obj = configHandler.GetGlobalConfig("GlobalAcl906x");
+            if (obj == null)
+                return ErrorCode.ToolError.TOOL_ERR_CONFIG_SAVE;
+            try
+            {
+                for (int i = 0; i < GlobalAclTg906xVmList.Length; i++)
+                {
+                    GlobalAclTg906xVM tg = GlobalAclTg906xVmList[i];
+                    obj[i.ToString()] = new Newtonsoft.Json.Linq.JObject
+                    {
+                        ["SelectedFltr"] = new Newtonsoft.Json.Linq.JArray(tg.SelectedFltr.Select(x => x.ToString())),
+                        ["DisplayedFltr"] = new Newtonsoft.Json.Linq.JArray(tg.DisplayedFltr),
+                        ["InputField"] = new Newtonsoft.Json.Linq.JArray(tg.InputField),
+                        ["InputMask"] = new Newtonsoft.Json.Linq.JArray(tg.InputMask),
+                        ["SelectedPie"] = tg.SelectedPie,
+                        ["Policer"] = tg.Policer,
+                        ["IsPolicerEnabled"] = tg.IsPolicerEnabled,
+                        ["InputAIF"] = tg.InputAIF,
+                        ["InputAIF1"] = tg.InputAIF1,
+                        ["InputAIF2"] = tg.InputAIF2,
+                        ["InputPolicerVal"] = tg.InputPolicerVal,
+                        ["SelectedAction"] = tg.SelectedAction.ToString(),
+                        ["SelectedAction1"] = tg.SelectedAction1.ToString(),
+                        ["SelectedAction2"] = tg.SelectedAction2.ToString(),
+                        ["DisplayedAction"] = tg.DisplayedAction,
+                        ["DisplayedAction1"] = tg.DisplayedAction1,
+                        ["DisplayedAction2"] = tg.DisplayedAction2,
+                        ["SelectedDrop"] = tg.SelectedDrop,
+                        ["SelectedFlow"] = tg.SelectedFlow,
+                        ["SelectedMirror"] = tg.SelectedMirror,
+                        ["SelectedCopy"] = tg.SelectedCopy,
+                    };
+                }
+                obj["DefaultAction"] = DefaultAction;
+                obj["ReserveAction"] = ReserveAction;
+                obj["InputCopyText"] = InputCopyText;
+                obj["EntryAclList"] = new Newtonsoft.Json.Linq.JArray(EntryAclList.Select(x => new Newtonsoft.Json.Linq.JObject
+                {
+                    ["ComboIndex"] = x.ComboIndex,
+                    ["Reverse"] = x.Reserve,
+                    ["Action"] = x.Action,
+                    ["Action1"] = x.Action1,
+                    ["Action2"] = x.Action2,
+                    ["Drop"] = x.Drop,
+                    ["Flow"] = x.Flow,
+                    ["Mirror"] = x.Mirror,
+                    ["Copy"] = x.Copy,
+                    ["DPM"] = x.DPM,
+                    ["AIF"] = x.AIF,
+                    ["AIF1"] = x.AIF1,
+                    ["AIF2"] = x.AIF2,
+                    ["Policer"] = x.Policer,
+                    ["IsPolicerEnabled"] = x.IsPolicerEnabled,
+                    ["Valid"] = x.Valid,
+                    ["ComboField"] = new Newtonsoft.Json.Linq.JArray(x.ComboField),
+                }));
+                obj["EntryAclUdfList"] = new Newtonsoft.Json.Linq.JArray(EntryAclUdfList.Select(x => new Newtonsoft.Json.Linq.JObject
+                {
+                    ["Index"] = x.Index,
+                    ["Type"] = x.Type,
+                    ["Offset"] = x.Offset,
+                }));
+                obj["EntryAclRangeList"] = new Newtonsoft.Json.Linq.JArray(EntryAclRangeList.Select(x => new Newtonsoft.Json.Linq.JObject
+                {
+                    ["Type"] = x.Type,
+                    ["Index"] = x.Index,
+                    ["SubType"] = x.SubType,
+                    ["UpperValue"] = x.UpperValue,
+                    ["LowerValue"] = x.LowerValue,
+                }));
+                obj["EntryAclGroupList"] = new Newtonsoft.Json.Linq.JArray(EntryAclGroupList.Select(x => new Newtonsoft.Json.Linq.JObject
+                {
+                    ["Type"] = x.Type,
+                    ["Index"] = x.Index,
+                    ["SubType"] = x.SubType,
+                    ["Value"] = x.Value,
+                }));
+                obj["EntryAclAggreList"] = new Newtonsoft.Json.Linq.JArray(EntryAclAggreList.Select(x => new Newtonsoft.Json.Linq.JObject
+                {
+                    ["Index"] = x.Index,
+                    ["AggOper"] = x.Aggre_oper,
+                    ["Aggre_info"] = x.Aggre_info,
+                }));
+                return configHandler.SetGlobalConfig("GlobalAcl906x", obj);
+            }
+            catch (Exception)
+            {
+                return ErrorCode.ToolError.TOOL_ERR_CONFIG_SAVE;
+            }
+        }
+
         #region IP text conversions
         /// <summary>True for a dotted IPv4 address of four parts.</summary>
         private bool CheckIPValid(string ip)
