@@ -128,6 +128,7 @@ namespace PeldaLor.Views
                 }
                 globalMainS0.globalPhyMasterVM.SaveConfig();
                 globalMainS0.globalIgmpVM.SaveConfig();
+                globalMainS0.globalOtpVM.SaveConfig();
 
                 foreach (var p_main in portMainListS0)
                 {
@@ -245,6 +246,7 @@ namespace PeldaLor.Views
                     }
                     globalMainS1.globalPhyMasterVM.SaveConfig();
                     globalMainS1.globalIgmpVM.SaveConfig();
+                    globalMainS1.globalOtpVM.SaveConfig();
 
                     foreach (var p_main in portMainListS1)
                     {
@@ -342,6 +344,7 @@ namespace PeldaLor.Views
                         }
                         globalMainS2.globalPhyMasterVM.SaveConfig();
                         globalMainS2.globalIgmpVM.SaveConfig();
+                        globalMainS2.globalOtpVM.SaveConfig();
 
                         foreach (var p_main in portMainListS2)
                         {
@@ -438,6 +441,7 @@ namespace PeldaLor.Views
                             }
                             globalMainS3.globalPhyMasterVM.SaveConfig();
                             globalMainS3.globalIgmpVM.SaveConfig();
+                            globalMainS3.globalOtpVM.SaveConfig();
 
                             foreach (var p_main in portMainListS3)
                             {
