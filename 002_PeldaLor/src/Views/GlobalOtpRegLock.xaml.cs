@@ -4,7 +4,7 @@ namespace PeldaLor.Views
 {
     /// <summary>
     /// OTP control register lock page of GlobalOtp. Nothing in the tree declares a register lock
-    /// step, so the page holds no control yet.
+    /// step, so the page holds no control.
     /// </summary>
     public partial class GlobalOtpRegLock : UserControl
     {
