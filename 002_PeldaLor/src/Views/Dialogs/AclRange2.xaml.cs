@@ -4,8 +4,10 @@ using System.Windows;
 namespace PeldaLor.Views.Dialogs
 {
     /// <summary>
-    /// Picks the bits of the 16-bit RANGE/MemberCheck filter field of a 906x ACL template slot. The
-    /// caller writes the returned value to both the slot's value and its mask.
+    /// Picks the bits of the 16-bit RANGE/MemberCheck filter field of a 906x ACL template slot,
+    /// laid out as ACL template register 0x1b in BinaryUtil.g_acl_customized_field: SPHY_Original
+    /// [11:8], SPORT_Original [7:0]. The caller writes the returned value to both the slot's value
+    /// and its mask.
     /// </summary>
     public partial class AclRange2 : Window
     {
