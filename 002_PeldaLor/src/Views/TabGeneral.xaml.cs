@@ -262,6 +262,9 @@ namespace PeldaLor.Views
         /// </summary>
         private void RT_I2C_SPL_MDCMDIO_Click(object sender, RoutedEventArgs e)
         {
+            // The item's header names the interface (I2C, SPI or MDC/MDIO); the other tabs read it
+            // from ToolConfig when they are refreshed.
+            ToolConfig.SavedIF = (ToolConfig.Interface)Enum.Parse(typeof(ToolConfig.Interface), ((MenuItem)sender).Header.ToString().Replace("/", "_"));
             EthInterfaceLabel.Visibility = Visibility.Visible;
             EthPCMacLabel.Visibility = Visibility.Visible;
             EthSwitchMacLabel.Visibility = Visibility.Visible;
@@ -306,6 +309,7 @@ namespace PeldaLor.Views
         /// </summary>
         private void RT_Ether_Click(object sender, RoutedEventArgs e)
         {
+            ToolConfig.SavedIF = ToolConfig.Interface.ETHERNET;
             EthInterfaceLabel.Visibility = Visibility.Hidden;
             EthPCMacLabel.Visibility = Visibility.Hidden;
             EthSwitchMacLabel.Visibility = Visibility.Hidden;
@@ -349,6 +353,7 @@ namespace PeldaLor.Views
         /// </summary>
         private void Bin_Gen_Click(object sender, RoutedEventArgs e)
         {
+            ToolConfig.SavedIF = ToolConfig.Interface.BINARY;
             EthInterfaceLabel.Visibility = Visibility.Visible;
             EthPCMacLabel.Visibility = Visibility.Visible;
             EthSwitchMacLabel.Visibility = Visibility.Visible;
