@@ -48,11 +48,16 @@ namespace RptBatchPrintAgent
             List<struct_final_reg> sgMacRegList = new List<struct_final_reg>();
             string p10If = portMainList906X[10].portGeneral906xVM.SelectedPortIf;
             string p11If = portMainList906X[11].portGeneral906xVM.SelectedPortIf;
-            AddXgmiiParams(10, p10If, dphyLst, pcsLst, sgMacRegList, unit);
-            AddXgmiiParams(11, p11If, dphyLst, pcsLst, sgMacRegList, unit);
-            if (JudgeifP10isStk(unit) || p10If == "USXGMII")
+            // Only ports the unit's chip has (Refresh set ToolConfig.EnabledPorts for it).
+            bool hasP10 = ToolConfig.EnabledPorts.Contains(10);
+            bool hasP11 = ToolConfig.EnabledPorts.Contains(11);
+            if (hasP10)
+                AddXgmiiParams(10, p10If, dphyLst, pcsLst, sgMacRegList, unit);
+            if (hasP11)
+                AddXgmiiParams(11, p11If, dphyLst, pcsLst, sgMacRegList, unit);
+            if (hasP10 && (JudgeifP10isStk(unit) || p10If == "USXGMII"))
                 AddUsxgLastParams(0x4, dphyLst);
-            if (JudgeifP11isStk(unit) || p11If == "USXGMII")
+            if (hasP11 && (JudgeifP11isStk(unit) || p11If == "USXGMII"))
                 AddUsxgLastParams(0x8, dphyLst);
 
             // SerDes writes go to domain 4 (24-bit address, 16-bit value): port mask in the top
