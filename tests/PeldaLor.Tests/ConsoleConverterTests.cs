@@ -96,13 +96,13 @@ namespace PeldaLor.Tests
         public void SerdesParameterStringsParseForEachInterfaceOfPorts10And11()
         {
             var console = new ConsoleSwitch();
-            for (int i = 0; i < 8; i++)
-                ToolConfig.StkPortEnbl[i] = false;
             foreach (int port in new[] { 10, 11 })
                 foreach (string selectedIf in new[] { "SGMII", "HISGMII", "USXGMII", "PCIE_5G", "RGMII", "stacking" })
                 {
                     var dphy = new LinkedList<ConsoleSwitch.dphy_serdis_struct>();
                     var pcs = new LinkedList<ConsoleSwitch.pcs_serdis_struct>();
+                    for (int i = 0; i < 8; i++)
+                        ToolConfig.StkPortEnbl[i] = false;
                     ToolConfig.StkPortEnbl[port - 10] = selectedIf == "stacking";
                     console.AddXgmiiParams(port, selectedIf, dphy, pcs, new List<struct_final_reg>(), 0);
 
