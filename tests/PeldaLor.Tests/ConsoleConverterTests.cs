@@ -40,10 +40,10 @@ namespace PeldaLor.Tests
             }
         }
 
-        private void WriteJson(string savedChip, string otp = "")
+        private void WriteJson(string savedChip, string otp = "", string more = "")
         {
             File.WriteAllText(Path.Combine(dir, "cfg.json"), "{\"ViewModels\":{\"Global\":{\"TabGeneral\":{\"SavedChip\":\"" + savedChip
-                + "\",\"SavedIF\":\"BINARY\"},\"GlobalOtp\":{" + otp + "}},\"Port\":{}}}");
+                + "\",\"SavedIF\":\"BINARY\"},\"GlobalOtp\":{" + otp + "}" + more + "},\"Port\":{}}}");
         }
 
         private string[] Written() =>
@@ -85,6 +85,20 @@ namespace PeldaLor.Tests
             WriteJson("NORVOLIO9075AV3");
             File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
             Assert.Contains("Chip version in .json is not matched.", Run("cfg.json fw.bin 1 0 True"));
+            Assert.Empty(Written());
+        }
+
+        [Fact]
+        public void StackOfTwoWithAnInvalidManualListIsNotSavedToBinAndWritesNothing()
+        {
+            // Two masters: the manual stacking check fails before the SDK builds the stacking setup.
+            Func<int, int, string> unit = (id, link) => "{\"Model\":\"NORVOLIO9075AVA\",\"MAC Address\":\"00:E0:4C:00:00:0" + id
+                + "\",\"isMaster\":\"True\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + link + "\",\"S1 Link To\":\"OFF\"}";
+            WriteJson("NORVOLIO9075AVA", "", ",\"TabStacking\":{\"GroupID\":\"1\",\"EntryStackingList\":[" + unit(1, 2) + "," + unit(2, 1) + "]}");
+            File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
+            string output = Run("cfg.json fw.bin 1 0 True");
+            Assert.Contains("Invalid Stacking List", output);
+            Assert.Contains("Please Click Save to Bin in Stacking-Manual Setup.", output);
             Assert.Empty(Written());
         }
     }
