@@ -23,15 +23,16 @@ namespace PeldaLor.Utilities
             gRoutingNetHdr.Clear();
             gRoutingUniHdr.Clear();
 
-            // Multicast and static host rows become host table records, the other rows route
-            // table records.
+            // Multicast and static host rows become host table records, static routes (destination
+            // with "/mask") route table records. Nothing in the tree turns network routes, routing
+            // interfaces, LUT or VLAN entries into their records, so those lists stay empty.
             foreach (EntryRoutingHostVM entry in globalRoutingVM.RoutingHostList)
             {
                 if (entry.Type == "Multi")
                     globalRoutingVM.AddRoutingMcBinEntry(entry, gRoutingMcHdr);
                 else if (entry.Type == "StaticHost")
                     globalRoutingVM.AddRoutingUniBinEntry(entry, gRoutingUniHdr);
-                else
+                else if (entry.Type == "Static")
                     globalRoutingVM.AddRoutingTblBinEntry(entry, gRoutingTableHdr);
             }
 
