@@ -11,7 +11,6 @@ using System.Diagnostics;
 using PeldaLor.Views.Dialogs;
 using System.Runtime.InteropServices;
 using PeldaLor.ViewModels;
-using MahApps.Metro.Controls.Dialogs;
 using System.IO;
 using PcapDotNet.Packets.Ethernet;
 
@@ -88,7 +87,7 @@ namespace PeldaLor.Views
         /// </summary>
         public TabGeneral()
         {
-            DataContext = tabGeneralVM;
+            DataContext = tabGeneralVM = new TabGeneralVM(selectedEtherIfView, sourceMacView, destMacView, false, false);
             // Named elements such as NicBtn and the MAC boxes exist only after this call, so every
             // control access below must follow it.
             InitializeComponent();
