@@ -150,6 +150,12 @@ namespace PcapDotNet.Packets.Ethernet
             value = parts.Aggregate(0UL, (v, p) => (v << 8) | Convert.ToByte(p, 16));
         }
 
+        /// <summary>The 48 bits as a number, the first byte highest.</summary>
+        public ulong ToValue()
+        {
+            return value;
+        }
+
         public bool Equals(MacAddress other)
         {
             return value == other.value;
