@@ -150,7 +150,7 @@ namespace PcapDotNet.Packets.Ethernet
             value = parts.Aggregate(0UL, (v, p) => (v << 8) | Convert.ToByte(p, 16));
         }
 
-        /// <summary>The 48-bit address as a number, the first octet in the highest byte.</summary>
+        /// <summary>The 48 bits as a number, the first byte highest.</summary>
         public ulong ToValue()
         {
             return value;
