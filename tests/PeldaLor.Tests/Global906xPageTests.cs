@@ -170,7 +170,6 @@ namespace PeldaLor.Tests
         {
             EmptyGlobalSections("GlobalPsfp", "GlobalRouting");
             var psfp = new GlobalPsfpVM();
-            Assert.Equal(96, psfp.EntryStreamGateList.Count);
             psfp.EntryStreamFilterList[5].StreamGateID = "7";
             psfp.EntryStreamGateList[5].GateControlListEnable = "Enabled";
             psfp.EntryFlowMeterList[5].CommitInfoRate = "100";

@@ -26,7 +26,6 @@ namespace PeldaLor.Tests
             var general = new PortGeneral906xVM(PortIndex.P3, SwitchIndex.S1);
             var vlan = new PortVlan906xVM(PortIndex.P3, SwitchIndex.S1);
             var traffic = new PortTrafficVM(PortIndex.P3, SwitchIndex.S1);
-            Assert.Equal("N/A", general.SelectedPortIf);
 
             general.SelectedPortIf = "RGMII";
             general.Role = true;

@@ -20,20 +20,9 @@ namespace PeldaLor.Tests
         public void EntriesInTheExportFormLoadBackIntoTheStackingList()
         {
             // The form TabSwitch's export and the console write: isMaster as bool text.
-            var master = new EntryStackingVM(ModelEnum.NORVOLIO9072AVA, "00:E0:4C:00:00:01", true, "1", "2", "OFF");
-            var member = new EntryStackingVM(ModelEnum.NORVOLIO9068AVA, "00:E0:4C:00:00:02", false, "2", "OFF", "1");
-            var lst = new JArray();
-            foreach (var v in new[] { master, member })
-                lst.Add(new JObject
-                {
-                    new JProperty("Model", v.Model.ToString()),
-                    new JProperty("MAC Address", v.Mac_addr),
-                    new JProperty("isMaster", v.Master.ToString()),
-                    new JProperty("Unit ID", v.Uid),
-                    new JProperty("S0 Link To", v.S0),
-                    new JProperty("S1 Link To", v.S1)
-                });
-            LoadStacking(lst);
+            LoadStacking(JArray.Parse(@"[
+                { ""Model"": ""NORVOLIO9072AVA"", ""MAC Address"": ""00:E0:4C:00:00:01"", ""isMaster"": ""True"", ""Unit ID"": ""1"", ""S0 Link To"": ""2"", ""S1 Link To"": ""OFF"" },
+                { ""Model"": ""NORVOLIO9068AVA"", ""MAC Address"": ""00:E0:4C:00:00:02"", ""isMaster"": ""False"", ""Unit ID"": ""2"", ""S0 Link To"": ""OFF"", ""S1 Link To"": ""1"" } ]"));
 
             var vm = new GlobalStackingVM();
 

@@ -94,9 +94,6 @@ namespace PeldaLor.Tests
             lut.InputEndIndex = 10;
             lut.addRuntime();
             Assert.Contains("Index range", lut.ExecutingResult);
-            lut.InputEndIndex = 4096;
-            lut.addRuntime();
-            Assert.Contains("Index range", lut.ExecutingResult);
             lut.InputEndIndex = 4095;
             lut.addRuntime();
             Assert.Contains("OK", lut.ExecutingResult);

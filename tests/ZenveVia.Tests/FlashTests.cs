@@ -35,5 +35,51 @@ namespace ZenveVia.Tests
                 Assert.Contains(veth.A + "[" + veth.Mac + "]", output);
             }
         }
+
+        [Fact]
+        public void FlashOfMissingFileExitsWithNoFlashfile()
+        {
+            var (code, output) = Cli.Run("flash -m 02:00:00:00:00:01 -f does-not-exist.bin");
+            Assert.Equal(2, code);
+            Assert.Contains("does not exist", output);
+        }
+
+        [Fact]
+        public void FlashThroughUnknownMacExitsWithMacIssue()
+        {
+            string file = Path.GetTempFileName();
+            var (code, output) = Cli.Run("flash -m 02:5A:00:00:00:01 -f " + file);
+            File.Delete(file);
+            Assert.Equal(4, code);
+            Assert.Contains("No NIC found", output);
+        }
+
+        [Fact]
+        public void FlashWithoutSwitchAnsweringExitsWithEthIssue()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+            using (var veth = new Veth(1))
+            {
+                var (code, output) = Cli.Run($"flash -m {veth.Mac} -f {file}");
+                Assert.Equal(7, code);
+                Assert.Contains("No connection!", output);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void FlashOfEmptyFileExitsWithFileEmpty()
+        {
+            string file = Path.GetTempFileName();
+            using (var veth = new Veth(2))
+            {
+                veth.StartSwitch(file + ".got");
+                var (code, output) = Cli.Run($"flash -m {veth.Mac} -f {file}");
+                Assert.Equal(10, code);
+                Assert.Contains("Connection success", output);
+            }
+            File.Delete(file);
+        }
     }
 }
