@@ -110,30 +110,37 @@ namespace PeldaLor.Tests
         public void SerdesParameterStringsParseForEachInterfaceOfPorts10And11()
         {
             var console = new ConsoleSwitch();
+            // Interface, stacking port, first direct PHY register written (-1: none).
+            var cases = new[] { ("SGMII", false, 0x104), ("HISGMII", false, 0x145), ("USXGMII", false, 0x185),
+                                ("SGMII", true, 0x185), ("PCIE_5G", false, -1), ("RGMII", false, 0x370) };
             foreach (int port in new[] { 10, 11 })
-                foreach (string selectedIf in new[] { "SGMII", "HISGMII", "USXGMII", "PCIE_5G", "RGMII", "stacking" })
+                foreach (var (selectedIf, stacking, firstReg) in cases)
                 {
                     var dphy = new LinkedList<ConsoleSwitch.dphy_serdis_struct>();
                     var pcs = new LinkedList<ConsoleSwitch.pcs_serdis_struct>();
                     for (int i = 0; i < 8; i++)
                         ToolConfig.StkPortEnbl[i] = false;
-                    ToolConfig.StkPortEnbl[port - 10] = selectedIf == "stacking";
+                    ToolConfig.StkPortEnbl[port - 10] = stacking;
                     console.AddXgmiiParams(port, selectedIf, dphy, pcs, new List<struct_final_reg>(), 0);
 
-                    if (selectedIf == "PCIE_5G")
+                    byte mask = (byte)(port == 10 ? 4 : 8);
+                    if (firstReg < 0)
+                    {
                         Assert.Empty(dphy);
-                    else if (selectedIf == "RGMII")
+                        continue;
+                    }
+                    var w = dphy.First.Value;
+                    Assert.Equal(new[] { mask, (byte)(firstReg >> 8), (byte)firstReg }, new[] { w.portMask, w.regAddr0, w.regAddr1 });
+                    if (selectedIf == "RGMII")
                     {
                         // Only the PCIe disable write: (port, 0, 0x370, 0, 15, 0x1500).
-                        var w = Assert.Single(dphy);
-                        Assert.Equal(new byte[] { (byte)(port == 10 ? 4 : 8), 0x03, 0x70, 0x15, 0x00 },
-                            new[] { w.portMask, w.regAddr0, w.regAddr1, w.regData0, w.regData1 });
+                        Assert.Single(dphy);
+                        Assert.Equal(new byte[] { 0x15, 0x00 }, new[] { w.regData0, w.regData1 });
                     }
                     else
                     {
-                        Assert.NotEmpty(dphy);
                         Assert.NotEmpty(pcs);
-                        Assert.All(pcs, w => Assert.Equal(port == 10 ? 4 : 8, w.portMask));
+                        Assert.All(pcs, x => Assert.Equal(mask, x.portMask));
                     }
                 }
             ToolConfig.StkPortEnbl[1] = false;
