@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -6,6 +7,23 @@ namespace ZenveVia.Tests
 {
     public class FlashTests
     {
+        /// <summary>Runs ZenveVia.exe under Mono, as its users do.</summary>
+        private static (int code, string output) Run(string args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenveVia.exe") + "\" " + args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                return (p.ExitCode, output);
+            }
+        }
+
         [Fact]
         public void FlashSendsTheWholeImageToTheSwitch()
         {
@@ -16,7 +34,7 @@ namespace ZenveVia.Tests
             using (var veth = new Veth(3))
             {
                 veth.StartSwitch(copy);
-                var (code, output) = Cli.Run($"flash -m {veth.Mac} -f {file}");
+                var (code, output) = Run($"flash -m {veth.Mac} -f {file}");
                 Assert.True(code == 0, output);
                 Assert.Contains("Flash complete!", output);
             }
@@ -30,7 +48,7 @@ namespace ZenveVia.Tests
         {
             using (var veth = new Veth(4))
             {
-                var (code, output) = Cli.Run("devices");
+                var (code, output) = Run("devices");
                 Assert.Equal(0, code);
                 Assert.Contains(veth.A + "[" + veth.Mac + "]", output);
             }
@@ -39,7 +57,7 @@ namespace ZenveVia.Tests
         [Fact]
         public void FlashOfMissingFileExitsWithNoFlashfile()
         {
-            var (code, output) = Cli.Run("flash -m 02:00:00:00:00:01 -f does-not-exist.bin");
+            var (code, output) = Run("flash -m 02:00:00:00:00:01 -f does-not-exist.bin");
             Assert.Equal(2, code);
             Assert.Contains("does not exist", output);
         }
@@ -48,7 +66,7 @@ namespace ZenveVia.Tests
         public void FlashThroughUnknownMacExitsWithMacIssue()
         {
             string file = Path.GetTempFileName();
-            var (code, output) = Cli.Run("flash -m 02:5A:00:00:00:01 -f " + file);
+            var (code, output) = Run("flash -m 02:5A:00:00:00:01 -f " + file);
             File.Delete(file);
             Assert.Equal(4, code);
             Assert.Contains("No NIC found", output);
@@ -61,7 +79,7 @@ namespace ZenveVia.Tests
             File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
             using (var veth = new Veth(1))
             {
-                var (code, output) = Cli.Run($"flash -m {veth.Mac} -f {file}");
+                var (code, output) = Run($"flash -m {veth.Mac} -f {file}");
                 Assert.Equal(7, code);
                 Assert.Contains("No connection!", output);
             }
@@ -75,7 +93,7 @@ namespace ZenveVia.Tests
             using (var veth = new Veth(2))
             {
                 veth.StartSwitch(file + ".got");
-                var (code, output) = Cli.Run($"flash -m {veth.Mac} -f {file}");
+                var (code, output) = Run($"flash -m {veth.Mac} -f {file}");
                 Assert.Equal(10, code);
                 Assert.Contains("Connection success", output);
             }
