@@ -1,41 +1,19 @@
-using System;
 using System.Windows;
 using System.Windows.Controls;
 
 namespace PeldaLor.Views.Dialogs
 {
     /// <summary>
-    /// Builds the 32-bit action information field (AIF) of a 904x ACL template's
-    /// Copy action from its fields, laid out as ACL action register 3 in
-    /// BinaryUtil.g_acl_action_field. GlobalAcl writes ReturnValue to the template's AIF when
-    /// ReturnResult is set.
+    /// The Copy action of a 904x ACL template: its fields as ACL action register 3 in
+    /// BinaryUtil.g_acl_action_field (see AclActDialog).
     /// </summary>
-    public partial class AclActCp : Window
+    public partial class AclActCp : AclActDialog
     {
-        private bool returnResult = false;
-        private string returnValue = null;
-
-        public bool ReturnResult
-        {
-            get { return returnResult; }
-            set { returnResult = value; }
-        }
-        public string ReturnValue
-        {
-            get { return returnValue; }
-            set { returnValue = value; }
-        }
-
         public AclActCp()
         {
             InitializeComponent();
         }
 
-        /// <summary>
-        /// Each box holds a decimal field value that must fit its bit range; the fields are
-        /// shifted to their lowest bit and ORed into the AIF, returned as eight uppercase hex
-        /// digits.
-        /// </summary>
         private void OkBtn_Click(object sender, RoutedEventArgs e)
         {
             TextBox[] boxes = { CpuPortMask_Box };
@@ -43,26 +21,7 @@ namespace PeldaLor.Views.Dialogs
             int[] msb = { 30 };
             int[] lsb = { 27 };
 
-            UInt32 aif = 0;
-            for (int i = 0; i < boxes.Length; i++)
-            {
-                UInt32 val;
-                if (!UInt32.TryParse(boxes[i].Text, out val))
-                {
-                    MessageBox.Show(names[i] + " Format error");
-                    return;
-                }
-                int width = msb[i] - lsb[i] + 1;
-                if (val > ((1u << width) - 1))
-                {
-                    MessageBox.Show(names[i] + " Out of Range");
-                    return;
-                }
-                aif |= val << lsb[i];
-            }
-            returnValue = aif.ToString("X8");
-            returnResult = true;
-            Close();
+            ReturnAif(boxes, names, msb, lsb);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 
 namespace PeldaLor.Views.Dialogs
@@ -35,15 +34,7 @@ namespace PeldaLor.Views.Dialogs
         /// </summary>
         private void OffsetRange_Click(object sender, RoutedEventArgs e)
         {
-            UInt16 bitmask = 0;
-            for (int i = 0; i < 16; i++)
-            {
-                if (Offset[i])
-                {
-                    bitmask |= (UInt16)(1 << i);
-                }
-            }
-            ReturnValueoffset1 = bitmask.ToString("X4");
+            ReturnValueoffset1 = AclRangeDialog.PackBits(Offset);
             ReturnResultoffset1 = true;
             this.Close();
         }

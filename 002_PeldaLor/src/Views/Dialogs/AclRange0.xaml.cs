@@ -1,54 +1,16 @@
-using System;
-using System.Windows;
-
 namespace PeldaLor.Views.Dialogs
 {
     /// <summary>
     /// Picks the bits of the 16-bit RANGE0 filter field of a 906x ACL template slot, laid out as
     /// ACL template register 0x18 in BinaryUtil.g_acl_customized_field: ARP OP [15:12], VID_RC
     /// [11:4], LEN_RC [3:0]. The caller writes the returned value to both the slot's value and its
-    /// mask.
+    /// mask (see AclRangeDialog).
     /// </summary>
-    public partial class AclRange0 : Window
+    public partial class AclRange0 : AclRangeDialog
     {
-        /// <summary>
-        /// One flag per bit 0..15, bound two-way to the checkboxes by index.
-        /// </summary>
-        private bool[] range = new bool[16];
-
-        public bool[] Range
-        {
-            get { return range; }
-            set { range = value; }
-        }
-
-        public bool ReturnResult { get; set; }
-
-        public string ReturnValue { get; set; }
-
         public AclRange0()
         {
             InitializeComponent();
-            this.DataContext = this;
-        }
-
-        /// <summary>
-        /// Packs the ticked bits into a 16-bit mask, bit i for checkbox i, as four uppercase hex
-        /// digits, as AclOffsetCheckbox does.
-        /// </summary>
-        private void OkBtn_Click(object sender, RoutedEventArgs e)
-        {
-            UInt16 bitmask = 0;
-            for (int i = 0; i < 16; i++)
-            {
-                if (Range[i])
-                {
-                    bitmask |= (UInt16)(1 << i);
-                }
-            }
-            ReturnValue = bitmask.ToString("X4");
-            ReturnResult = true;
-            this.Close();
         }
     }
 }
