@@ -48,22 +48,8 @@ namespace PeldaLor.ViewModels
         }
 
         public EntryRoutingHostVM(string hash_Index, string type, IpTypeEnum ipType, string source, string destination, uint sport, uint dport, uint spcare, uint dpcare, uint l2Index, string interfaceIdx, bool firewall, uint egressIdx, bool ttl, string nextHop, uint configInfo, uint hostTblIdx, uint rhTblGrp)
+            : this(hash_Index, type, ipType, source, destination, sport, dport, spcare, dpcare, l2Index, interfaceIdx, firewall, egressIdx, ttl, nextHop)
         {
-            Hash_Index = hash_Index;
-            Type = type;
-            IpType = ipType;
-            Source = source;
-            Destination = destination;
-            Sport = sport;
-            Dport = dport;
-            Spcare = spcare;
-            Dpcare = dpcare;
-            L2Index = l2Index;
-            InterfaceIdx = interfaceIdx;
-            Firewall = firewall;
-            EgressIdx = egressIdx;
-            TTL = ttl;
-            NextHop = nextHop;
             ConfigInfo = configInfo;
             HostTblIdx = hostTblIdx;
             RhTblGrp = rhTblGrp;
@@ -251,34 +237,14 @@ namespace PeldaLor.ViewModels
     }
 
     /// <summary>
-    /// One routing interface (GlobalRoutingVM, RoutingIfConfig dialog): address and mask, MAC, port and VLAN/interface ID.
+    /// What the rows of the routing interface, static, multicast and special unicast tables
+    /// share: the tick that selects the row, its position and its IP type.
     /// </summary>
-    public class EntryRoutingInterfaceVM : ViewModelBase
+    public class EntryRoutingRowVM : ViewModelBase
     {
         private bool _isCheck;
         private uint _index;
         private IpTypeEnum _ipType;
-        private string _ip;
-        private string _mask;
-        private string _mac;
-        private uint _port;
-        private uint _iD;
-
-        public EntryRoutingInterfaceVM()
-        {
-        }
-
-        public EntryRoutingInterfaceVM(bool isCheck, uint index, IpTypeEnum ipType, string ip, string mask, string mac, uint port, uint id)
-        {
-            IsCheck = isCheck;
-            Index = index;
-            IpType = ipType;
-            Ip = ip;
-            Mask = mask;
-            Mac = mac;
-            Port = port;
-            ID = id;
-        }
 
         public bool IsCheck
         {
@@ -309,184 +275,18 @@ namespace PeldaLor.ViewModels
                 RaisePropertyChanged("IpType");
             }
         }
-
-        public string Ip
-        {
-            get { return _ip; }
-            set
-            {
-                _ip = value;
-                RaisePropertyChanged("Ip");
-            }
-        }
-
-        public string Mask
-        {
-            get { return _mask; }
-            set
-            {
-                _mask = value;
-                RaisePropertyChanged("Mask");
-            }
-        }
-
-        public string Mac
-        {
-            get { return _mac; }
-            set
-            {
-                _mac = value;
-                RaisePropertyChanged("Mac");
-            }
-        }
-
-        public uint Port
-        {
-            get { return _port; }
-            set
-            {
-                _port = value;
-                RaisePropertyChanged("Port");
-            }
-        }
-
-        public uint ID
-        {
-            get { return _iD; }
-            set
-            {
-                _iD = value;
-                RaisePropertyChanged("ID");
-            }
-        }
     }
 
     /// <summary>
-    /// One static route (GlobalRoutingVM): destination network and the next hop.
+    /// What the multicast and special unicast routes share: source and destination address and
+    /// L4 ports.
     /// </summary>
-    public class EntryRoutingStaticVM : ViewModelBase
+    public class EntryRoutingFlowVM : EntryRoutingRowVM
     {
-        private bool _isCheck;
-        private uint _index;
-        private IpTypeEnum _ipType;
-        private string _ip;
-        private string _mask;
-        private string _nextHopIp;
-
-        public EntryRoutingStaticVM()
-        {
-        }
-
-        public bool IsCheck
-        {
-            get { return _isCheck; }
-            set
-            {
-                _isCheck = value;
-                RaisePropertyChanged("IsCheck");
-            }
-        }
-
-        public uint Index
-        {
-            get { return _index; }
-            set
-            {
-                _index = value;
-                RaisePropertyChanged("Index");
-            }
-        }
-
-        public IpTypeEnum IpType
-        {
-            get { return _ipType; }
-            set
-            {
-                _ipType = value;
-                RaisePropertyChanged("IpType");
-            }
-        }
-
-        public string Ip
-        {
-            get { return _ip; }
-            set
-            {
-                _ip = value;
-                RaisePropertyChanged("Ip");
-            }
-        }
-
-        public string Mask
-        {
-            get { return _mask; }
-            set
-            {
-                _mask = value;
-                RaisePropertyChanged("Mask");
-            }
-        }
-
-        public string NextHopIp
-        {
-            get { return _nextHopIp; }
-            set
-            {
-                _nextHopIp = value;
-                RaisePropertyChanged("NextHopIp");
-            }
-        }
-    }
-
-    /// <summary>
-    /// One multicast route (GlobalRoutingVM, multicast route dialog): source and group address, L4 ports and the outgoing interfaces.
-    /// </summary>
-    public class EntryRoutingMultiVM : ViewModelBase
-    {
-        private bool _isCheck;
-        private uint _index;
-        private IpTypeEnum _ipType;
         private string _sip;
         private string _dip;
         private uint _sport;
         private uint _dport;
-        private string _interfaceList;
-        private bool _mcFirewall;
-        private bool _mcTTL;
-
-        public EntryRoutingMultiVM()
-        {
-        }
-
-        public bool IsCheck
-        {
-            get { return _isCheck; }
-            set
-            {
-                _isCheck = value;
-                RaisePropertyChanged("IsCheck");
-            }
-        }
-
-        public uint Index
-        {
-            get { return _index; }
-            set
-            {
-                _index = value;
-                RaisePropertyChanged("Index");
-            }
-        }
-
-        public IpTypeEnum IpType
-        {
-            get { return _ipType; }
-            set
-            {
-                _ipType = value;
-                RaisePropertyChanged("IpType");
-            }
-        }
 
         public string Sip
         {
@@ -526,6 +326,127 @@ namespace PeldaLor.ViewModels
                 _dport = value;
                 RaisePropertyChanged("Dport");
             }
+        }
+    }
+
+    /// <summary>
+    /// What the routing interface and static route rows share: an address and its prefix length.
+    /// </summary>
+    public class EntryRoutingPrefixVM : EntryRoutingRowVM
+    {
+        private string _ip;
+        private string _mask;
+
+        public string Ip
+        {
+            get { return _ip; }
+            set
+            {
+                _ip = value;
+                RaisePropertyChanged("Ip");
+            }
+        }
+
+        public string Mask
+        {
+            get { return _mask; }
+            set
+            {
+                _mask = value;
+                RaisePropertyChanged("Mask");
+            }
+        }
+    }
+
+    /// <summary>
+    /// One routing interface (GlobalRoutingVM, RoutingIfConfig dialog): address and mask, MAC, port and VLAN/interface ID.
+    /// </summary>
+    public class EntryRoutingInterfaceVM : EntryRoutingPrefixVM
+    {
+        private string _mac;
+        private uint _port;
+        private uint _iD;
+
+        public EntryRoutingInterfaceVM()
+        {
+        }
+
+        public EntryRoutingInterfaceVM(bool isCheck, uint index, IpTypeEnum ipType, string ip, string mask, string mac, uint port, uint id)
+        {
+            IsCheck = isCheck;
+            Index = index;
+            IpType = ipType;
+            Ip = ip;
+            Mask = mask;
+            Mac = mac;
+            Port = port;
+            ID = id;
+        }
+
+        public string Mac
+        {
+            get { return _mac; }
+            set
+            {
+                _mac = value;
+                RaisePropertyChanged("Mac");
+            }
+        }
+
+        public uint Port
+        {
+            get { return _port; }
+            set
+            {
+                _port = value;
+                RaisePropertyChanged("Port");
+            }
+        }
+
+        public uint ID
+        {
+            get { return _iD; }
+            set
+            {
+                _iD = value;
+                RaisePropertyChanged("ID");
+            }
+        }
+    }
+
+    /// <summary>
+    /// One static route (GlobalRoutingVM): destination network and the next hop.
+    /// </summary>
+    public class EntryRoutingStaticVM : EntryRoutingPrefixVM
+    {
+        private string _nextHopIp;
+
+        public EntryRoutingStaticVM()
+        {
+        }
+
+        public string NextHopIp
+        {
+            get { return _nextHopIp; }
+            set
+            {
+                _nextHopIp = value;
+                RaisePropertyChanged("NextHopIp");
+            }
+        }
+    }
+
+    /// <summary>
+    /// One multicast route (GlobalRoutingVM, multicast route dialog): source and group address, L4 ports and the outgoing interfaces.
+    /// </summary>
+    public class EntryRoutingMultiVM : EntryRoutingFlowVM
+    {
+        private string _interfaceList;
+        private bool _mcFirewall;
+        private bool _mcTTL;
+
+        public EntryRoutingMultiVM()
+        {
         }
 
         public string InterfaceList
@@ -705,15 +626,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One special unicast route (GlobalRoutingVM, GlobalUnicastRoute dialog): source/destination address and ports, L2 index and egress.
     /// </summary>
-    public class EntrySpecialUnicastVM : ViewModelBase
+    public class EntrySpecialUnicastVM : EntryRoutingFlowVM
     {
-        private bool _isCheck;
-        private uint _index;
-        private IpTypeEnum _ipType;
-        private string _sip;
-        private string _dip;
-        private uint _sport;
-        private uint _dport;
         private uint _l2Index;
         private uint _egressIdx;
         private bool _ucFirewall;
@@ -721,76 +635,6 @@ namespace PeldaLor.ViewModels
 
         public EntrySpecialUnicastVM()
         {
-        }
-
-        public bool IsCheck
-        {
-            get { return _isCheck; }
-            set
-            {
-                _isCheck = value;
-                RaisePropertyChanged("IsCheck");
-            }
-        }
-
-        public uint Index
-        {
-            get { return _index; }
-            set
-            {
-                _index = value;
-                RaisePropertyChanged("Index");
-            }
-        }
-
-        public IpTypeEnum IpType
-        {
-            get { return _ipType; }
-            set
-            {
-                _ipType = value;
-                RaisePropertyChanged("IpType");
-            }
-        }
-
-        public string Sip
-        {
-            get { return _sip; }
-            set
-            {
-                _sip = value;
-                RaisePropertyChanged("Sip");
-            }
-        }
-
-        public string Dip
-        {
-            get { return _dip; }
-            set
-            {
-                _dip = value;
-                RaisePropertyChanged("Dip");
-            }
-        }
-
-        public uint Sport
-        {
-            get { return _sport; }
-            set
-            {
-                _sport = value;
-                RaisePropertyChanged("Sport");
-            }
-        }
-
-        public uint Dport
-        {
-            get { return _dport; }
-            set
-            {
-                _dport = value;
-                RaisePropertyChanged("Dport");
-            }
         }
 
         public uint L2Index

@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -25,12 +26,18 @@ namespace PeldaLor.ViewModels
             });
         }
 
+        /// <summary>Removes the selected row, if one is selected, and numbers the rest from 0.</summary>
+        private static void deleteRow<T>(ObservableCollection<T> list, T selected) where T : EntryRoutingRowVM
+        {
+            if (selected != null)
+                list.Remove(selected);
+            for (int i = 0; i < list.Count; i++)
+                list[i].Index = (uint)i;
+        }
+
         public void deleteStaticEntry()
         {
-            if (SelectedStaticEntry != null)
-                RoutingStaticList.Remove(SelectedStaticEntry);
-            for (int i = 0; i < RoutingStaticList.Count; i++)
-                RoutingStaticList[i].Index = (uint)i;
+            deleteRow(RoutingStaticList, SelectedStaticEntry);
         }
 
         public void addMultiEntry()
@@ -58,10 +65,7 @@ namespace PeldaLor.ViewModels
 
         public void deleteMultiEntry()
         {
-            if (SelectedMultiEntry != null)
-                RoutingMultiList.Remove(SelectedMultiEntry);
-            for (int i = 0; i < RoutingMultiList.Count; i++)
-                RoutingMultiList[i].Index = (uint)i;
+            deleteRow(RoutingMultiList, SelectedMultiEntry);
         }
 
         public void addUniEntry()
@@ -84,10 +88,7 @@ namespace PeldaLor.ViewModels
 
         public void deleteUniEntry()
         {
-            if (SelectedUniEntry != null)
-                RoutingUniList.Remove(SelectedUniEntry);
-            for (int i = 0; i < RoutingUniList.Count; i++)
-                RoutingUniList[i].Index = (uint)i;
+            deleteRow(RoutingUniList, SelectedUniEntry);
         }
 
         public void addNetEntry()
@@ -204,19 +205,22 @@ namespace PeldaLor.ViewModels
                 && isPortCorrect(entry.SPort) && isPortCorrect(entry.DPort);
         }
 
-        public bool isMultiEntryFormatCorrect(EntryRoutingMultiVM entry)
+        /// <summary>Source and destination addresses of the row's type and 16-bit L4 ports.</summary>
+        private static bool isFlowFormatCorrect(EntryRoutingFlowVM entry)
         {
             return isIpCorrect(entry.IpType, entry.Sip)
                 && isIpCorrect(entry.IpType, entry.Dip)
-                && isMulticastIp(entry.IpType, entry.Dip)
                 && isPortCorrect(entry.Sport) && isPortCorrect(entry.Dport);
+        }
+
+        public bool isMultiEntryFormatCorrect(EntryRoutingMultiVM entry)
+        {
+            return isFlowFormatCorrect(entry) && isMulticastIp(entry.IpType, entry.Dip);
         }
 
         public bool isUniEntryFormatCorrect(EntrySpecialUnicastVM entry)
         {
-            return isIpCorrect(entry.IpType, entry.Sip)
-                && isIpCorrect(entry.IpType, entry.Dip)
-                && isPortCorrect(entry.Sport) && isPortCorrect(entry.Dport);
+            return isFlowFormatCorrect(entry);
         }
         #endregion
     }
