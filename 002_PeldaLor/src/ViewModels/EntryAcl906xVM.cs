@@ -252,28 +252,13 @@ namespace PeldaLor.ViewModels
     }
 
     /// <summary>
-    /// One ACL range check entry: its type (IPv4, IPv6, L4 Port, VLAN ID, Packet Length), index, sub-type and bounds.
+    /// What the ACL range check and group member entries share: their type, index and sub-type.
     /// </summary>
-    public class EntryAclRangeVM : ViewModelBase
+    public class EntryAclCheckVM : ViewModelBase
     {
         private string _type;
         private uint _index;
         private string _subType;
-        private string _lowerValue;
-        private string _upperValue;
-
-        public EntryAclRangeVM()
-        {
-        }
-
-        public EntryAclRangeVM(string type, uint index, string subType, string lowerValue, string upperValue)
-        {
-            Type = type;
-            Index = index;
-            SubType = subType;
-            LowerValue = lowerValue;
-            UpperValue = upperValue;
-        }
 
         public string Type
         {
@@ -303,6 +288,28 @@ namespace PeldaLor.ViewModels
                 _subType = value;
                 RaisePropertyChanged("SubType");
             }
+        }
+    }
+
+    /// <summary>
+    /// One ACL range check entry: its type (IPv4, IPv6, L4 Port, VLAN ID, Packet Length), index, sub-type and bounds.
+    /// </summary>
+    public class EntryAclRangeVM : EntryAclCheckVM
+    {
+        private string _lowerValue;
+        private string _upperValue;
+
+        public EntryAclRangeVM()
+        {
+        }
+
+        public EntryAclRangeVM(string type, uint index, string subType, string lowerValue, string upperValue)
+        {
+            Type = type;
+            Index = index;
+            SubType = subType;
+            LowerValue = lowerValue;
+            UpperValue = upperValue;
         }
 
         public string LowerValue
@@ -329,11 +336,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One ACL group member entry: its type, index, sub-type and member value.
     /// </summary>
-    public class EntryAclGroupVM : ViewModelBase
+    public class EntryAclGroupVM : EntryAclCheckVM
     {
-        private string _type;
-        private uint _index;
-        private string _subType;
         private string _value;
 
         public EntryAclGroupVM()
@@ -346,36 +350,6 @@ namespace PeldaLor.ViewModels
             Index = index;
             SubType = subType;
             Value = value;
-        }
-
-        public string Type
-        {
-            get { return _type; }
-            set
-            {
-                _type = value;
-                RaisePropertyChanged("Type");
-            }
-        }
-
-        public uint Index
-        {
-            get { return _index; }
-            set
-            {
-                _index = value;
-                RaisePropertyChanged("Index");
-            }
-        }
-
-        public string SubType
-        {
-            get { return _subType; }
-            set
-            {
-                _subType = value;
-                RaisePropertyChanged("SubType");
-            }
         }
 
         public string Value

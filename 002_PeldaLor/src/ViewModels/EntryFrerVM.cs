@@ -3,10 +3,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the FRER stream identification table (GlobalFrerVM): destination MAC and VLAN identifying the stream, its stream handle and whether sequence recovery is on.
     /// </summary>
-    public class EntryFrerStreamVM : ViewModelBase
+    public class EntryFrerStreamVM : EntryValidRowVM
     {
-        private uint _entryIndex;
-        private bool _valid;
         private string _destMac;
         private string _vID;
         private string _streamHandle;
@@ -24,26 +22,6 @@ namespace PeldaLor.ViewModels
             VID = vid;
             StreamHandle = streamHandle;
             SequenceRecovery = sequenceRecovery;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
-        }
-
-        public bool Valid
-        {
-            get { return _valid; }
-            set
-            {
-                _valid = value;
-                RaisePropertyChanged("Valid");
-            }
         }
 
         public string DestMac
@@ -90,9 +68,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the FRER counters (GlobalFrerVM): the packet counters of one stream.
     /// </summary>
-    public class EntryFrerCountersVM : ViewModelBase
+    public class EntryFrerCountersVM : EntryTableRowVM
     {
-        private uint _entryIndex;
         private string _passedPackets;
         private string _discardedPackets;
         private string _outOfOrderPackets;
@@ -111,16 +88,6 @@ namespace PeldaLor.ViewModels
             OutOfOrderPackets = outOfOrderPackets;
             RoguePackets = roguePackets;
             LostPackets = lostPackets;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
         }
 
         public string PassedPackets

@@ -3,10 +3,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the PSFP stream filter table (GlobalPsfpVM): -1 fields are shown empty; the gate ID is required.
     /// </summary>
-    public class EntryPsfpStreamFilterVM : ViewModelBase
+    public class EntryPsfpStreamFilterVM : EntryValidRowVM
     {
-        private uint _entryIndex;
-        private bool _valid;
         private string _matchingStreamHandle;
         private string _matchingPriority;
         private string _streamGateID;
@@ -30,26 +28,6 @@ namespace PeldaLor.ViewModels
             MaxSDUsize = maxSDUsize;
             BlockStreamEnable = blockStreamEnable;
             BlockStreamStatus = blockStreamStatus;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
-        }
-
-        public bool Valid
-        {
-            get { return _valid; }
-            set
-            {
-                _valid = value;
-                RaisePropertyChanged("Valid");
-            }
         }
 
         public string MatchingStreamHandle
@@ -126,10 +104,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the PSFP stream gate table (GlobalPsfpVM): admin values are written, oper values and statuses are only read.
     /// </summary>
-    public class EntryPsfpStreamGateVM : ViewModelBase
+    public class EntryPsfpStreamGateVM : EntryValidRowVM
     {
-        private uint _entryIndex;
-        private bool _valid;
         private string _adminGateState;
         private string _operGateState;
         private string _adminIPV;
@@ -157,26 +133,6 @@ namespace PeldaLor.ViewModels
             GateClose_RX = gateClose_RX;
             GateClose_RXStatus = gateClose_RXStatus;
             GateClose_OctetStatus = gateClose_OctetStatus;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
-        }
-
-        public bool Valid
-        {
-            get { return _valid; }
-            set
-            {
-                _valid = value;
-                RaisePropertyChanged("Valid");
-            }
         }
 
         public string AdminGateState
@@ -273,10 +229,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the PSFP flow meter table (GlobalPsfpVM); the strings are the ones flowMeterSet compares against.
     /// </summary>
-    public class EntryPsfpFlowMeterVM : ViewModelBase
+    public class EntryPsfpFlowMeterVM : EntryValidRowVM
     {
-        private uint _entryIndex;
-        private bool _valid;
         private string _commitInfoRate;
         private string _commitBurstSize;
         private string _excessInfoRate;
@@ -308,26 +262,6 @@ namespace PeldaLor.ViewModels
             IPVforYellowFrame = ipVforYellowFrame;
             MarkAllFramesRed = markAllFramesRed;
             MarkAllFramesRedStatus = markAllFramesRedStatus;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
-        }
-
-        public bool Valid
-        {
-            get { return _valid; }
-            set
-            {
-                _valid = value;
-                RaisePropertyChanged("Valid");
-            }
         }
 
         public string CommitInfoRate
@@ -444,9 +378,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the PSFP frame counters (GlobalPsfpVM.countersGet): the six counters of one entry.
     /// </summary>
-    public class EntryPsfpCountersVM : ViewModelBase
+    public class EntryPsfpCountersVM : EntryTableRowVM
     {
-        private uint _entryIndex;
         private string _filterMatch;
         private string _gatePass;
         private string _gateDrop;
@@ -467,16 +400,6 @@ namespace PeldaLor.ViewModels
             MaxSDUpass = maxSDUpass;
             MaxSDUdrop = maxSDUdrop;
             FlowMeterDrop = flowMeterDrop;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
         }
 
         public string FilterMatch
@@ -543,9 +466,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One row of the PSFP config change error counters (GlobalPsfpVM).
     /// </summary>
-    public class EntryPsfpErrorVM : ViewModelBase
+    public class EntryPsfpErrorVM : EntryTableRowVM
     {
-        private uint _entryIndex;
         private string _configChangeError;
 
         public EntryPsfpErrorVM()
@@ -556,16 +478,6 @@ namespace PeldaLor.ViewModels
         {
             EntryIndex = entryIndex;
             ConfigChangeError = configChangeError;
-        }
-
-        public uint EntryIndex
-        {
-            get { return _entryIndex; }
-            set
-            {
-                _entryIndex = value;
-                RaisePropertyChanged("EntryIndex");
-            }
         }
 
         public string ConfigChangeError

@@ -5,13 +5,11 @@ namespace PeldaLor.ViewModels
     /// whether it is the local switch, its unit ID, model and MAC, the state ("ON"/"OFF") of its
     /// S0 and S1 stacking ports, and its unit-map ports as comma-separated text.
     /// </summary>
-    public class EntryStackingDynamicVM : ViewModelBase
+    public class EntryStackingDynamicVM : EntryStackingUnitVM
     {
         private bool select;
         private bool local;
         private string unitID;
-        private ModelEnum model;
-        private string mac_addr;
         private string portS0Enable;
         private string portS1Enable;
         private string unitMapPort;
@@ -21,9 +19,8 @@ namespace PeldaLor.ViewModels
         }
 
         public EntryStackingDynamicVM(ModelEnum model, string mac_addr, bool select, bool local, string unitID, string portS0Enable, string portS1Enable, string unitMapPort)
+            : base(model, mac_addr)
         {
-            this.model = model;
-            this.mac_addr = mac_addr;
             this.select = select;
             this.local = local;
             this.unitID = unitID;
@@ -48,18 +45,6 @@ namespace PeldaLor.ViewModels
         {
             get { return unitID; }
             set { unitID = value; RaisePropertyChanged("UnitID"); }
-        }
-
-        public ModelEnum Model
-        {
-            get { return model; }
-            set { model = value; RaisePropertyChanged("Model"); }
-        }
-
-        public string Mac_addr
-        {
-            get { return mac_addr; }
-            set { mac_addr = value; RaisePropertyChanged("Mac_addr"); }
         }
 
         public string PortS0Enable

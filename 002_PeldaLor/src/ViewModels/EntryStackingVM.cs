@@ -1,30 +1,22 @@
 namespace PeldaLor.ViewModels
 {
     /// <summary>
-    /// One row of the manual stacking list: the switch model and MAC, whether it is the master,
-    /// its unit ID, and the unit IDs its S0 and S1 stacking ports link to ("OFF" when unused).
+    /// What the manual stacking list and the dynamic stacking search rows share: the switch
+    /// model and its MAC address.
     /// </summary>
-    public class EntryStackingVM : ViewModelBase
+    public class EntryStackingUnitVM : ViewModelBase
     {
         private ModelEnum model;
         private string mac_addr;
-        private bool master;
-        private string uid;
-        private string s0;
-        private string s1;
 
-        public EntryStackingVM()
+        public EntryStackingUnitVM()
         {
         }
 
-        public EntryStackingVM(ModelEnum model, string mac_addr, bool master, string uid, string s0, string s1)
+        public EntryStackingUnitVM(ModelEnum model, string mac_addr)
         {
             this.model = model;
             this.mac_addr = mac_addr;
-            this.master = master;
-            this.uid = uid;
-            this.s0 = s0;
-            this.s1 = s1;
         }
 
         public ModelEnum Model
@@ -37,6 +29,31 @@ namespace PeldaLor.ViewModels
         {
             get { return mac_addr; }
             set { mac_addr = value; RaisePropertyChanged("Mac_addr"); }
+        }
+    }
+
+    /// <summary>
+    /// One row of the manual stacking list: the switch model and MAC, whether it is the master,
+    /// its unit ID, and the unit IDs its S0 and S1 stacking ports link to ("OFF" when unused).
+    /// </summary>
+    public class EntryStackingVM : EntryStackingUnitVM
+    {
+        private bool master;
+        private string uid;
+        private string s0;
+        private string s1;
+
+        public EntryStackingVM()
+        {
+        }
+
+        public EntryStackingVM(ModelEnum model, string mac_addr, bool master, string uid, string s0, string s1)
+            : base(model, mac_addr)
+        {
+            this.master = master;
+            this.uid = uid;
+            this.s0 = s0;
+            this.s1 = s1;
         }
 
         public bool Master
