@@ -13,12 +13,13 @@ namespace MahApps.Metro.Controls
     public class ToggleSwitch : ToggleButton
     {
         public static readonly DependencyProperty HeaderProperty =
-            DependencyProperty.Register(nameof(Header), typeof(object), typeof(ToggleSwitch));
+            DependencyProperty.Register(nameof(Header), typeof(object), typeof(ToggleSwitch),
+                new PropertyMetadata(null, (d, e) => ((ToggleSwitch)d).Content = e.NewValue));
 
         public object Header
         {
             get { return GetValue(HeaderProperty); }
-            set { SetValue(HeaderProperty, value); Content = value; }
+            set { SetValue(HeaderProperty, value); }
         }
     }
 

@@ -14,7 +14,6 @@ namespace PcapDotNet.Core
     [Flags]
     public enum PacketDeviceOpenAttributes
     {
-        None = 0,
         Promiscuous = 1,
     }
 
@@ -136,18 +135,13 @@ namespace PcapDotNet.Packets
 namespace PcapDotNet.Packets.Ethernet
 {
     /// <summary>A 48-bit Ethernet address, written "XX:XX:XX:XX:XX:XX".</summary>
-    public struct MacAddress : IEquatable<MacAddress>
+    public struct MacAddress
     {
         private readonly ulong value;
 
         public MacAddress(string address)
         {
-            string[] parts = address.Split(':');
-            if (parts.Length != 6)
-            {
-                throw new ArgumentException("Invalid MAC address: " + address, nameof(address));
-            }
-            value = parts.Aggregate(0UL, (v, p) => (v << 8) | Convert.ToByte(p, 16));
+            value = address.Split(':').Aggregate(0UL, (v, p) => (v << 8) | Convert.ToByte(p, 16));
         }
 
         /// <summary>The 48 bits as a number, the first byte highest.</summary>
@@ -159,16 +153,6 @@ namespace PcapDotNet.Packets.Ethernet
         public bool Equals(MacAddress other)
         {
             return value == other.value;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is MacAddress other && Equals(other);
-        }
-
-        public override int GetHashCode()
-        {
-            return value.GetHashCode();
         }
 
         public override string ToString()

@@ -19,7 +19,6 @@ namespace PeldaLor.ViewModels
             tabDebug.MibCounterList = new ObservableCollection<MibCounterVM>();
             tabDebug.MibCounterList.CollectionChanged += new NotifyCollectionChangedEventHandler(this.EntryListChanged);
             CounterResult = "";
-            IsEditable = true;
         }
 
         public ObservableCollection<MibCounterVM> MibCounterList
@@ -32,12 +31,6 @@ namespace PeldaLor.ViewModels
         {
             get { return tabDebug.CounterResult; }
             set { tabDebug.CounterResult = value; RaisePropertyChanged("CounterResult"); }
-        }
-
-        public bool IsEditable
-        {
-            get { return tabDebug.IsEditable; }
-            set { tabDebug.IsEditable = value; RaisePropertyChanged("IsEditable"); }
         }
     }
 }

@@ -3,23 +3,21 @@ using System.Windows.Input;
 
 namespace PeldaLor.ViewModels
 {
-    /// <summary>Command running an action on the command parameter, when the optional check allows it.</summary>
+    /// <summary>Command running an action on the command parameter.</summary>
     public class RelayCommandParam : ICommand
     {
         private readonly Action<object> execute;
-        private readonly Predicate<object> canExecute;
 
-        public RelayCommandParam(Action<object> execute, Predicate<object> canExecute = null)
+        public RelayCommandParam(Action<object> execute)
         {
-            this.execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            this.canExecute = canExecute;
+            this.execute = execute;
         }
 
         public event EventHandler CanExecuteChanged;
 
         public bool CanExecute(object parameter)
         {
-            return canExecute == null || canExecute(parameter);
+            return true;
         }
 
         public void Execute(object parameter)

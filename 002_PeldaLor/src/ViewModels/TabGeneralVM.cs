@@ -57,17 +57,5 @@ namespace PeldaLor.ViewModels
             get { return tabGeneral.DestMac; }
             set { tabGeneral.DestMac = value; RaisePropertyChanged("DestMac"); }
         }
-
-        public bool IsUnicast
-        {
-            get { return tabGeneral.IsUnicast; }
-            set { tabGeneral.IsUnicast = value; RaisePropertyChanged("IsUnicast"); }
-        }
-
-        public bool IsStackingCheck
-        {
-            get { return tabGeneral.IsStackingCheck; }
-            set { tabGeneral.IsStackingCheck = value; RaisePropertyChanged("IsStackingCheck"); }
-        }
     }
 }

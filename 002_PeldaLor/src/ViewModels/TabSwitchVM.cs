@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Runtime.InteropServices;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
 
@@ -14,24 +13,11 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class TabSwitchVM : ViewModelBase
     {
-        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NORVOLIO9040_REGIF_I2C_WRITE(uint regAddr, uint regVal);
-
-        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NORVOLIO9040_REGIF_SPI_WRITE(uint regAddr, uint regVal);
-
-        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NORVOLIO9040_REGIF_MDCMDIO_WRITE(uint regAddr, uint regVal);
-
-        [DllImport("PeldaLor_SDK904X.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NORVOLIO9040_REGIF_ETHERNET_WRITE(uint regAddr, uint regVal);
-
         public TabSwitch tabSwitch { get; set; }
 
         public TabSwitchVM()
         {
             tabSwitch = new TabSwitch();
-            tabSwitch.SelectedChip = ToolConfig.Savedchip;
             InputRegAddr = "";
             InputRegVal = "";
             RegReadResult = "";
@@ -56,14 +42,7 @@ namespace PeldaLor.ViewModels
             foreach (int port in ToolConfig.EnabledPorts)
                 availability[port] = true;
 
-            SelectedChip = chip;
             PortAvailability = availability;
-        }
-
-        public ToolConfig.Chip SelectedChip
-        {
-            get { return tabSwitch.SelectedChip; }
-            set { tabSwitch.SelectedChip = value; RaisePropertyChanged("SelectedChip"); }
         }
 
         public bool[] PortAvailability
@@ -186,13 +165,13 @@ namespace PeldaLor.ViewModels
                 if (ToolConfig.SelectedToolVersion == ToolConfig.ToolVersion.NORVOLIO906X)
                     ret = ToolConfig.NORVOLIO906X_REGISTER_SET(regAddr, regVal);
                 else if (ToolConfig.SavedIF == ToolConfig.Interface.I2C)
-                    ret = NORVOLIO9040_REGIF_I2C_WRITE(regAddr, regVal);
+                    ret = TabDebugVM.NORVOLIO9040_REGIF_I2C_WRITE(regAddr, regVal);
                 else if (ToolConfig.SavedIF == ToolConfig.Interface.SPI)
-                    ret = NORVOLIO9040_REGIF_SPI_WRITE(regAddr, regVal);
+                    ret = TabDebugVM.NORVOLIO9040_REGIF_SPI_WRITE(regAddr, regVal);
                 else if (ToolConfig.SavedIF == ToolConfig.Interface.MDC_MDIO)
-                    ret = NORVOLIO9040_REGIF_MDCMDIO_WRITE(regAddr, regVal);
+                    ret = TabDebugVM.NORVOLIO9040_REGIF_MDCMDIO_WRITE(regAddr, regVal);
                 else
-                    ret = NORVOLIO9040_REGIF_ETHERNET_WRITE(regAddr, regVal);
+                    ret = TabDebugVM.NORVOLIO9040_REGIF_ETHERNET_WRITE(regAddr, regVal);
             }
             catch (Exception exception)
             {
