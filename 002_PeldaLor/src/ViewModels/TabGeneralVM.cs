@@ -1,6 +1,5 @@
 using PcapDotNet.Core;
 using PeldaLor.Models;
-using PeldaLor.Utilities;
 
 namespace PeldaLor.ViewModels
 {
@@ -33,17 +32,12 @@ namespace PeldaLor.ViewModels
         }
 
         /// <summary>
-        /// The chosen adapter, also kept in ToolConfig for the other pages.
+        /// The chosen adapter.
         /// </summary>
         public LivePacketDevice SelectedEtherIfDevice
         {
             get { return tabGeneral.SelectedEtherIfDevice; }
-            set
-            {
-                tabGeneral.SelectedEtherIfDevice = value;
-                ToolConfig.SelectedEtherIfDevice = value;
-                RaisePropertyChanged("SelectedEtherIfDevice");
-            }
+            set { tabGeneral.SelectedEtherIfDevice = value; RaisePropertyChanged("SelectedEtherIfDevice"); }
         }
 
         public string[] SourceMac
