@@ -1,6 +1,5 @@
 using PcapDotNet.Core;
 using PeldaLor.Models;
-using PeldaLor.Utilities;
 
 namespace PeldaLor.ViewModels
 {
@@ -33,17 +32,12 @@ namespace PeldaLor.ViewModels
         }
 
         /// <summary>
-        /// The chosen adapter, also kept in ToolConfig for the other pages.
+        /// The chosen adapter.
         /// </summary>
         public LivePacketDevice SelectedEtherIfDevice
         {
             get { return tabGeneral.SelectedEtherIfDevice; }
-            set
-            {
-                tabGeneral.SelectedEtherIfDevice = value;
-                ToolConfig.SelectedEtherIfDevice = value;
-                RaisePropertyChanged("SelectedEtherIfDevice");
-            }
+            set { tabGeneral.SelectedEtherIfDevice = value; RaisePropertyChanged("SelectedEtherIfDevice"); }
         }
 
         public string[] SourceMac
@@ -56,18 +50,6 @@ namespace PeldaLor.ViewModels
         {
             get { return tabGeneral.DestMac; }
             set { tabGeneral.DestMac = value; RaisePropertyChanged("DestMac"); }
-        }
-
-        public bool IsUnicast
-        {
-            get { return tabGeneral.IsUnicast; }
-            set { tabGeneral.IsUnicast = value; RaisePropertyChanged("IsUnicast"); }
-        }
-
-        public bool IsStackingCheck
-        {
-            get { return tabGeneral.IsStackingCheck; }
-            set { tabGeneral.IsStackingCheck = value; RaisePropertyChanged("IsStackingCheck"); }
         }
     }
 }
