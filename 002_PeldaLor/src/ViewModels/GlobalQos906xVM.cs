@@ -39,8 +39,17 @@ namespace PeldaLor.ViewModels
         /// <summary>Choices of the DSCP columns.</summary>
         public List<uint> QosPriorityLevel64 { get; private set; }
 
-        public GlobalQos906xVM() : base()
+        /// <summary>The section the settings are kept under.</summary>
+        private readonly string component;
+
+        public GlobalQos906xVM() : this("GlobalQos906x")
         {
+        }
+
+        /// <summary>The same page kept under another section: the 904x twin GlobalQosVM.</summary>
+        protected GlobalQos906xVM(string component) : base()
+        {
+            this.component = component;
             QosTrafficClass = Enumerable.Range(0, 8).Select(x => (uint)x).ToList();
             QosPriorityLevel8 = Enumerable.Range(0, 8).Select(x => (uint)x).ToList();
             QosPriorityLevel64 = Enumerable.Range(0, 64).Select(x => (uint)x).ToList();
@@ -187,7 +196,7 @@ namespace PeldaLor.ViewModels
             set { globalQos.SelectedQueueRemappingPort = value; RaisePropertyChanged("SelectedQueueRemappingPort"); }
         }
 
-        public bool Is8QueuesPerPort
+        public virtual bool Is8QueuesPerPort
         {
             get { return globalQos.Is8QueuesPerPort; }
             set { globalQos.Is8QueuesPerPort = value; RaisePropertyChanged("Is8QueuesPerPort"); }
@@ -307,7 +316,7 @@ namespace PeldaLor.ViewModels
 
         private ToolError loadJsonConfig(GlobalQos globalQos)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalQos906x");
+            JObject obj = new ConfigHandler().GetGlobalConfig(component);
             if (obj == null)
                 return ToolError.TOOL_ERR_CONFIG_LOAD;
             try
@@ -336,7 +345,7 @@ namespace PeldaLor.ViewModels
         public ToolError SaveConfig()
         {
             ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalQos906x");
+            JObject obj = configHandler.GetGlobalConfig(component);
             if (obj == null)
                 return ToolError.TOOL_ERR_CONFIG_SAVE;
             try
@@ -354,7 +363,7 @@ namespace PeldaLor.ViewModels
                 obj["PriRmkInnerList"] = saveTable(PriRmkInnerList);
                 obj["PriRmkOuterList"] = saveTable(PriRmkOuterList);
                 obj["PriRmkDscpList"] = saveTable(PriRmkDscpList);
-                return configHandler.SetGlobalConfig("GlobalQos906x", obj);
+                return configHandler.SetGlobalConfig(component, obj);
             }
             catch (Exception)
             {
