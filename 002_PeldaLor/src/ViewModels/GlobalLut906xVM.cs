@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;
@@ -19,13 +18,23 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class GlobalLut906xVM : ViewModelBase
     {
-        private const uint PORT_MASK_MAX = 0x7FFF;
-        private const uint PORT_MAX = 14;
+        /// <summary>The section the settings are kept under, the highest port, and the mask of all ports.</summary>
+        private readonly string component;
+        private readonly uint portMax;
+        private readonly uint portMaskMax;
 
         public GlobalLut globalLut { get; set; }
 
-        public GlobalLut906xVM() : base()
+        public GlobalLut906xVM() : this("GlobalLut906x", 14)
         {
+        }
+
+        /// <summary>The same page for other units: the 904x twin GlobalLutVM (P0..P6, under "GlobalLut").</summary>
+        protected GlobalLut906xVM(string component, uint portMax) : base()
+        {
+            this.component = component;
+            this.portMax = portMax;
+            portMaskMax = (1u << (int)(portMax + 1)) - 1;
             globalLut = new GlobalLut();
             globalLut.EntryLutList = new ObservableCollection<EntryLutVM>();
             globalLut.EntryLutList.CollectionChanged += EntryListChanged;
@@ -71,15 +80,21 @@ namespace PeldaLor.ViewModels
             set
             {
                 globalLut.MulticastHash = value;
-                switch (ToolConfig.SelectedSwitchUnit)
-                {
-                    case 0: ToolConfig.LutHashWithFid9072 = value; break;
-                    case 1: ToolConfig.LutHashWithFid9072_S1 = value; break;
-                    case 2: ToolConfig.LutHashWithFid9072_S2 = value; break;
-                    case 3: ToolConfig.LutHashWithFid9072_S3 = value; break;
-                }
+                handHashToImage(value);
                 MultiHashStatusLabel = value ? "FID" : "VLAN ID";
                 RaisePropertyChanged("MulticastHash");
+            }
+        }
+
+        /// <summary>Hands the hash choice to the image generation of the selected unit.</summary>
+        protected virtual void handHashToImage(bool value)
+        {
+            switch (ToolConfig.SelectedSwitchUnit)
+            {
+                case 0: ToolConfig.LutHashWithFid9072 = value; break;
+                case 1: ToolConfig.LutHashWithFid9072_S1 = value; break;
+                case 2: ToolConfig.LutHashWithFid9072_S2 = value; break;
+                case 3: ToolConfig.LutHashWithFid9072_S3 = value; break;
             }
         }
 
@@ -102,12 +117,12 @@ namespace PeldaLor.ViewModels
         public ICommand CleanOnTool { get { return new RelayCommand(cleanOnTool, CanExecute); } }
         public ICommand AddRuntime { get { return new RelayCommand(addRuntime, CanExecute); } }
 
-        private void addOnTool()
+        public void addOnTool()
         {
             EntryLutList.Add(new EntryLutVM("Unicast", "00:00:00:00:00:00", "1", "0", "0"));
         }
 
-        private void deleteOnTool()
+        public void deleteOnTool()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
             if (SelectedEntry == null)
@@ -119,18 +134,18 @@ namespace PeldaLor.ViewModels
             EntryLutList.Remove(SelectedEntry);
         }
 
-        private void cleanOnTool()
+        public void cleanOnTool()
         {
             EntryLutList.Clear();
         }
 
         /// <summary>
         /// Checks every row before the table is applied: a MAC of six hex pairs whose group bit
-        /// matches the type, VID 0-4095, FID 0-15, a port 0-14 for unicast or a port mask for
+        /// matches the type, VID 0-4095, FID 0-15, a port 0-portMax (14) for unicast or a port mask for
         /// multicast, and no MAC/VID pair twice. The first wrong row is reported and nothing is
         /// applied.
         /// </summary>
-        private void addRuntime()
+        public virtual void addRuntime()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
             for (int i = 0; i < EntryLutList.Count; i++)
@@ -164,13 +179,10 @@ namespace PeldaLor.ViewModels
                 return "Invalid FID " + entry.FId;
             if (entry.LutType == "Multicast")
             {
-                string mask = entry.Port ?? "";
-                if (mask.StartsWith("0x") || mask.StartsWith("0X"))
-                    mask = mask.Substring(2);
-                if (!uint.TryParse(mask, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out port) || port > PORT_MASK_MAX)
+                if (!parseHex(entry.Port, out port) || port > portMaskMax)
                     return "Invalid port mask " + entry.Port;
             }
-            else if (!uint.TryParse(entry.Port, out port) || port > PORT_MAX)
+            else if (!uint.TryParse(entry.Port, out port) || port > portMax)
                 return "Invalid port " + entry.Port;
             for (int j = 0; j < index; j++)
             {
@@ -185,7 +197,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalLut globalLut)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalLut906x");
+            JObject obj = new ConfigHandler().GetGlobalConfig(component);
             if (obj == null)
                 return ToolError.TOOL_ERR_CONFIG_LOAD;
             try
@@ -216,7 +228,7 @@ namespace PeldaLor.ViewModels
         public ToolError SaveConfig()
         {
             ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalLut906x");
+            JObject obj = configHandler.GetGlobalConfig(component);
             if (obj == null)
                 return ToolError.TOOL_ERR_CONFIG_SAVE;
             try
@@ -237,7 +249,7 @@ namespace PeldaLor.ViewModels
                     });
                 }
                 obj["EntryLutList"] = list;
-                return configHandler.SetGlobalConfig("GlobalLut906x", obj);
+                return configHandler.SetGlobalConfig(component, obj);
             }
             catch (Exception)
             {

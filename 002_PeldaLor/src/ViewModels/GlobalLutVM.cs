@@ -1,13 +1,4 @@
-using System;
-using System.Collections.ObjectModel;
-using System.Globalization;
-using System.Text.RegularExpressions;
-using System.Windows.Input;
-using Newtonsoft.Json.Linq;
-using PeldaLor.Models;
-using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
-using static PeldaLor.Utilities.ErrorCode;
 
 namespace PeldaLor.ViewModels
 {
@@ -15,235 +6,33 @@ namespace PeldaLor.ViewModels
     /// View model of the 904x L2 lookup table page (GlobalLut view): the table kept on the tool,
     /// the dump range and whether the multicast hash keys on FID or on VLAN ID, under "GlobalLut".
     /// The 904x SDK declares no L2 table entry points, so the table is edited and checked here only.
+    /// It is GlobalLut906xVM for the seven 904x ports P0..P6, with the dump range checked too and
+    /// no hash choice handed to the 906x image.
     /// </summary>
-    public class GlobalLutVM : ViewModelBase
+    public class GlobalLutVM : GlobalLut906xVM
     {
-        /// <summary>The seven 904x ports P0..P6, and their port mask.</summary>
-        private const uint PORT_MASK_MAX = 0x7F;
-        private const uint PORT_MAX = 6;
-
-        public GlobalLut globalLut { get; set; }
-
-        public GlobalLutVM() : base()
+        public GlobalLutVM() : base("GlobalLut", 6)
         {
-            globalLut = new GlobalLut();
-            globalLut.EntryLutList = new ObservableCollection<EntryLutVM>();
-            globalLut.EntryLutList.CollectionChanged += EntryListChanged;
-            if (loadJsonConfig(globalLut) != ToolError.TOOL_ERR_OK)
-            {
-                ExecLogsWriter("Failed to load default setting");
-                globalLut.EntryLutList.Clear();
-                globalLut.InputStartIndex = 0;
-                globalLut.InputEndIndex = 15;
-                MulticastHash = false;
-            }
         }
 
-        #region Properties
-        public ObservableCollection<EntryLutVM> EntryLutList
+        protected override void handHashToImage(bool value)
         {
-            get { return globalLut.EntryLutList; }
-            set { globalLut.EntryLutList = value; RaisePropertyChanged("EntryLutList"); }
-        }
-
-        public EntryLutVM SelectedEntry
-        {
-            get { return globalLut.SelectedEntry; }
-            set { globalLut.SelectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
-        }
-
-        public int InputStartIndex
-        {
-            get { return globalLut.InputStartIndex; }
-            set { globalLut.InputStartIndex = value; RaisePropertyChanged("InputStartIndex"); }
-        }
-
-        public int InputEndIndex
-        {
-            get { return globalLut.InputEndIndex; }
-            set { globalLut.InputEndIndex = value; RaisePropertyChanged("InputEndIndex"); }
-        }
-
-        /// <summary>True: the multicast hash uses the FID; false: the VLAN ID.</summary>
-        public bool MulticastHash
-        {
-            get { return globalLut.MulticastHash; }
-            set
-            {
-                globalLut.MulticastHash = value;
-                MultiHashStatusLabel = value ? "FID" : "VLAN ID";
-                RaisePropertyChanged("MulticastHash");
-            }
-        }
-
-        public string MultiHashStatusLabel
-        {
-            get { return globalLut.MultiHashStatusLabel; }
-            set { globalLut.MultiHashStatusLabel = value; RaisePropertyChanged("MultiHashStatusLabel"); }
-        }
-
-        public string ExecutingResult
-        {
-            get { return globalLut.ExecutingResult; }
-            set { globalLut.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
-        }
-        #endregion
-
-        #region Commands
-        public ICommand AddOnTool { get { return new RelayCommand(addOnTool, CanExecute); } }
-        public ICommand DeleteOnTool { get { return new RelayCommand(deleteOnTool, CanExecute); } }
-        public ICommand CleanOnTool { get { return new RelayCommand(cleanOnTool, CanExecute); } }
-        public ICommand AddRuntime { get { return new RelayCommand(addRuntime, CanExecute); } }
-
-        public void addOnTool()
-        {
-            EntryLutList.Add(new EntryLutVM("Unicast", "00:00:00:00:00:00", "1", "0", "0"));
-        }
-
-        public void deleteOnTool()
-        {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryLutList.Remove(SelectedEntry);
-        }
-
-        public void cleanOnTool()
-        {
-            EntryLutList.Clear();
         }
 
         /// <summary>
-        /// Checks the dump range and every row before the table is applied: a range within
-        /// TOOL_MIN_LUT_INDEX..TOOL_MAX_LUT_INDEX whose start does not pass its end, a MAC of six
-        /// hex pairs whose group bit matches the type, VID 0-4095, FID 0-15, a port 0-6 for unicast
-        /// or a port mask of P0..P6 for multicast, and no MAC/VID pair twice. The first wrong input
-        /// is reported and nothing is applied.
+        /// Checks the dump range (within TOOL_MIN_LUT_INDEX..TOOL_MAX_LUT_INDEX, start not past
+        /// the end) before the rows; a wrong range is reported and nothing is applied.
         /// </summary>
-        public void addRuntime()
+        public override void addRuntime()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
             if (InputStartIndex < TOOL_MIN_LUT_INDEX || InputEndIndex > TOOL_MAX_LUT_INDEX || InputStartIndex > InputEndIndex)
             {
+                RuntimeExecLogs = new System.IO.StringWriter();
                 ExecLogsWriter("Index range must be " + TOOL_MIN_LUT_INDEX + "-" + TOOL_MAX_LUT_INDEX + ", start not above end");
                 ExecutingResult = RuntimeExecLogs.ToString();
                 return;
             }
-            for (int i = 0; i < EntryLutList.Count; i++)
-            {
-                string error = checkEntry(i);
-                if (error != null)
-                {
-                    ExecLogsWriter("Entry " + i + ": " + error);
-                    ExecutingResult = RuntimeExecLogs.ToString();
-                    return;
-                }
-            }
-            ExecLogsWriter("Apply L2 table: OK");
-            ExecutingResult = RuntimeExecLogs.ToString();
+            base.addRuntime();
         }
-
-        private string checkEntry(int index)
-        {
-            EntryLutVM entry = EntryLutList[index];
-            if (entry.MacAddress == null || !Regex.IsMatch(entry.MacAddress, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$"))
-                return "Invalid MAC address " + entry.MacAddress;
-            bool isGroup = (Convert.ToByte(entry.MacAddress.Substring(0, 2), 16) & 0x01) == 1;
-            if (entry.LutType == "Unicast" && isGroup)
-                return "Unicast entry with a multicast MAC address";
-            if (entry.LutType == "Multicast" && !isGroup)
-                return "Multicast entry with a unicast MAC address";
-            uint vid, fid, port;
-            if (!uint.TryParse(entry.VID, out vid) || vid > TOOL_MAX_VLAN_ID)
-                return "Invalid VID " + entry.VID;
-            if (!uint.TryParse(entry.FId, out fid) || fid > 15)
-                return "Invalid FID " + entry.FId;
-            if (entry.LutType == "Multicast")
-            {
-                string mask = entry.Port ?? "";
-                if (mask.StartsWith("0x") || mask.StartsWith("0X"))
-                    mask = mask.Substring(2);
-                if (!uint.TryParse(mask, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out port) || port > PORT_MASK_MAX)
-                    return "Invalid port mask " + entry.Port;
-            }
-            else if (!uint.TryParse(entry.Port, out port) || port > PORT_MAX)
-                return "Invalid port " + entry.Port;
-            for (int j = 0; j < index; j++)
-            {
-                if (string.Equals(EntryLutList[j].MacAddress.Replace('-', ':'), entry.MacAddress.Replace('-', ':'), StringComparison.OrdinalIgnoreCase)
-                    && EntryLutList[j].VID == entry.VID)
-                    return "Duplicate entry " + entry.MacAddress + " VID " + entry.VID;
-            }
-            return null;
-        }
-        #endregion
-
-        #region JSON
-        private ToolError loadJsonConfig(GlobalLut globalLut)
-        {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalLut");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
-            {
-                globalLut.InputStartIndex = obj["InputStartIndex"] != null ? (int)obj["InputStartIndex"] : 0;
-                globalLut.InputEndIndex = obj["InputEndIndex"] != null ? (int)obj["InputEndIndex"] : 15;
-                MulticastHash = obj["MulticastHash"] != null && (bool)obj["MulticastHash"];
-                if (obj["EntryLutList"] != null)
-                {
-                    foreach (JToken item in obj["EntryLutList"].Children())
-                    {
-                        globalLut.EntryLutList.Add(new EntryLutVM(
-                            (string)item["LutType"] ?? "Unicast",
-                            (string)item["MacAddress"] ?? "00:00:00:00:00:00",
-                            (string)item["VID"] ?? "1",
-                            (string)item["FId"] ?? "0",
-                            (string)item["Port"] ?? "0"));
-                    }
-                }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
-        }
-
-        public ToolError SaveConfig()
-        {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalLut");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
-            {
-                obj["InputStartIndex"] = InputStartIndex;
-                obj["InputEndIndex"] = InputEndIndex;
-                obj["MulticastHash"] = MulticastHash;
-                JArray list = new JArray();
-                foreach (EntryLutVM item in EntryLutList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("LutType", item.LutType),
-                        new JProperty("MacAddress", item.MacAddress),
-                        new JProperty("VID", item.VID),
-                        new JProperty("FId", item.FId),
-                        new JProperty("Port", item.Port)
-                    });
-                }
-                obj["EntryLutList"] = list;
-                return configHandler.SetGlobalConfig("GlobalLut", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
-        }
-        #endregion
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;
@@ -17,13 +16,22 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class GlobalVlan906xVM : ViewModelBase
     {
-        /// <summary>Highest port mask of the 15-port chips (P0..P14).</summary>
-        private const uint PORT_MASK_MAX = 0x7FFF;
+        /// <summary>The section the settings are kept under, and the mask of all ports.</summary>
+        private readonly string component;
+        private readonly uint portMaskMax;
 
         public GlobalVlan globalVlan { get; set; }
 
-        public GlobalVlan906xVM() : base()
+        /// <summary>The 15-port chips (P0..P14).</summary>
+        public GlobalVlan906xVM() : this("GlobalVlan906x", 0x7FFF)
         {
+        }
+
+        /// <summary>The same page for other units: the 904x twin GlobalVlanVM (P0..P6, under "GlobalVlan").</summary>
+        protected GlobalVlan906xVM(string component, uint portMaskMax) : base()
+        {
+            this.component = component;
+            this.portMaskMax = portMaskMax;
             globalVlan = new GlobalVlan();
             globalVlan.EntryVlanList = new ObservableCollection<EntryVlanVM>();
             globalVlan.EntryVlanList.CollectionChanged += EntryListChanged;
@@ -89,7 +97,7 @@ namespace PeldaLor.ViewModels
         public ICommand ApplyEntry { get { return new RelayCommand(applyEntry, CanExecute); } }
 
         /// <summary>Adds a row with the lowest VID not in the table yet, no member ports and no shared learning.</summary>
-        private void addEntry()
+        public virtual void addEntry()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
             for (uint vid = 1; vid <= 4095; vid++)
@@ -104,7 +112,7 @@ namespace PeldaLor.ViewModels
             ExecutingResult = RuntimeExecLogs.ToString();
         }
 
-        private void deleteEntry()
+        public void deleteEntry()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
             if (SelectedEntry == null)
@@ -116,7 +124,7 @@ namespace PeldaLor.ViewModels
             EntryVlanList.Remove(SelectedEntry);
         }
 
-        private void cleanTable()
+        public void cleanTable()
         {
             EntryVlanList.Clear();
         }
@@ -126,7 +134,7 @@ namespace PeldaLor.ViewModels
         /// within P0..P14, and a filter ID of 0-15 on a shared VLAN. The first wrong row is
         /// reported and nothing is applied.
         /// </summary>
-        private void applyEntry()
+        public virtual void applyEntry()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
             for (int i = 0; i < EntryVlanList.Count; i++)
@@ -154,31 +162,21 @@ namespace PeldaLor.ViewModels
                     return "Duplicate VID " + entry.VID;
             }
             uint mask;
-            if (!parseHex(entry.MemberPort, out mask) || mask > PORT_MASK_MAX)
+            if (!parseHex(entry.MemberPort, out mask) || mask > portMaskMax)
                 return "Invalid member ports " + entry.MemberPort;
-            if (!parseHex(entry.UntagPort, out mask) || mask > PORT_MASK_MAX)
+            if (!parseHex(entry.UntagPort, out mask) || mask > portMaskMax)
                 return "Invalid untagged ports " + entry.UntagPort;
             uint fid;
             if (entry.SharedVlan == "Yes" && (!uint.TryParse(entry.FId, out fid) || fid > 15))
                 return "Invalid FID " + entry.FId;
             return null;
         }
-
-        private static bool parseHex(string text, out uint value)
-        {
-            value = 0;
-            if (text == null)
-                return false;
-            if (text.StartsWith("0x") || text.StartsWith("0X"))
-                text = text.Substring(2);
-            return uint.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
-        }
         #endregion
 
         #region JSON
         private ToolError loadJsonConfig(GlobalVlan globalVlan)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalVlan906x");
+            JObject obj = new ConfigHandler().GetGlobalConfig(component);
             if (obj == null)
                 return ToolError.TOOL_ERR_CONFIG_LOAD;
             try
@@ -210,7 +208,7 @@ namespace PeldaLor.ViewModels
         public ToolError SaveConfig()
         {
             ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalVlan906x");
+            JObject obj = configHandler.GetGlobalConfig(component);
             if (obj == null)
                 return ToolError.TOOL_ERR_CONFIG_SAVE;
             try
@@ -232,7 +230,7 @@ namespace PeldaLor.ViewModels
                     });
                 }
                 obj["EntryVlanList"] = list;
-                return configHandler.SetGlobalConfig("GlobalVlan906x", obj);
+                return configHandler.SetGlobalConfig(component, obj);
             }
             catch (Exception)
             {

@@ -1,265 +1,56 @@
-using System;
-using System.Collections.ObjectModel;
-using System.Globalization;
-using System.Linq;
-using System.Windows.Input;
-using Newtonsoft.Json.Linq;
-using PeldaLor.Models;
-using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
-using static PeldaLor.Utilities.ErrorCode;
 
 namespace PeldaLor.ViewModels
 {
     /// <summary>
     /// View model of the 904x VLAN page (GlobalVlan view): the tag EtherTypes, the table range and
     /// the VLAN table kept on the tool, under "GlobalVlan". The 904x SDK declares no VLAN entry
-    /// points, so the table is edited and checked here only.
+    /// points, so the table is edited and checked here only. It is GlobalVlan906xVM for the seven
+    /// 904x ports P0..P6, with a bounded table and the EtherTypes checked too.
     /// </summary>
-    public class GlobalVlanVM : ViewModelBase
+    public class GlobalVlanVM : GlobalVlan906xVM
     {
         /// <summary>Port mask of the seven 904x ports P0..P6.</summary>
-        private const uint PORT_MASK_MAX = 0x7F;
-
-        public GlobalVlan globalVlan { get; set; }
-
-        public GlobalVlanVM() : base()
+        public GlobalVlanVM() : base("GlobalVlan", 0x7F)
         {
-            globalVlan = new GlobalVlan();
-            globalVlan.EntryVlanList = new ObservableCollection<EntryVlanVM>();
-            globalVlan.EntryVlanList.CollectionChanged += EntryListChanged;
-            if (loadJsonConfig(globalVlan) != ToolError.TOOL_ERR_OK)
-            {
-                ExecLogsWriter("Failed to load default setting");
-                globalVlan.TPID = "0x8100";
-                globalVlan.SPID = "0x88A8";
-                globalVlan.InputStartIndex = 1;
-                globalVlan.InputEndIndex = 15;
-                globalVlan.EntryVlanList.Clear();
-            }
         }
-
-        #region Properties
-        public string TPID
-        {
-            get { return globalVlan.TPID; }
-            set { globalVlan.TPID = value; RaisePropertyChanged("TPID"); }
-        }
-
-        public string SPID
-        {
-            get { return globalVlan.SPID; }
-            set { globalVlan.SPID = value; RaisePropertyChanged("SPID"); }
-        }
-
-        public uint InputStartIndex
-        {
-            get { return globalVlan.InputStartIndex; }
-            set { globalVlan.InputStartIndex = value; RaisePropertyChanged("InputStartIndex"); }
-        }
-
-        public uint InputEndIndex
-        {
-            get { return globalVlan.InputEndIndex; }
-            set { globalVlan.InputEndIndex = value; RaisePropertyChanged("InputEndIndex"); }
-        }
-
-        public ObservableCollection<EntryVlanVM> EntryVlanList
-        {
-            get { return globalVlan.EntryVlanList; }
-            set { globalVlan.EntryVlanList = value; RaisePropertyChanged("EntryVlanList"); }
-        }
-
-        public EntryVlanVM SelectedEntry
-        {
-            get { return globalVlan.SelectedEntry; }
-            set { globalVlan.SelectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
-        }
-
-        public string ExecutingResult
-        {
-            get { return globalVlan.ExecutingResult; }
-            set { globalVlan.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
-        }
-        #endregion
-
-        #region Commands
-        public ICommand AddEntry { get { return new RelayCommand(addEntry, CanExecute); } }
-        public ICommand DeleteEntry { get { return new RelayCommand(deleteEntry, CanExecute); } }
-        public ICommand CleanTable { get { return new RelayCommand(cleanTable, CanExecute); } }
-        public ICommand ApplyEntry { get { return new RelayCommand(applyEntry, CanExecute); } }
 
         /// <summary>
         /// Adds a row with the lowest VID not in the table yet, no member ports and no shared
         /// learning; the 904x table holds at most TOOL_MAX_VLAN_ENTRY rows.
         /// </summary>
-        public void addEntry()
+        public override void addEntry()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
             if (EntryVlanList.Count >= TOOL_MAX_VLAN_ENTRY)
             {
+                RuntimeExecLogs = new System.IO.StringWriter();
                 ExecLogsWriter("VLAN table is full");
                 ExecutingResult = RuntimeExecLogs.ToString();
                 return;
             }
-            for (uint vid = 1; vid <= TOOL_MAX_VLAN_ID; vid++)
-            {
-                if (!EntryVlanList.Any(x => x.VID == vid.ToString()))
-                {
-                    EntryVlanList.Add(new EntryVlanVM(vid.ToString(), "0x0", "0x0", "No", "0"));
-                    return;
-                }
-            }
-        }
-
-        public void deleteEntry()
-        {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryVlanList.Remove(SelectedEntry);
-        }
-
-        public void cleanTable()
-        {
-            EntryVlanList.Clear();
+            base.addEntry();
         }
 
         /// <summary>
-        /// Checks the EtherTypes and every row before anything is applied: TPID and SPID of at
-        /// most four hex digits, VID 1-4095 and not repeated, port masks within P0..P6, and a filter
-        /// ID of 0-15 on a shared VLAN. The first wrong input is reported and nothing is applied.
+        /// Checks the EtherTypes, TPID and SPID of at most four hex digits, before the rows; the
+        /// first wrong input is reported and nothing is applied.
         /// </summary>
-        public void applyEntry()
+        public override void applyEntry()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
             uint etherType;
+            string error = null;
             if (!parseHex(TPID, out etherType) || etherType > 0xFFFF)
+                error = "Invalid TPID " + TPID;
+            else if (!parseHex(SPID, out etherType) || etherType > 0xFFFF)
+                error = "Invalid SPID " + SPID;
+            if (error == null)
             {
-                ExecLogsWriter("Invalid TPID " + TPID);
-                ExecutingResult = RuntimeExecLogs.ToString();
+                base.applyEntry();
                 return;
             }
-            if (!parseHex(SPID, out etherType) || etherType > 0xFFFF)
-            {
-                ExecLogsWriter("Invalid SPID " + SPID);
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            for (int i = 0; i < EntryVlanList.Count; i++)
-            {
-                string error = checkEntry(EntryVlanList[i], i);
-                if (error != null)
-                {
-                    ExecLogsWriter("Entry " + i + ": " + error);
-                    ExecutingResult = RuntimeExecLogs.ToString();
-                    return;
-                }
-            }
-            ExecLogsWriter("Apply VLAN table: OK");
+            RuntimeExecLogs = new System.IO.StringWriter();
+            ExecLogsWriter(error);
             ExecutingResult = RuntimeExecLogs.ToString();
         }
-
-        private string checkEntry(EntryVlanVM entry, int index)
-        {
-            uint vid;
-            if (!uint.TryParse(entry.VID, out vid) || vid < 1 || vid > TOOL_MAX_VLAN_ID)
-                return "Invalid VID " + entry.VID;
-            for (int j = 0; j < index; j++)
-            {
-                if (EntryVlanList[j].VID == entry.VID)
-                    return "Duplicate VID " + entry.VID;
-            }
-            uint mask;
-            if (!parseHex(entry.MemberPort, out mask) || mask > PORT_MASK_MAX)
-                return "Invalid member ports " + entry.MemberPort;
-            if (!parseHex(entry.UntagPort, out mask) || mask > PORT_MASK_MAX)
-                return "Invalid untagged ports " + entry.UntagPort;
-            uint fid;
-            if (entry.SharedVlan == "Yes" && (!uint.TryParse(entry.FId, out fid) || fid > 15))
-                return "Invalid FID " + entry.FId;
-            return null;
-        }
-
-        private static bool parseHex(string text, out uint value)
-        {
-            value = 0;
-            if (text == null)
-                return false;
-            if (text.StartsWith("0x") || text.StartsWith("0X"))
-                text = text.Substring(2);
-            return uint.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
-        }
-        #endregion
-
-        #region JSON
-        private ToolError loadJsonConfig(GlobalVlan globalVlan)
-        {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalVlan");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
-            {
-                globalVlan.TPID = (string)obj["TPID"] ?? "0x8100";
-                globalVlan.SPID = (string)obj["SPID"] ?? "0x88A8";
-                globalVlan.InputStartIndex = obj["InputStartIndex"] != null ? (uint)obj["InputStartIndex"] : 1;
-                globalVlan.InputEndIndex = obj["InputEndIndex"] != null ? (uint)obj["InputEndIndex"] : 15;
-                if (obj["EntryVlanList"] != null)
-                {
-                    foreach (JToken item in obj["EntryVlanList"].Children())
-                    {
-                        globalVlan.EntryVlanList.Add(new EntryVlanVM(
-                            (string)item["VID"] ?? "1",
-                            (string)item["MemberPort"] ?? "0x0",
-                            (string)item["UntagPort"] ?? "0x0",
-                            (string)item["SharedVlan"] ?? "No",
-                            (string)item["FId"] ?? "0"));
-                    }
-                }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
-        }
-
-        public ToolError SaveConfig()
-        {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalVlan");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
-            {
-                obj["TPID"] = TPID;
-                obj["SPID"] = SPID;
-                obj["InputStartIndex"] = InputStartIndex;
-                obj["InputEndIndex"] = InputEndIndex;
-                JArray list = new JArray();
-                foreach (EntryVlanVM item in EntryVlanList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("VID", item.VID),
-                        new JProperty("MemberPort", item.MemberPort),
-                        new JProperty("UntagPort", item.UntagPort),
-                        new JProperty("SharedVlan", item.SharedVlan),
-                        new JProperty("FId", item.FId)
-                    });
-                }
-                obj["EntryVlanList"] = list;
-                return configHandler.SetGlobalConfig("GlobalVlan", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
-        }
-        #endregion
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using PeldaLor.Utilities;
 
@@ -64,6 +65,17 @@ namespace PeldaLor.ViewModels
         public bool CanExecute()
         {
             return true;
+        }
+
+        /// <summary>Reads a hex number, with or without "0x"; false for null or anything else.</summary>
+        protected static bool parseHex(string text, out uint value)
+        {
+            value = 0;
+            if (text == null)
+                return false;
+            if (text.StartsWith("0x") || text.StartsWith("0X"))
+                text = text.Substring(2);
+            return uint.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
         }
     }
 }
