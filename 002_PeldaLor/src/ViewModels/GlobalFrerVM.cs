@@ -152,10 +152,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalFrer globalFrer)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalFrer");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalFrer", obj =>
             {
                 globalFrer.StreamStartIndex = obj["StreamStartIndex"] != null ? (uint)obj["StreamStartIndex"] : 1;
                 globalFrer.StreamEndIndex = obj["StreamEndIndex"] != null ? (uint)obj["StreamEndIndex"] : 15;
@@ -171,21 +168,12 @@ namespace PeldaLor.ViewModels
                         (string)item["StreamHandle"] ?? "0",
                         (string)item["SequenceRecovery"] ?? "Disabled"));
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalFrer");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalFrer", obj =>
             {
                 obj["StreamStartIndex"] = StreamStartIndex;
                 obj["StreamEndIndex"] = StreamEndIndex;
@@ -205,12 +193,7 @@ namespace PeldaLor.ViewModels
                     });
                 }
                 obj["EntryStreamList"] = list;
-                return configHandler.SetGlobalConfig("GlobalFrer", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -197,10 +197,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalLut globalLut)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig(component);
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig(component, obj =>
             {
                 globalLut.InputStartIndex = obj["InputStartIndex"] != null ? (int)obj["InputStartIndex"] : 0;
                 globalLut.InputEndIndex = obj["InputEndIndex"] != null ? (int)obj["InputEndIndex"] : 15;
@@ -217,21 +214,12 @@ namespace PeldaLor.ViewModels
                             (string)item["Port"] ?? "0"));
                     }
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig(component);
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig(component, obj =>
             {
                 obj["InputStartIndex"] = InputStartIndex;
                 obj["InputEndIndex"] = InputEndIndex;
@@ -249,12 +237,7 @@ namespace PeldaLor.ViewModels
                     });
                 }
                 obj["EntryLutList"] = list;
-                return configHandler.SetGlobalConfig(component, obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -316,10 +316,7 @@ namespace PeldaLor.ViewModels
 
         private ToolError loadJsonConfig(GlobalQos globalQos)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig(component);
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig(component, obj =>
             {
                 SelectedPrioritySource = (string)obj["SelectedPrioritySource"] ?? "Default";
                 globalQos.SelectedPrioritySourcePort = (string)obj["SelectedPrioritySourcePort"] ?? "0";
@@ -334,21 +331,12 @@ namespace PeldaLor.ViewModels
                 loadTable(obj["PriRmkInnerList"], globalQos.PriRmkInnerList);
                 loadTable(obj["PriRmkOuterList"], globalQos.PriRmkOuterList);
                 loadTable(obj["PriRmkDscpList"], globalQos.PriRmkDscpList);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig(component);
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig(component, obj =>
             {
                 obj["SelectedPrioritySource"] = SelectedPrioritySource;
                 obj["SelectedPrioritySourcePort"] = SelectedPrioritySourcePort;
@@ -363,12 +351,7 @@ namespace PeldaLor.ViewModels
                 obj["PriRmkInnerList"] = saveTable(PriRmkInnerList);
                 obj["PriRmkOuterList"] = saveTable(PriRmkOuterList);
                 obj["PriRmkDscpList"] = saveTable(PriRmkDscpList);
-                return configHandler.SetGlobalConfig(component, obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -103,10 +103,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalReg globalReg)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalReg");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalReg", obj =>
             {
                 globalReg.AddRegType = (string)obj["AddRegType"];
                 if (obj["EntryRegList"] != null)
@@ -121,21 +118,12 @@ namespace PeldaLor.ViewModels
                             (string)item["Value"] ?? "0x0"));
                     }
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalReg");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalReg", obj =>
             {
                 obj["AddRegType"] = AddRegType;
                 JArray list = new JArray();
@@ -151,12 +139,7 @@ namespace PeldaLor.ViewModels
                     });
                 }
                 obj["EntryRegList"] = list;
-                return configHandler.SetGlobalConfig("GlobalReg", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -176,10 +176,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalVlan globalVlan)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig(component);
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig(component, obj =>
             {
                 globalVlan.TPID = (string)obj["TPID"] ?? "0x8100";
                 globalVlan.SPID = (string)obj["SPID"] ?? "0x88A8";
@@ -197,21 +194,12 @@ namespace PeldaLor.ViewModels
                             (string)item["FId"] ?? "0"));
                     }
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig(component);
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig(component, obj =>
             {
                 obj["TPID"] = TPID;
                 obj["SPID"] = SPID;
@@ -230,12 +218,7 @@ namespace PeldaLor.ViewModels
                     });
                 }
                 obj["EntryVlanList"] = list;
-                return configHandler.SetGlobalConfig(component, obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -120,14 +120,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig(int port, PortVlan portVlan)
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            JObject jsonObj = new ConfigHandler().GetPortConfig(port, "PortVlan");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            try
+            return loadPortConfig(port, "PortVlan", jsonObj =>
             {
                 portVlan.SelectedMode = jsonObj["SelectedMode"].ToString();
                 portVlan.SelectedLearningBased = jsonObj["SelectedLearningBased"].ToString();
@@ -139,12 +132,7 @@ namespace PeldaLor.ViewModels
                 portVlan.EgressFilterLabel = portVlan.EgressFilter ? "Enable" : "Disable";
                 portVlan.SelectedFrameType = (privevio_vlan_acceptFrameType_e)Enum.Parse(typeof(privevio_vlan_acceptFrameType_e), jsonObj["SelectedFrameType"].ToString());
                 portVlan.DisplayedFrameType = jsonObj["DisplayedFrameType"].ToString();
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         /// <summary>
@@ -153,12 +141,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject jsonObj = configHandler.GetPortConfig((int)portVlan.PortNum, "PortVlan");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-
-            try
+            return savePortConfig((int)portVlan.PortNum, "PortVlan", jsonObj =>
             {
                 jsonObj["SelectedMode"] = SelectedMode;
                 jsonObj["SelectedLearningBased"] = SelectedLearningBased;
@@ -168,12 +151,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["EgressFilter"] = EgressFilter;
                 jsonObj["SelectedFrameType"] = SelectedFrameType.ToString();
                 jsonObj["DisplayedFrameType"] = DisplayedFrameType;
-                return configHandler.SetPortConfig((int)portVlan.PortNum, "PortVlan", jsonObj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
     }
 }

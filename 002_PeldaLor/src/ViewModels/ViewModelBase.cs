@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
+using static PeldaLor.Utilities.ErrorCode;
 
 namespace PeldaLor.ViewModels
 {
@@ -76,6 +79,73 @@ namespace PeldaLor.ViewModels
             if (text.StartsWith("0x") || text.StartsWith("0X"))
                 text = text.Substring(2);
             return uint.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
+        }
+
+        /// <summary>
+        /// The JSON loaders: read takes the component's section of the selected unit's global
+        /// configuration (or the port's section); no section, or read throwing (a missing key, a
+        /// value that does not convert), gives TOOL_ERR_CONFIG_LOAD.
+        /// </summary>
+        protected static ToolError loadGlobalConfig(string component, Action<JObject> read)
+        {
+            return loadSection(new ConfigHandler().GetGlobalConfig(component), read);
+        }
+
+        protected static ToolError loadPortConfig(int port, string component, Action<JObject> read)
+        {
+            return loadSection(new ConfigHandler().GetPortConfig(port, component), read);
+        }
+
+        private static ToolError loadSection(JObject section, Action<JObject> read)
+        {
+            if (section == null)
+                return ToolError.TOOL_ERR_CONFIG_LOAD;
+            try
+            {
+                read(section);
+            }
+            catch (Exception)
+            {
+                return ToolError.TOOL_ERR_CONFIG_LOAD;
+            }
+            return ToolError.TOOL_ERR_OK;
+        }
+
+        /// <summary>
+        /// SaveConfig: write puts the values into the existing section, which is then stored back;
+        /// no section, or write throwing, gives TOOL_ERR_CONFIG_SAVE.
+        /// </summary>
+        protected static ToolError saveGlobalConfig(string component, Action<JObject> write)
+        {
+            ConfigHandler configHandler = new ConfigHandler();
+            JObject section = configHandler.GetGlobalConfig(component);
+            if (!saveSection(section, write))
+                return ToolError.TOOL_ERR_CONFIG_SAVE;
+            return configHandler.SetGlobalConfig(component, section);
+        }
+
+        protected static ToolError savePortConfig(int port, string component, Action<JObject> write)
+        {
+            ConfigHandler configHandler = new ConfigHandler();
+            JObject section = configHandler.GetPortConfig(port, component);
+            if (!saveSection(section, write))
+                return ToolError.TOOL_ERR_CONFIG_SAVE;
+            return configHandler.SetPortConfig(port, component, section);
+        }
+
+        private static bool saveSection(JObject section, Action<JObject> write)
+        {
+            if (section == null)
+                return false;
+            try
+            {
+                write(section);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
         }
     }
 }
