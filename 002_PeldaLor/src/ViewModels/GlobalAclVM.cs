@@ -352,12 +352,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig()
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            JObject config = new ConfigHandler().GetGlobalConfig("GlobalAcl");
-            if (config == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalAcl", config =>
             {
                 for (int t = 0; t < 2; t++)
                 {
@@ -385,21 +380,12 @@ namespace PeldaLor.ViewModels
                     entry.Valid = row["Valid"].ToString();
                     entryAclList.Add(entry);
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler confHandler = new ConfigHandler();
-            JObject config = confHandler.GetGlobalConfig("GlobalAcl");
-            if (config == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalAcl", config =>
             {
                 for (int t = 0; t < 2; t++)
                 {
@@ -422,12 +408,7 @@ namespace PeldaLor.ViewModels
                         new JProperty("Valid", entry.Valid)));
                 }
                 config["EntryAclList"] = rows;
-                return confHandler.SetGlobalConfig("GlobalAcl", config);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -70,10 +70,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig()
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalFlowControl");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalFlowControl", obj =>
             {
                 FlowControlEnable = obj["FlowControlEnable"] != null && (bool)obj["FlowControlEnable"];
                 if (obj["FlowControlPorts"] != null)
@@ -86,23 +83,16 @@ namespace PeldaLor.ViewModels
                         flowControlPorts[i++] = (bool)item;
                     }
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalFlowControl");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            obj["FlowControlEnable"] = FlowControlEnable;
-            obj["FlowControlPorts"] = new JArray(FlowControlPorts);
-            return configHandler.SetGlobalConfig("GlobalFlowControl", obj);
+            return saveGlobalConfig("GlobalFlowControl", obj =>
+            {
+                obj["FlowControlEnable"] = FlowControlEnable;
+                obj["FlowControlPorts"] = new JArray(FlowControlPorts);
+            });
         }
         #endregion
     }

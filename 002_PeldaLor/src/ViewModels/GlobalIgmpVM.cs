@@ -116,10 +116,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig()
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalIgmp");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalIgmp", obj =>
             {
                 IGMP = obj["IGMP"] != null && (bool)obj["IGMP"];
                 MLD = obj["MLD"] != null && (bool)obj["MLD"];
@@ -129,29 +126,22 @@ namespace PeldaLor.ViewModels
                 LastMember = (string)obj["LastMember"] ?? "0";
                 L2Drop = obj["L2Drop"] != null && (bool)obj["L2Drop"];
                 IsL2Customized = obj["IsL2Customized"] != null && (bool)obj["IsL2Customized"];
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalIgmp");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            obj["IGMP"] = IGMP;
-            obj["MLD"] = MLD;
-            obj["FastLeave"] = FastLeave;
-            obj["CrossVlan"] = CrossVlan;
-            obj["GroupMember"] = GroupMember;
-            obj["LastMember"] = LastMember;
-            obj["L2Drop"] = L2Drop;
-            obj["IsL2Customized"] = IsL2Customized;
-            return configHandler.SetGlobalConfig("GlobalIgmp", obj);
+            return saveGlobalConfig("GlobalIgmp", obj =>
+            {
+                obj["IGMP"] = IGMP;
+                obj["MLD"] = MLD;
+                obj["FastLeave"] = FastLeave;
+                obj["CrossVlan"] = CrossVlan;
+                obj["GroupMember"] = GroupMember;
+                obj["LastMember"] = LastMember;
+                obj["L2Drop"] = L2Drop;
+                obj["IsL2Customized"] = IsL2Customized;
+            });
         }
         #endregion
     }

@@ -399,10 +399,7 @@ namespace PeldaLor.ViewModels
 
         private ToolError loadJsonConfig(GlobalMirror906x globalMirror906x)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalMirror906x");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalMirror906x", obj =>
             {
                 loadPorts(obj["MirroredRxPorts_1"], globalMirror906x.MirroredRxPorts_1);
                 loadPorts(obj["MirroredTxPorts_1"], globalMirror906x.MirroredTxPorts_1);
@@ -440,21 +437,12 @@ namespace PeldaLor.ViewModels
                 globalMirror906x.IsMirrorTopologyVisible_2 = obj["IsMirrorTopologyVisible_2"] != null && (bool)obj["IsMirrorTopologyVisible_2"];
                 globalMirror906x.EgressPortsEnable_2 = obj["EgressPortsEnable_2"] != null && (bool)obj["EgressPortsEnable_2"];
                 globalMirror906x.MirrorTopologyEnable_2 = obj["MirrorTopologyEnable_2"] != null && (bool)obj["MirrorTopologyEnable_2"];
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalMirror906x");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalMirror906x", obj =>
             {
                 obj["MirroredRxPorts_1"] = new JArray(MirroredRxPorts_1);
                 obj["MirroredTxPorts_1"] = new JArray(MirroredTxPorts_1);
@@ -492,12 +480,7 @@ namespace PeldaLor.ViewModels
                 obj["IsMirrorTopologyVisible_2"] = IsMirrorTopologyVisible_2;
                 obj["EgressPortsEnable_2"] = EgressPortsEnable_2;
                 obj["MirrorTopologyEnable_2"] = MirrorTopologyEnable_2;
-                return configHandler.SetGlobalConfig("GlobalMirror906x", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

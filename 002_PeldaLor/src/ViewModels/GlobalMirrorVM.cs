@@ -160,11 +160,7 @@ namespace PeldaLor.ViewModels
 
         public ToolError SaveConfig()
         {
-            ConfigHandler confHandler = new ConfigHandler();
-            JObject config = confHandler.GetGlobalConfig("GlobalMirror");
-            if (config == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalMirror", config =>
             {
                 config["MirroredRxPorts"] = JArray.FromObject(MirroredRxPorts);
                 config["MirroredTxPorts"] = JArray.FromObject(MirroredTxPorts);
@@ -174,12 +170,7 @@ namespace PeldaLor.ViewModels
                 config["InputMirroringNo"] = InputMirroringNo;
                 config["IsMirrorFilterOn"] = IsMirrorFilterOn;
                 config["IsPortIsolation"] = IsPortIsolation;
-                return confHandler.SetGlobalConfig("GlobalMirror", config);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
     }
 }

@@ -162,11 +162,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler confHandler = new ConfigHandler();
-            JObject config = confHandler.GetGlobalConfig("GlobalOp");
-            if (config == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalOp", config =>
             {
                 foreach (string name in flagLists)
                     config[name] = JArray.FromObject(typeof(GlobalOp).GetProperty(name).GetValue(globalOp));
@@ -179,12 +175,7 @@ namespace PeldaLor.ViewModels
                     rows.Add(row);
                 }
                 config["OpRwakeFwList"] = rows;
-                return confHandler.SetGlobalConfig("GlobalOp", config);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
     }
 }

@@ -263,10 +263,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig()
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalOtp");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalOtp", obj =>
             {
                 P10MacID = (string)obj["P10MacID"] ?? "";
                 P10SMID = (string)obj["P10SMID"] ?? "";
@@ -278,31 +275,24 @@ namespace PeldaLor.ViewModels
                 OtpS0Enable = (string)obj["OtpS0Enable"] ?? "Disabled";
                 OtpS1Enable = (string)obj["OtpS1Enable"] ?? "Disabled";
                 DisDualChk = obj["DisDualChk"] != null && (bool)obj["DisDualChk"];
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalOtp");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            obj["P10MacID"] = P10MacID;
-            obj["P10SMID"] = P10SMID;
-            obj["P10SerNum"] = P10SerNum;
-            obj["P11MacID"] = P11MacID;
-            obj["P11SMID"] = P11SMID;
-            obj["P11SerNum"] = P11SerNum;
-            obj["OtpStackingRole"] = OtpStackingRole;
-            obj["OtpS0Enable"] = OtpS0Enable;
-            obj["OtpS1Enable"] = OtpS1Enable;
-            obj["DisDualChk"] = DisDualChk;
-            return configHandler.SetGlobalConfig("GlobalOtp", obj);
+            return saveGlobalConfig("GlobalOtp", obj =>
+            {
+                obj["P10MacID"] = P10MacID;
+                obj["P10SMID"] = P10SMID;
+                obj["P10SerNum"] = P10SerNum;
+                obj["P11MacID"] = P11MacID;
+                obj["P11SMID"] = P11SMID;
+                obj["P11SerNum"] = P11SerNum;
+                obj["OtpStackingRole"] = OtpStackingRole;
+                obj["OtpS0Enable"] = OtpS0Enable;
+                obj["OtpS1Enable"] = OtpS1Enable;
+                obj["DisDualChk"] = DisDualChk;
+            });
         }
         #endregion
     }

@@ -468,11 +468,7 @@ namespace PeldaLor.ViewModels
 
         public ToolError SaveConfig()
         {
-            ConfigHandler confHandler = new ConfigHandler();
-            JObject config = confHandler.GetGlobalConfig("GlobalPtp");
-            if (config == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalPtp", config =>
             {
                 foreach (string name in portLists)
                     config[name] = JArray.FromObject(typeof(GlobalPtp).GetProperty(name).GetValue(globalPtp));
@@ -480,12 +476,7 @@ namespace PeldaLor.ViewModels
                     config[name] = JToken.FromObject(typeof(GlobalPtp).GetProperty(name).GetValue(globalPtp));
                 config["WizHwModel"] = WizHwModel.ToString();
                 config["WizComboPortUse"] = WizComboPortUse.ToString();
-                return confHandler.SetGlobalConfig("GlobalPtp", config);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

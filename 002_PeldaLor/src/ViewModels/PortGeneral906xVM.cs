@@ -132,14 +132,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig(int port, PortGeneral906x portGeneral906x)
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            JObject jsonObj = new ConfigHandler().GetPortConfig(port, "PortGeneral");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            try
+            return loadPortConfig(port, "PortGeneral", jsonObj =>
             {
                 portGeneral906x.SelectedPortIf = jsonObj["SelectedPortIf"].ToString();
                 portGeneral906x.SelectedSpeed = jsonObj["SelectedSpeed"].ToString();
@@ -148,12 +141,7 @@ namespace PeldaLor.ViewModels
                 portGeneral906x.DrivingEnable = (bool)jsonObj["DrivingEnable"];
                 portGeneral906x.Role = (bool)jsonObj["Role"];
                 setLabels(portGeneral906x);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         /// <summary>
@@ -162,12 +150,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject jsonObj = configHandler.GetPortConfig((int)portGeneral906x.PortNum, "PortGeneral");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-
-            try
+            return savePortConfig((int)portGeneral906x.PortNum, "PortGeneral", jsonObj =>
             {
                 jsonObj["SelectedPortIf"] = SelectedPortIf;
                 jsonObj["SelectedSpeed"] = SelectedSpeed;
@@ -175,12 +158,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["SelectedDuplex"] = SelectedDuplex;
                 jsonObj["DrivingEnable"] = DrivingEnable;
                 jsonObj["Role"] = Role;
-                return configHandler.SetPortConfig((int)portGeneral906x.PortNum, "PortGeneral", jsonObj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
     }
 }

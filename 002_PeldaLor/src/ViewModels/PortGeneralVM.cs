@@ -282,12 +282,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig(int port, PortGeneral portGeneral)
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            JObject jsonObj = new ConfigHandler().GetPortConfig(port, "PortGeneral");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadPortConfig(port, "PortGeneral", jsonObj =>
             {
                 portGeneral.IsWupEnabled = (bool)jsonObj["IsWupEnabled"];
                 portGeneral.Role = (bool)jsonObj["Role"];
@@ -301,12 +296,7 @@ namespace PeldaLor.ViewModels
                 portGeneral.SelectedSgmiiComboPortCfg = jsonObj["SelectedSgmiiComboPortCfg"].ToString();
                 portGeneral.SelectedSgmiiExternalPortCfg = jsonObj["SelectedSgmiiExternalPortCfg"].ToString();
                 portGeneral.Mode = (privevio_mode_ext_e)Enum.Parse(typeof(privevio_mode_ext_e), jsonObj["Mode"].ToString());
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         /// <summary>
@@ -315,11 +305,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject jsonObj = configHandler.GetPortConfig((int)portGeneral.PortNum, "PortGeneral");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return savePortConfig((int)portGeneral.PortNum, "PortGeneral", jsonObj =>
             {
                 jsonObj["IsWupEnabled"] = IsWupEnabled;
                 jsonObj["Role"] = Role;
@@ -333,12 +319,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["SelectedSgmiiComboPortCfg"] = SelectedSgmiiComboPortCfg;
                 jsonObj["SelectedSgmiiExternalPortCfg"] = SelectedSgmiiExternalPortCfg;
                 jsonObj["Mode"] = Mode.ToString();
-                return configHandler.SetPortConfig((int)portGeneral.PortNum, "PortGeneral", jsonObj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
     }
 }

@@ -323,14 +323,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig(int port, PortQos portQos)
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            JObject jsonObj = new ConfigHandler().GetPortConfig(port, "PortQos");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            try
+            return loadPortConfig(port, "PortQos", jsonObj =>
             {
                 portQos.PriDecPriority = (uint)jsonObj["PriDecPriority"];
                 portQos.PriRmkInnerTag = jsonObj["PriRmkInnerTag"].ToString();
@@ -363,12 +356,7 @@ namespace PeldaLor.ViewModels
                 portQos.InputCbsBw = collection(jsonObj["InputCbsBw"].ToObject<List<ulong>>());
                 portQos.InputQueueWeight = collection(jsonObj["InputQueueWeight"].ToObject<List<uint>>());
                 portQos.InputRateLimiting = collection(jsonObj["InputRateLimiting"].ToObject<List<uint>>());
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         /// <summary>
@@ -377,12 +365,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject jsonObj = configHandler.GetPortConfig((int)portQos.PortNum, "PortQos");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-
-            try
+            return savePortConfig((int)portQos.PortNum, "PortQos", jsonObj =>
             {
                 jsonObj["PriDecPriority"] = PriDecPriority;
                 jsonObj["PriRmkInnerTag"] = PriRmkInnerTag;
@@ -412,12 +395,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["InputCbsBw"] = JArray.FromObject(InputCbsBw);
                 jsonObj["InputQueueWeight"] = JArray.FromObject(InputQueueWeight);
                 jsonObj["InputRateLimiting"] = JArray.FromObject(InputRateLimiting);
-                return configHandler.SetPortConfig((int)portQos.PortNum, "PortQos", jsonObj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
 
         #endregion

@@ -362,14 +362,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig(int port, PortTraffic portTraffic)
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            JObject jsonObj = new ConfigHandler().GetPortConfig(port, "PortTraffic");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            try
+            return loadPortConfig(port, "PortTraffic", jsonObj =>
             {
                 portTraffic.AdminGateState = jsonObj["AdminGateState"].ToString();
                 portTraffic.OperGateState = "";
@@ -390,12 +383,7 @@ namespace PeldaLor.ViewModels
                         row["Operation"].ToString(), row["GateState"].ToString(), (uint)row["TimeInterval"]));
                 }
                 portTraffic.ControlListLength = (uint)portTraffic.EntryTrafficList.Count;
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         /// <summary>
@@ -404,12 +392,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject jsonObj = configHandler.GetPortConfig((int)portTraffic.PortNum, "PortTraffic");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-
-            try
+            return savePortConfig((int)portTraffic.PortNum, "PortTraffic", jsonObj =>
             {
                 jsonObj["AdminGateState"] = AdminGateState;
                 jsonObj["IsGateEnabled"] = IsGateEnabled;
@@ -423,12 +406,7 @@ namespace PeldaLor.ViewModels
                     new JProperty("Operation", e.Operation),
                     new JProperty("GateState", e.GateState),
                     new JProperty("TimeInterval", e.TimeInterval))));
-                return configHandler.SetPortConfig((int)portTraffic.PortNum, "PortTraffic", jsonObj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
 
         #endregion
