@@ -179,20 +179,7 @@ namespace PeldaLor.ViewModels
                 obj["StreamEndIndex"] = StreamEndIndex;
                 obj["CountersStartIndex"] = CountersStartIndex;
                 obj["CountersEndIndex"] = CountersEndIndex;
-                JArray list = new JArray();
-                foreach (EntryFrerStreamVM item in EntryStreamList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("EntryIndex", item.EntryIndex),
-                        new JProperty("Valid", item.Valid),
-                        new JProperty("DestMac", item.DestMac),
-                        new JProperty("VID", item.VID),
-                        new JProperty("StreamHandle", item.StreamHandle),
-                        new JProperty("SequenceRecovery", item.SequenceRecovery)
-                    });
-                }
-                obj["EntryStreamList"] = list;
+                obj["EntryStreamList"] = saveRows(EntryStreamList, "EntryIndex", "Valid", "DestMac", "VID", "StreamHandle", "SequenceRecovery");
             });
         }
         #endregion

@@ -224,19 +224,7 @@ namespace PeldaLor.ViewModels
                 obj["InputStartIndex"] = InputStartIndex;
                 obj["InputEndIndex"] = InputEndIndex;
                 obj["MulticastHash"] = MulticastHash;
-                JArray list = new JArray();
-                foreach (EntryLutVM item in EntryLutList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("LutType", item.LutType),
-                        new JProperty("MacAddress", item.MacAddress),
-                        new JProperty("VID", item.VID),
-                        new JProperty("FId", item.FId),
-                        new JProperty("Port", item.Port)
-                    });
-                }
-                obj["EntryLutList"] = list;
+                obj["EntryLutList"] = saveRows(EntryLutList, "LutType", "MacAddress", "VID", "FId", "Port");
             });
         }
         #endregion

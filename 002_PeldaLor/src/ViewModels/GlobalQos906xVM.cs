@@ -297,21 +297,7 @@ namespace PeldaLor.ViewModels
 
         private static JArray saveTable(ObservableCollection<TableQosVM> table)
         {
-            JArray rows = new JArray();
-            foreach (TableQosVM entry in table)
-            {
-                rows.Add(new JObject(
-                    new JProperty("Item", entry.Item),
-                    new JProperty("Column0", entry.Column0),
-                    new JProperty("Column1", entry.Column1),
-                    new JProperty("Column2", entry.Column2),
-                    new JProperty("Column3", entry.Column3),
-                    new JProperty("Column4", entry.Column4),
-                    new JProperty("Column5", entry.Column5),
-                    new JProperty("Column6", entry.Column6),
-                    new JProperty("Column7", entry.Column7)));
-            }
-            return rows;
+            return saveRows(table, "Item", "Column0", "Column1", "Column2", "Column3", "Column4", "Column5", "Column6", "Column7");
         }
 
         private ToolError loadJsonConfig(GlobalQos globalQos)

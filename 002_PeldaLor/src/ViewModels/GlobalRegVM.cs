@@ -126,19 +126,7 @@ namespace PeldaLor.ViewModels
             return saveGlobalConfig("GlobalReg", obj =>
             {
                 obj["AddRegType"] = AddRegType;
-                JArray list = new JArray();
-                foreach (EntryRegVM item in EntryRegList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("RegType", item.RegType),
-                        new JProperty("SgType", item.SgType),
-                        new JProperty("Page", item.Page),
-                        new JProperty("Address", item.Address),
-                        new JProperty("Value", item.Value)
-                    });
-                }
-                obj["EntryRegList"] = list;
+                obj["EntryRegList"] = saveRows(EntryRegList, "RegType", "SgType", "Page", "Address", "Value");
             });
         }
         #endregion

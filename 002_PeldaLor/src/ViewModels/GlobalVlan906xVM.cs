@@ -205,19 +205,7 @@ namespace PeldaLor.ViewModels
                 obj["SPID"] = SPID;
                 obj["InputStartIndex"] = InputStartIndex;
                 obj["InputEndIndex"] = InputEndIndex;
-                JArray list = new JArray();
-                foreach (EntryVlanVM item in EntryVlanList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("VID", item.VID),
-                        new JProperty("MemberPort", item.MemberPort),
-                        new JProperty("UntagPort", item.UntagPort),
-                        new JProperty("SharedVlan", item.SharedVlan),
-                        new JProperty("FId", item.FId)
-                    });
-                }
-                obj["EntryVlanList"] = list;
+                obj["EntryVlanList"] = saveRows(EntryVlanList, "VID", "MemberPort", "UntagPort", "SharedVlan", "FId");
             });
         }
         #endregion

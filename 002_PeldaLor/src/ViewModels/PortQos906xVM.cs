@@ -375,16 +375,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["SelectedQueueSchedComb"] = SelectedQueueSchedComb;
                 jsonObj["DisplayedSchedItem0"] = DisplayedSchedItem0;
                 jsonObj["DisplayedSchedItem1"] = DisplayedSchedItem1;
-                jsonObj["PriRmkBoundaryPortList"] = new JArray(PriRmkBoundaryPortList.Select(entry => new JObject(
-                    new JProperty("Item", entry.Item),
-                    new JProperty("Column0", entry.Column0),
-                    new JProperty("Column1", entry.Column1),
-                    new JProperty("Column2", entry.Column2),
-                    new JProperty("Column3", entry.Column3),
-                    new JProperty("Column4", entry.Column4),
-                    new JProperty("Column5", entry.Column5),
-                    new JProperty("Column6", entry.Column6),
-                    new JProperty("Column7", entry.Column7))));
+                jsonObj["PriRmkBoundaryPortList"] = saveRows(PriRmkBoundaryPortList, "Item", "Column0", "Column1", "Column2", "Column3", "Column4", "Column5", "Column6", "Column7");
                 jsonObj["SelectedQueueSched"] = JArray.FromObject(SelectedQueueSched);
                 jsonObj["QueueSchedItem0"] = JArray.FromObject(QueueSchedItem0);
                 jsonObj["QueueSchedItem1"] = JArray.FromObject(QueueSchedItem1);

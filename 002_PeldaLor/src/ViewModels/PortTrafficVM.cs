@@ -402,10 +402,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["BaseTime_ns"] = BaseTime_ns;
                 jsonObj["CycleTimeEtn"] = CycleTimeEtn;
                 jsonObj["SelectedPortType"] = SelectedPortType;
-                jsonObj["EntryTrafficList"] = new JArray(EntryTrafficList.Select(e => new JObject(
-                    new JProperty("Operation", e.Operation),
-                    new JProperty("GateState", e.GateState),
-                    new JProperty("TimeInterval", e.TimeInterval))));
+                jsonObj["EntryTrafficList"] = saveRows(EntryTrafficList, "Operation", "GateState", "TimeInterval");
             });
         }
 

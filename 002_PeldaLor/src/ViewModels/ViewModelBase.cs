@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.ErrorCode;
@@ -131,6 +133,15 @@ namespace PeldaLor.ViewModels
             if (!saveSection(section, write))
                 return ToolError.TOOL_ERR_CONFIG_SAVE;
             return configHandler.SetPortConfig(port, component, section);
+        }
+
+        /// <summary>A table for SaveConfig: an object a row, holding the named properties under their own names.</summary>
+        protected static JArray saveRows<T>(IEnumerable<T> rows, params string[] keys)
+        {
+            JArray list = new JArray();
+            foreach (T row in rows)
+                list.Add(new JObject(keys.Select(key => new JProperty(key, typeof(T).GetProperty(key).GetValue(row)))));
+            return list;
         }
 
         private static bool saveSection(JObject section, Action<JObject> write)
