@@ -100,61 +100,25 @@ namespace PeldaLor.ViewModels
         /// <summary>Identity maps: priority i to queue i, PCP i to priority i, DSCP d to priority d/8 and priority i to DSCP 8i.</summary>
         private void setDefaultTables()
         {
-            globalQos.PriDecQueueList.Clear();
-            for (int row = 0; row < 1; row++)
+            fillTable(globalQos.PriDecQueueList, 1, row => "Queue", (row, i) => i);
+            fillTable(globalQos.PriDecInnerInnerList, 1, row => "Priority", (row, i) => i);
+            fillTable(globalQos.PriDecOuterOuterList, 1, row => "Priority", (row, i) => i);
+            fillTable(globalQos.PriDecDscpDscpList, 8, row => "DSCP " + (row * 8) + "-" + (row * 8 + 7), (row, i) => (row * 8 + i) >> 3);
+            fillTable(globalQos.PriRmkInnerList, 1, row => "PCP", (row, i) => i);
+            fillTable(globalQos.PriRmkOuterList, 1, row => "PCP", (row, i) => i);
+            fillTable(globalQos.PriRmkDscpList, 1, row => "DSCP", (row, i) => i << 3);
+        }
+
+        /// <summary>Replaces the rows of the table by rows named item(row) whose column i holds value(row, i).</summary>
+        private static void fillTable(ObservableCollection<TableQosVM> table, uint rows, Func<uint, string> item, Func<uint, uint, uint> value)
+        {
+            table.Clear();
+            for (uint row = 0; row < rows; row++)
             {
-                TableQosVM entry = new TableQosVM("Queue");
+                TableQosVM entry = new TableQosVM(item(row));
                 for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriDecQueueList.Add(entry);
-            }
-            globalQos.PriDecInnerInnerList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("Priority");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriDecInnerInnerList.Add(entry);
-            }
-            globalQos.PriDecOuterOuterList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("Priority");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriDecOuterOuterList.Add(entry);
-            }
-            globalQos.PriDecDscpDscpList.Clear();
-            for (int row = 0; row < 8; row++)
-            {
-                TableQosVM entry = new TableQosVM("DSCP " + (row * 8) + "-" + (row * 8 + 7));
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, ((uint)row * 8 + i) >> 3);
-                globalQos.PriDecDscpDscpList.Add(entry);
-            }
-            globalQos.PriRmkInnerList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("PCP");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriRmkInnerList.Add(entry);
-            }
-            globalQos.PriRmkOuterList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("PCP");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriRmkOuterList.Add(entry);
-            }
-            globalQos.PriRmkDscpList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("DSCP");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i << 3);
-                globalQos.PriRmkDscpList.Add(entry);
+                    setColumn(entry, i, value(row, i));
+                table.Add(entry);
             }
         }
 
