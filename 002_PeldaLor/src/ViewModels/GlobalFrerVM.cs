@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
@@ -125,7 +124,7 @@ namespace PeldaLor.ViewModels
                 if (entry == null || !entry.Valid)
                     continue;
                 uint value;
-                if (entry.DestMac == null || !Regex.IsMatch(entry.DestMac, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$"))
+                if (!isMac(entry.DestMac))
                 {
                     ExecLogsWriter("Entry " + i + ": Invalid MAC address " + entry.DestMac);
                     ExecutingResult = RuntimeExecLogs.ToString();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
@@ -124,14 +123,7 @@ namespace PeldaLor.ViewModels
 
         public void deleteOnTool()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryLutList.Remove(SelectedEntry);
+            removeSelected(EntryLutList, SelectedEntry, text => ExecutingResult = text);
         }
 
         public void cleanOnTool()
@@ -165,7 +157,7 @@ namespace PeldaLor.ViewModels
         private string checkEntry(int index)
         {
             EntryLutVM entry = EntryLutList[index];
-            if (entry.MacAddress == null || !Regex.IsMatch(entry.MacAddress, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$"))
+            if (!isMac(entry.MacAddress))
                 return "Invalid MAC address " + entry.MacAddress;
             bool isGroup = (Convert.ToByte(entry.MacAddress.Substring(0, 2), 16) & 0x01) == 1;
             if (entry.LutType == "Unicast" && isGroup)

@@ -84,14 +84,7 @@ namespace PeldaLor.ViewModels
 
         private void deleteReg()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryRegList.Remove(SelectedEntry);
+            removeSelected(EntryRegList, SelectedEntry, text => ExecutingResult = text);
         }
 
         private void cleanTable()

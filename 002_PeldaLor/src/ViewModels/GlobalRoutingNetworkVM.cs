@@ -75,14 +75,7 @@ namespace PeldaLor.ViewModels
 
         private void deleteNetEntry()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedNetEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            RoutingNetworkList.Remove(SelectedNetEntry);
+            removeSelected(RoutingNetworkList, SelectedNetEntry, text => ExecutingResult = text);
         }
     }
 }

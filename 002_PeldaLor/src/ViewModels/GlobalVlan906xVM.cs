@@ -114,14 +114,7 @@ namespace PeldaLor.ViewModels
 
         public void deleteEntry()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryVlanList.Remove(SelectedEntry);
+            removeSelected(EntryVlanList, SelectedEntry, text => ExecutingResult = text);
         }
 
         public void cleanTable()

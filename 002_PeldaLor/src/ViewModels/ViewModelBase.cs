@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.ErrorCode;
@@ -81,6 +83,28 @@ namespace PeldaLor.ViewModels
             if (text.StartsWith("0x") || text.StartsWith("0X"))
                 text = text.Substring(2);
             return uint.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
+        }
+
+        /// <summary>A MAC address of six hex pairs joined by ':' or '-'.</summary>
+        protected static bool isMac(string text)
+        {
+            return text != null && Regex.IsMatch(text, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$");
+        }
+
+        /// <summary>
+        /// The Delete commands of the table pages: removes the selected row; with none selected the
+        /// log starts afresh with "No entry selected" and show gets it.
+        /// </summary>
+        protected void removeSelected<T>(ObservableCollection<T> list, T selected, Action<string> show) where T : class
+        {
+            RuntimeExecLogs = new StringWriter();
+            if (selected == null)
+            {
+                ExecLogsWriter("No entry selected");
+                show(RuntimeExecLogs.ToString());
+                return;
+            }
+            list.Remove(selected);
         }
 
         /// <summary>
