@@ -133,9 +133,9 @@ namespace PeldaLor.ViewModels
 
         /// <summary>
         /// Checks every row before the table is applied: a MAC of six hex pairs whose group bit
-        /// matches the type, VID 0-4095, FID 0-15, a port 0-portMax (14) for unicast or a port mask for
-        /// multicast, and no MAC/VID pair twice. The first wrong row is reported and nothing is
-        /// applied.
+        /// matches the type, VID 0-4095, FID 0-15, a port 0-14 (0-6 on the 904x) for unicast or a
+        /// port mask for multicast, and no MAC/VID pair twice. The first wrong row is reported and
+        /// nothing is applied.
         /// </summary>
         public virtual void addRuntime()
         {
