@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
@@ -125,7 +124,7 @@ namespace PeldaLor.ViewModels
                 if (entry == null || !entry.Valid)
                     continue;
                 uint value;
-                if (entry.DestMac == null || !Regex.IsMatch(entry.DestMac, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$"))
+                if (!isMac(entry.DestMac))
                 {
                     ExecLogsWriter("Entry " + i + ": Invalid MAC address " + entry.DestMac);
                     ExecutingResult = RuntimeExecLogs.ToString();
@@ -152,10 +151,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalFrer globalFrer)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalFrer");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalFrer", obj =>
             {
                 globalFrer.StreamStartIndex = obj["StreamStartIndex"] != null ? (uint)obj["StreamStartIndex"] : 1;
                 globalFrer.StreamEndIndex = obj["StreamEndIndex"] != null ? (uint)obj["StreamEndIndex"] : 15;
@@ -171,46 +167,19 @@ namespace PeldaLor.ViewModels
                         (string)item["StreamHandle"] ?? "0",
                         (string)item["SequenceRecovery"] ?? "Disabled"));
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalFrer");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalFrer", obj =>
             {
                 obj["StreamStartIndex"] = StreamStartIndex;
                 obj["StreamEndIndex"] = StreamEndIndex;
                 obj["CountersStartIndex"] = CountersStartIndex;
                 obj["CountersEndIndex"] = CountersEndIndex;
-                JArray list = new JArray();
-                foreach (EntryFrerStreamVM item in EntryStreamList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("EntryIndex", item.EntryIndex),
-                        new JProperty("Valid", item.Valid),
-                        new JProperty("DestMac", item.DestMac),
-                        new JProperty("VID", item.VID),
-                        new JProperty("StreamHandle", item.StreamHandle),
-                        new JProperty("SequenceRecovery", item.SequenceRecovery)
-                    });
-                }
-                obj["EntryStreamList"] = list;
-                return configHandler.SetGlobalConfig("GlobalFrer", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+                obj["EntryStreamList"] = saveRows(EntryStreamList, "EntryIndex", "Valid", "DestMac", "VID", "StreamHandle", "SequenceRecovery");
+            });
         }
         #endregion
     }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Globalization;
-using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
@@ -19,13 +17,23 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class GlobalLut906xVM : ViewModelBase
     {
-        private const uint PORT_MASK_MAX = 0x7FFF;
-        private const uint PORT_MAX = 14;
+        /// <summary>The section the settings are kept under, the highest port, and the mask of all ports.</summary>
+        private readonly string component;
+        private readonly uint portMax;
+        private readonly uint portMaskMax;
 
         public GlobalLut globalLut { get; set; }
 
-        public GlobalLut906xVM() : base()
+        public GlobalLut906xVM() : this("GlobalLut906x", 14)
         {
+        }
+
+        /// <summary>The same page for other units: the 904x twin GlobalLutVM (P0..P6, under "GlobalLut").</summary>
+        protected GlobalLut906xVM(string component, uint portMax) : base()
+        {
+            this.component = component;
+            this.portMax = portMax;
+            portMaskMax = (1u << (int)(portMax + 1)) - 1;
             globalLut = new GlobalLut();
             globalLut.EntryLutList = new ObservableCollection<EntryLutVM>();
             globalLut.EntryLutList.CollectionChanged += EntryListChanged;
@@ -71,15 +79,21 @@ namespace PeldaLor.ViewModels
             set
             {
                 globalLut.MulticastHash = value;
-                switch (ToolConfig.SelectedSwitchUnit)
-                {
-                    case 0: ToolConfig.LutHashWithFid9072 = value; break;
-                    case 1: ToolConfig.LutHashWithFid9072_S1 = value; break;
-                    case 2: ToolConfig.LutHashWithFid9072_S2 = value; break;
-                    case 3: ToolConfig.LutHashWithFid9072_S3 = value; break;
-                }
+                handHashToImage(value);
                 MultiHashStatusLabel = value ? "FID" : "VLAN ID";
                 RaisePropertyChanged("MulticastHash");
+            }
+        }
+
+        /// <summary>Hands the hash choice to the image generation of the selected unit.</summary>
+        protected virtual void handHashToImage(bool value)
+        {
+            switch (ToolConfig.SelectedSwitchUnit)
+            {
+                case 0: ToolConfig.LutHashWithFid9072 = value; break;
+                case 1: ToolConfig.LutHashWithFid9072_S1 = value; break;
+                case 2: ToolConfig.LutHashWithFid9072_S2 = value; break;
+                case 3: ToolConfig.LutHashWithFid9072_S3 = value; break;
             }
         }
 
@@ -102,35 +116,28 @@ namespace PeldaLor.ViewModels
         public ICommand CleanOnTool { get { return new RelayCommand(cleanOnTool, CanExecute); } }
         public ICommand AddRuntime { get { return new RelayCommand(addRuntime, CanExecute); } }
 
-        private void addOnTool()
+        public void addOnTool()
         {
             EntryLutList.Add(new EntryLutVM("Unicast", "00:00:00:00:00:00", "1", "0", "0"));
         }
 
-        private void deleteOnTool()
+        public void deleteOnTool()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryLutList.Remove(SelectedEntry);
+            removeSelected(EntryLutList, SelectedEntry, text => ExecutingResult = text);
         }
 
-        private void cleanOnTool()
+        public void cleanOnTool()
         {
             EntryLutList.Clear();
         }
 
         /// <summary>
         /// Checks every row before the table is applied: a MAC of six hex pairs whose group bit
-        /// matches the type, VID 0-4095, FID 0-15, a port 0-14 for unicast or a port mask for
-        /// multicast, and no MAC/VID pair twice. The first wrong row is reported and nothing is
-        /// applied.
+        /// matches the type, VID 0-4095, FID 0-15, a port 0-14 (0-6 on the 904x) for unicast or a
+        /// port mask for multicast, and no MAC/VID pair twice. The first wrong row is reported and
+        /// nothing is applied.
         /// </summary>
-        private void addRuntime()
+        public virtual void addRuntime()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
             for (int i = 0; i < EntryLutList.Count; i++)
@@ -150,7 +157,7 @@ namespace PeldaLor.ViewModels
         private string checkEntry(int index)
         {
             EntryLutVM entry = EntryLutList[index];
-            if (entry.MacAddress == null || !Regex.IsMatch(entry.MacAddress, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$"))
+            if (!isMac(entry.MacAddress))
                 return "Invalid MAC address " + entry.MacAddress;
             bool isGroup = (Convert.ToByte(entry.MacAddress.Substring(0, 2), 16) & 0x01) == 1;
             if (entry.LutType == "Unicast" && isGroup)
@@ -164,13 +171,10 @@ namespace PeldaLor.ViewModels
                 return "Invalid FID " + entry.FId;
             if (entry.LutType == "Multicast")
             {
-                string mask = entry.Port ?? "";
-                if (mask.StartsWith("0x") || mask.StartsWith("0X"))
-                    mask = mask.Substring(2);
-                if (!uint.TryParse(mask, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out port) || port > PORT_MASK_MAX)
+                if (!parseHex(entry.Port, out port) || port > portMaskMax)
                     return "Invalid port mask " + entry.Port;
             }
-            else if (!uint.TryParse(entry.Port, out port) || port > PORT_MAX)
+            else if (!uint.TryParse(entry.Port, out port) || port > portMax)
                 return "Invalid port " + entry.Port;
             for (int j = 0; j < index; j++)
             {
@@ -185,10 +189,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalLut globalLut)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalLut906x");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig(component, obj =>
             {
                 globalLut.InputStartIndex = obj["InputStartIndex"] != null ? (int)obj["InputStartIndex"] : 0;
                 globalLut.InputEndIndex = obj["InputEndIndex"] != null ? (int)obj["InputEndIndex"] : 15;
@@ -205,44 +206,18 @@ namespace PeldaLor.ViewModels
                             (string)item["Port"] ?? "0"));
                     }
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalLut906x");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig(component, obj =>
             {
                 obj["InputStartIndex"] = InputStartIndex;
                 obj["InputEndIndex"] = InputEndIndex;
                 obj["MulticastHash"] = MulticastHash;
-                JArray list = new JArray();
-                foreach (EntryLutVM item in EntryLutList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("LutType", item.LutType),
-                        new JProperty("MacAddress", item.MacAddress),
-                        new JProperty("VID", item.VID),
-                        new JProperty("FId", item.FId),
-                        new JProperty("Port", item.Port)
-                    });
-                }
-                obj["EntryLutList"] = list;
-                return configHandler.SetGlobalConfig("GlobalLut906x", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+                obj["EntryLutList"] = saveRows(EntryLutList, "LutType", "MacAddress", "VID", "FId", "Port");
+            });
         }
         #endregion
     }

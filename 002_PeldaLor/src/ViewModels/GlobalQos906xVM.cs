@@ -39,8 +39,17 @@ namespace PeldaLor.ViewModels
         /// <summary>Choices of the DSCP columns.</summary>
         public List<uint> QosPriorityLevel64 { get; private set; }
 
-        public GlobalQos906xVM() : base()
+        /// <summary>The section the settings are kept under.</summary>
+        private readonly string component;
+
+        public GlobalQos906xVM() : this("GlobalQos906x")
         {
+        }
+
+        /// <summary>The same page kept under another section: the 904x twin GlobalQosVM.</summary>
+        protected GlobalQos906xVM(string component) : base()
+        {
+            this.component = component;
             QosTrafficClass = Enumerable.Range(0, 8).Select(x => (uint)x).ToList();
             QosPriorityLevel8 = Enumerable.Range(0, 8).Select(x => (uint)x).ToList();
             QosPriorityLevel64 = Enumerable.Range(0, 64).Select(x => (uint)x).ToList();
@@ -91,61 +100,25 @@ namespace PeldaLor.ViewModels
         /// <summary>Identity maps: priority i to queue i, PCP i to priority i, DSCP d to priority d/8 and priority i to DSCP 8i.</summary>
         private void setDefaultTables()
         {
-            globalQos.PriDecQueueList.Clear();
-            for (int row = 0; row < 1; row++)
+            fillTable(globalQos.PriDecQueueList, 1, row => "Queue", (row, i) => i);
+            fillTable(globalQos.PriDecInnerInnerList, 1, row => "Priority", (row, i) => i);
+            fillTable(globalQos.PriDecOuterOuterList, 1, row => "Priority", (row, i) => i);
+            fillTable(globalQos.PriDecDscpDscpList, 8, row => "DSCP " + (row * 8) + "-" + (row * 8 + 7), (row, i) => (row * 8 + i) >> 3);
+            fillTable(globalQos.PriRmkInnerList, 1, row => "PCP", (row, i) => i);
+            fillTable(globalQos.PriRmkOuterList, 1, row => "PCP", (row, i) => i);
+            fillTable(globalQos.PriRmkDscpList, 1, row => "DSCP", (row, i) => i << 3);
+        }
+
+        /// <summary>Replaces the rows of the table by rows named item(row) whose column i holds value(row, i).</summary>
+        private static void fillTable(ObservableCollection<TableQosVM> table, uint rows, Func<uint, string> item, Func<uint, uint, uint> value)
+        {
+            table.Clear();
+            for (uint row = 0; row < rows; row++)
             {
-                TableQosVM entry = new TableQosVM("Queue");
+                TableQosVM entry = new TableQosVM(item(row));
                 for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriDecQueueList.Add(entry);
-            }
-            globalQos.PriDecInnerInnerList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("Priority");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriDecInnerInnerList.Add(entry);
-            }
-            globalQos.PriDecOuterOuterList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("Priority");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriDecOuterOuterList.Add(entry);
-            }
-            globalQos.PriDecDscpDscpList.Clear();
-            for (int row = 0; row < 8; row++)
-            {
-                TableQosVM entry = new TableQosVM("DSCP " + (row * 8) + "-" + (row * 8 + 7));
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, ((uint)row * 8 + i) >> 3);
-                globalQos.PriDecDscpDscpList.Add(entry);
-            }
-            globalQos.PriRmkInnerList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("PCP");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriRmkInnerList.Add(entry);
-            }
-            globalQos.PriRmkOuterList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("PCP");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i);
-                globalQos.PriRmkOuterList.Add(entry);
-            }
-            globalQos.PriRmkDscpList.Clear();
-            for (int row = 0; row < 1; row++)
-            {
-                TableQosVM entry = new TableQosVM("DSCP");
-                for (uint i = 0; i < 8; i++)
-                    setColumn(entry, i, i << 3);
-                globalQos.PriRmkDscpList.Add(entry);
+                    setColumn(entry, i, value(row, i));
+                table.Add(entry);
             }
         }
 
@@ -187,7 +160,7 @@ namespace PeldaLor.ViewModels
             set { globalQos.SelectedQueueRemappingPort = value; RaisePropertyChanged("SelectedQueueRemappingPort"); }
         }
 
-        public bool Is8QueuesPerPort
+        public virtual bool Is8QueuesPerPort
         {
             get { return globalQos.Is8QueuesPerPort; }
             set { globalQos.Is8QueuesPerPort = value; RaisePropertyChanged("Is8QueuesPerPort"); }
@@ -288,29 +261,12 @@ namespace PeldaLor.ViewModels
 
         private static JArray saveTable(ObservableCollection<TableQosVM> table)
         {
-            JArray rows = new JArray();
-            foreach (TableQosVM entry in table)
-            {
-                rows.Add(new JObject(
-                    new JProperty("Item", entry.Item),
-                    new JProperty("Column0", entry.Column0),
-                    new JProperty("Column1", entry.Column1),
-                    new JProperty("Column2", entry.Column2),
-                    new JProperty("Column3", entry.Column3),
-                    new JProperty("Column4", entry.Column4),
-                    new JProperty("Column5", entry.Column5),
-                    new JProperty("Column6", entry.Column6),
-                    new JProperty("Column7", entry.Column7)));
-            }
-            return rows;
+            return saveRows(table, "Item", "Column0", "Column1", "Column2", "Column3", "Column4", "Column5", "Column6", "Column7");
         }
 
         private ToolError loadJsonConfig(GlobalQos globalQos)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalQos906x");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig(component, obj =>
             {
                 SelectedPrioritySource = (string)obj["SelectedPrioritySource"] ?? "Default";
                 globalQos.SelectedPrioritySourcePort = (string)obj["SelectedPrioritySourcePort"] ?? "0";
@@ -325,21 +281,12 @@ namespace PeldaLor.ViewModels
                 loadTable(obj["PriRmkInnerList"], globalQos.PriRmkInnerList);
                 loadTable(obj["PriRmkOuterList"], globalQos.PriRmkOuterList);
                 loadTable(obj["PriRmkDscpList"], globalQos.PriRmkDscpList);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalQos906x");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig(component, obj =>
             {
                 obj["SelectedPrioritySource"] = SelectedPrioritySource;
                 obj["SelectedPrioritySourcePort"] = SelectedPrioritySourcePort;
@@ -354,12 +301,7 @@ namespace PeldaLor.ViewModels
                 obj["PriRmkInnerList"] = saveTable(PriRmkInnerList);
                 obj["PriRmkOuterList"] = saveTable(PriRmkOuterList);
                 obj["PriRmkDscpList"] = saveTable(PriRmkDscpList);
-                return configHandler.SetGlobalConfig("GlobalQos906x", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
         #endregion
     }

@@ -84,14 +84,7 @@ namespace PeldaLor.ViewModels
 
         private void deleteReg()
         {
-            RuntimeExecLogs = new System.IO.StringWriter();
-            if (SelectedEntry == null)
-            {
-                ExecLogsWriter("No entry selected");
-                ExecutingResult = RuntimeExecLogs.ToString();
-                return;
-            }
-            EntryRegList.Remove(SelectedEntry);
+            removeSelected(EntryRegList, SelectedEntry, text => ExecutingResult = text);
         }
 
         private void cleanTable()
@@ -103,10 +96,7 @@ namespace PeldaLor.ViewModels
         #region JSON
         private ToolError loadJsonConfig(GlobalReg globalReg)
         {
-            JObject obj = new ConfigHandler().GetGlobalConfig("GlobalReg");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            try
+            return loadGlobalConfig("GlobalReg", obj =>
             {
                 globalReg.AddRegType = (string)obj["AddRegType"];
                 if (obj["EntryRegList"] != null)
@@ -121,42 +111,16 @@ namespace PeldaLor.ViewModels
                             (string)item["Value"] ?? "0x0"));
                     }
                 }
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject obj = configHandler.GetGlobalConfig("GlobalReg");
-            if (obj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            try
+            return saveGlobalConfig("GlobalReg", obj =>
             {
                 obj["AddRegType"] = AddRegType;
-                JArray list = new JArray();
-                foreach (EntryRegVM item in EntryRegList)
-                {
-                    list.Add(new JObject
-                    {
-                        new JProperty("RegType", item.RegType),
-                        new JProperty("SgType", item.SgType),
-                        new JProperty("Page", item.Page),
-                        new JProperty("Address", item.Address),
-                        new JProperty("Value", item.Value)
-                    });
-                }
-                obj["EntryRegList"] = list;
-                return configHandler.SetGlobalConfig("GlobalReg", obj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+                obj["EntryRegList"] = saveRows(EntryRegList, "RegType", "SgType", "Page", "Address", "Value");
+            });
         }
         #endregion
     }

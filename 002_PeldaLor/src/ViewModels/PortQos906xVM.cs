@@ -323,14 +323,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         private ToolError loadJsonConfig(int port, PortQos portQos)
         {
-            if (ToolConfig.ConfigObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            JObject jsonObj = new ConfigHandler().GetPortConfig(port, "PortQos");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-
-            try
+            return loadPortConfig(port, "PortQos", jsonObj =>
             {
                 portQos.PriDecPriority = (uint)jsonObj["PriDecPriority"];
                 portQos.PriRmkInnerTag = jsonObj["PriRmkInnerTag"].ToString();
@@ -363,12 +356,7 @@ namespace PeldaLor.ViewModels
                 portQos.InputCbsBw = collection(jsonObj["InputCbsBw"].ToObject<List<ulong>>());
                 portQos.InputQueueWeight = collection(jsonObj["InputQueueWeight"].ToObject<List<uint>>());
                 portQos.InputRateLimiting = collection(jsonObj["InputRateLimiting"].ToObject<List<uint>>());
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_LOAD;
-            }
-            return ToolError.TOOL_ERR_OK;
+            });
         }
 
         /// <summary>
@@ -377,12 +365,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public ToolError SaveConfig()
         {
-            ConfigHandler configHandler = new ConfigHandler();
-            JObject jsonObj = configHandler.GetPortConfig((int)portQos.PortNum, "PortQos");
-            if (jsonObj == null)
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-
-            try
+            return savePortConfig((int)portQos.PortNum, "PortQos", jsonObj =>
             {
                 jsonObj["PriDecPriority"] = PriDecPriority;
                 jsonObj["PriRmkInnerTag"] = PriRmkInnerTag;
@@ -392,16 +375,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["SelectedQueueSchedComb"] = SelectedQueueSchedComb;
                 jsonObj["DisplayedSchedItem0"] = DisplayedSchedItem0;
                 jsonObj["DisplayedSchedItem1"] = DisplayedSchedItem1;
-                jsonObj["PriRmkBoundaryPortList"] = new JArray(PriRmkBoundaryPortList.Select(entry => new JObject(
-                    new JProperty("Item", entry.Item),
-                    new JProperty("Column0", entry.Column0),
-                    new JProperty("Column1", entry.Column1),
-                    new JProperty("Column2", entry.Column2),
-                    new JProperty("Column3", entry.Column3),
-                    new JProperty("Column4", entry.Column4),
-                    new JProperty("Column5", entry.Column5),
-                    new JProperty("Column6", entry.Column6),
-                    new JProperty("Column7", entry.Column7))));
+                jsonObj["PriRmkBoundaryPortList"] = saveRows(PriRmkBoundaryPortList, "Item", "Column0", "Column1", "Column2", "Column3", "Column4", "Column5", "Column6", "Column7");
                 jsonObj["SelectedQueueSched"] = JArray.FromObject(SelectedQueueSched);
                 jsonObj["QueueSchedItem0"] = JArray.FromObject(QueueSchedItem0);
                 jsonObj["QueueSchedItem1"] = JArray.FromObject(QueueSchedItem1);
@@ -412,12 +386,7 @@ namespace PeldaLor.ViewModels
                 jsonObj["InputCbsBw"] = JArray.FromObject(InputCbsBw);
                 jsonObj["InputQueueWeight"] = JArray.FromObject(InputQueueWeight);
                 jsonObj["InputRateLimiting"] = JArray.FromObject(InputRateLimiting);
-                return configHandler.SetPortConfig((int)portQos.PortNum, "PortQos", jsonObj);
-            }
-            catch (Exception)
-            {
-                return ToolError.TOOL_ERR_CONFIG_SAVE;
-            }
+            });
         }
 
         #endregion
