@@ -10,10 +10,6 @@ namespace PeldaLor.ViewModels
         private string _streamHandle;
         private string _sequenceRecovery;
 
-        public EntryFrerStreamVM()
-        {
-        }
-
         public EntryFrerStreamVM(uint entryIndex, bool valid, string destMac, string vid, string streamHandle, string sequenceRecovery)
         {
             EntryIndex = entryIndex;
@@ -75,10 +71,6 @@ namespace PeldaLor.ViewModels
         private string _outOfOrderPackets;
         private string _roguePackets;
         private string _lostPackets;
-
-        public EntryFrerCountersVM()
-        {
-        }
 
         public EntryFrerCountersVM(uint entryIndex, string passedPackets, string discardedPackets, string outOfOrderPackets, string roguePackets, string lostPackets)
         {

@@ -13,10 +13,6 @@ namespace PeldaLor.ViewModels
         private bool _isUnicast;
         private bool _isMulticast;
 
-        public EntryLutVM()
-        {
-        }
-
         public EntryLutVM(string lutType, string macAddress, string vid, string fId, string port)
         {
             LutType = lutType;

@@ -387,10 +387,6 @@ namespace PeldaLor.ViewModels
         private string _maxSDUdrop;
         private string _flowMeterDrop;
 
-        public EntryPsfpCountersVM()
-        {
-        }
-
         public EntryPsfpCountersVM(uint entryIndex, string filterMatch, string gatePass, string gateDrop, string maxSDUpass, string maxSDUdrop, string flowMeterDrop)
         {
             EntryIndex = entryIndex;
@@ -469,10 +465,6 @@ namespace PeldaLor.ViewModels
     public class EntryPsfpErrorVM : EntryTableRowVM
     {
         private string _configChangeError;
-
-        public EntryPsfpErrorVM()
-        {
-        }
 
         public EntryPsfpErrorVM(uint entryIndex, string configChangeError)
         {

@@ -13,10 +13,6 @@ namespace PeldaLor.ViewModels
         private bool _isPageEnabled;
         private uint _addr_Len;
 
-        public EntryRegVM()
-        {
-        }
-
         public EntryRegVM(string regType, string sgType, string page, string address, string value)
         {
             RegType = regType;

@@ -10,10 +10,6 @@ namespace PeldaLor.ViewModels
         private uint priority;
         private uint vId;
 
-        public EntrySrpDreVM()
-        {
-        }
-
         public EntrySrpDreVM(string classId, uint priority, uint vId)
         {
             this.classId = classId;

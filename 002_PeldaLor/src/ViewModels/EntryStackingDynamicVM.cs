@@ -3,7 +3,7 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// One switch found by the dynamic stacking search: whether it is selected for the stack and
     /// whether it is the local switch, its unit ID, model and MAC, the state ("ON"/"OFF") of its
-    /// S0 and S1 stacking ports, and its unit-map ports as comma-separated text.
+    /// S0 and S1 stacking ports. The search's unit-map ports text is not kept.
     /// </summary>
     public class EntryStackingDynamicVM : EntryStackingUnitVM
     {
@@ -12,7 +12,6 @@ namespace PeldaLor.ViewModels
         private string unitID;
         private string portS0Enable;
         private string portS1Enable;
-        private string unitMapPort;
 
         public EntryStackingDynamicVM()
         {
@@ -26,7 +25,6 @@ namespace PeldaLor.ViewModels
             this.unitID = unitID;
             this.portS0Enable = portS0Enable;
             this.portS1Enable = portS1Enable;
-            this.unitMapPort = unitMapPort;
         }
 
         public bool Select
@@ -57,12 +55,6 @@ namespace PeldaLor.ViewModels
         {
             get { return portS1Enable; }
             set { portS1Enable = value; RaisePropertyChanged("PortS1Enable"); }
-        }
-
-        public string UnitMapPort
-        {
-            get { return unitMapPort; }
-            set { unitMapPort = value; RaisePropertyChanged("UnitMapPort"); }
         }
     }
 }

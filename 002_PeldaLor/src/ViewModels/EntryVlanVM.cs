@@ -12,10 +12,6 @@ namespace PeldaLor.ViewModels
         private string _fId;
         private bool _isFIdEnabled;
 
-        public EntryVlanVM()
-        {
-        }
-
         public EntryVlanVM(string vid, string memberPort, string untagPort, string sharedVlan, string fId)
         {
             VID = vid;

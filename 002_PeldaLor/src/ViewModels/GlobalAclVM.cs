@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
@@ -51,12 +50,7 @@ namespace PeldaLor.ViewModels
 
         private Template[] tmpl = new Template[2];
         private ObservableCollection<EntryAclVM> entryAclList;
-        private EntryAclVM selectedEntry;
         private string executingResult;
-        private RelayCommandParam _inputPie;
-        private RelayCommandParam _inputFltr;
-        private RelayCommandParam _inputAction;
-        private RelayCommandParam _addEntry;
 
         public GlobalAclVM()
         {
@@ -103,7 +97,6 @@ namespace PeldaLor.ViewModels
         {
             tmpl[t].SelectedAction = action;
             tmpl[t].DisplayedAction = actionNames[action];
-            RaisePropertyChanged("Tmpl" + t + "DisplayedAction");
         }
 
         #region Properties
@@ -111,15 +104,8 @@ namespace PeldaLor.ViewModels
         public string Tmpl1SelectedPie { get { return tmpl[1].SelectedPie; } }
         public ObservableCollection<string> Tmpl0DisplayedFltr { get { return tmpl[0].DisplayedFltr; } }
         public ObservableCollection<string> Tmpl1DisplayedFltr { get { return tmpl[1].DisplayedFltr; } }
-        public ObservableCollection<string> Tmpl0InputField { get { return tmpl[0].InputField; } }
         public ObservableCollection<string> Tmpl1InputField { get { return tmpl[1].InputField; } }
-        public ObservableCollection<string> Tmpl0InputMask { get { return tmpl[0].InputMask; } }
         public ObservableCollection<string> Tmpl1InputMask { get { return tmpl[1].InputMask; } }
-        /// <summary>One flag per filter field type: true when the field can still go into a slot of the template.</summary>
-        public ObservableCollection<bool> Tmpl0FltrAvbl { get { return tmpl[0].FltrAvbl; } }
-        public ObservableCollection<bool> Tmpl1FltrAvbl { get { return tmpl[1].FltrAvbl; } }
-        public string Tmpl0DisplayedAction { get { return tmpl[0].DisplayedAction; } }
-        public string Tmpl1DisplayedAction { get { return tmpl[1].DisplayedAction; } }
 
         public string InputTmpl0AIF
         {
@@ -139,12 +125,6 @@ namespace PeldaLor.ViewModels
             set { entryAclList = value; RaisePropertyChanged("EntryAclList"); }
         }
 
-        public EntryAclVM SelectedEntry
-        {
-            get { return selectedEntry; }
-            set { selectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
-        }
-
         public string ExecutingResult
         {
             get { return executingResult; }
@@ -153,33 +133,6 @@ namespace PeldaLor.ViewModels
         #endregion
 
         #region Commands
-        /// <summary>The PIE menus' command; its parameter is "Tmpl&lt;t&gt;_&lt;entry&gt;".</summary>
-        public ICommand InputPie
-        {
-            get { return _inputPie ?? (_inputPie = new RelayCommandParam(p => inputPie(p))); }
-        }
-
-        /// <summary>The field menus' command; its parameter is "Tmpl&lt;t&gt;_&lt;slot&gt;_&lt;field type name&gt;".</summary>
-        public ICommand InputFltr
-        {
-            get { return _inputFltr ?? (_inputFltr = new RelayCommandParam(p => inputFltr(p))); }
-        }
-
-        /// <summary>The action menus' command, for the actions without a dialog; its parameter is the genericlInputAction key.</summary>
-        public ICommand InputAction
-        {
-            get { return _inputAction ?? (_inputAction = new RelayCommandParam(p => genericlInputAction(p.ToString()))); }
-        }
-
-        /// <summary>Adds the entry of a template; its parameter is the template number.</summary>
-        public ICommand AddEntry
-        {
-            get { return _addEntry ?? (_addEntry = new RelayCommandParam(p => addEntry(Convert.ToInt32(p)))); }
-        }
-
-        public ICommand DeleteEntry { get { return new RelayCommand(deleteEntry, CanExecute); } }
-        public ICommand CleanTable { get { return new RelayCommand(cleanTable, CanExecute); } }
-
         /// <summary>
         /// Splits "Tmpl1_..." into the template number and the rest; null when the template is not
         /// 0 or 1.
@@ -326,21 +279,6 @@ namespace PeldaLor.ViewModels
                 EntryAclList.Insert(pos, entry);
             }
             ExecutingResult = "";
-        }
-
-        public void deleteEntry()
-        {
-            if (SelectedEntry == null)
-            {
-                ExecutingResult = "No entry selected";
-                return;
-            }
-            EntryAclList.Remove(SelectedEntry);
-        }
-
-        public void cleanTable()
-        {
-            EntryAclList.Clear();
         }
         #endregion
 

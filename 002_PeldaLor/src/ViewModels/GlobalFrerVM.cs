@@ -52,12 +52,6 @@ namespace PeldaLor.ViewModels
             set { globalFrer.EntryStreamList = value; RaisePropertyChanged("EntryStreamList"); }
         }
 
-        public EntryFrerStreamVM SelectedStreamEntry
-        {
-            get { return globalFrer.SelectedStreamEntry; }
-            set { globalFrer.SelectedStreamEntry = value; RaisePropertyChanged("SelectedStreamEntry"); }
-        }
-
         public uint StreamStartIndex
         {
             get { return globalFrer.StreamStartIndex; }
@@ -74,12 +68,6 @@ namespace PeldaLor.ViewModels
         {
             get { return globalFrer.EntryCountersList; }
             set { globalFrer.EntryCountersList = value; RaisePropertyChanged("EntryCountersList"); }
-        }
-
-        public EntryFrerCountersVM SelectedCountersEntry
-        {
-            get { return globalFrer.SelectedCountersEntry; }
-            set { globalFrer.SelectedCountersEntry = value; RaisePropertyChanged("SelectedCountersEntry"); }
         }
 
         public uint CountersStartIndex

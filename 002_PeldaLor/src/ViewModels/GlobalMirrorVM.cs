@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
@@ -16,8 +15,6 @@ namespace PeldaLor.ViewModels
     {
         /// <summary>The 904x switch has the seven ports P0 to P6.</summary>
         private const int portCount = 7;
-
-        private RelayCommandParam _inputMirrorPort;
 
         public GlobalMirror globalMirror { get; set; }
 
@@ -93,19 +90,6 @@ namespace PeldaLor.ViewModels
         {
             get { return globalMirror.ExecutingResult; }
             set { globalMirror.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
-        }
-
-        /// <summary>
-        /// The mirroring port menu's command; its parameter is the port number.
-        /// </summary>
-        public ICommand InputMirrorPort
-        {
-            get
-            {
-                if (_inputMirrorPort == null)
-                    _inputMirrorPort = new RelayCommandParam(param => this.inputMirrorPort(param));
-                return _inputMirrorPort;
-            }
         }
 
         /// <summary>

@@ -26,19 +26,10 @@ namespace PeldaLor.ViewModels
 
         private static readonly string[] portLists = { "BasicJoinedPtpPorts", "BasicMasterPorts", "BasicAcCheckPorts", "WizJoinedPtpPorts" };
 
-        private RelayCommandParam _inputPtpMode;
-        private RelayCommandParam _inputTimeSync;
-        private RelayCommandParam _inputSlave;
-        private RelayCommandParam _inputAcCheck;
-        private RelayCommandParam _inputIntvlAnnounce;
-        private RelayCommandParam _inputIntvlSync;
-        private RelayCommandParam _inputIntvlPdelayRequest;
         private RelayCommandParam _inputTaiSelection;
         private RelayCommandParam _inputTaiOutputPluse;
-        private RelayCommandParam _inputTaiOutputCtl;
         private RelayCommandParam _inputTaiInputClock;
         private RelayCommandParam _inputWizHwModel;
-        private RelayCommandParam _inputWizComboPortUse;
 
         public GlobalPtp globalPtp { get; set; }
 
@@ -94,34 +85,10 @@ namespace PeldaLor.ViewModels
             set { globalPtp.BasicMasterPorts = value; RaisePropertyChanged("BasicMasterPorts"); }
         }
 
-        public bool BasicTimeSync
-        {
-            get { return globalPtp.BasicTimeSync; }
-            set { globalPtp.BasicTimeSync = value; RaisePropertyChanged("BasicTimeSync"); }
-        }
-
         public string BasicSlave
         {
             get { return globalPtp.BasicSlave; }
             set { globalPtp.BasicSlave = value; RaisePropertyChanged("BasicSlave"); }
-        }
-
-        public string BasicPtpMode
-        {
-            get { return globalPtp.BasicPtpMode; }
-            set { globalPtp.BasicPtpMode = value; RaisePropertyChanged("BasicPtpMode"); }
-        }
-
-        public ObservableCollection<bool> BasicAcCheckPorts
-        {
-            get { return globalPtp.BasicAcCheckPorts; }
-            set { globalPtp.BasicAcCheckPorts = value; RaisePropertyChanged("BasicAcCheckPorts"); }
-        }
-
-        public string BasicAcCheck
-        {
-            get { return globalPtp.BasicAcCheck; }
-            set { globalPtp.BasicAcCheck = value; RaisePropertyChanged("BasicAcCheck"); }
         }
 
         public uint IntvlAnnounce
@@ -140,12 +107,6 @@ namespace PeldaLor.ViewModels
         {
             get { return globalPtp.IntvlPdelayRequest; }
             set { globalPtp.IntvlPdelayRequest = value; RaisePropertyChanged("IntvlPdelayRequest"); }
-        }
-
-        public uint IntvlDelayRequest
-        {
-            get { return globalPtp.IntvlDelayRequest; }
-            set { globalPtp.IntvlDelayRequest = value; RaisePropertyChanged("IntvlDelayRequest"); }
         }
 
         public bool IsEnableToSend
@@ -176,42 +137,6 @@ namespace PeldaLor.ViewModels
         {
             get { return globalPtp.TaiInputClock; }
             set { globalPtp.TaiInputClock = value; RaisePropertyChanged("TaiInputClock"); }
-        }
-
-        public string DebugNeighborPdelayThreshold
-        {
-            get { return globalPtp.DebugNeighborPdelayThreshold; }
-            set { globalPtp.DebugNeighborPdelayThreshold = value; RaisePropertyChanged("DebugNeighborPdelayThreshold"); }
-        }
-
-        public string DebugDeltaTimeForFirstSync
-        {
-            get { return globalPtp.DebugDeltaTimeForFirstSync; }
-            set { globalPtp.DebugDeltaTimeForFirstSync = value; RaisePropertyChanged("DebugDeltaTimeForFirstSync"); }
-        }
-
-        public string DebugResidenceThreshold
-        {
-            get { return globalPtp.DebugResidenceThreshold; }
-            set { globalPtp.DebugResidenceThreshold = value; RaisePropertyChanged("DebugResidenceThreshold"); }
-        }
-
-        public string DebugKPKR1
-        {
-            get { return globalPtp.DebugKPKR1; }
-            set { globalPtp.DebugKPKR1 = value; RaisePropertyChanged("DebugKPKR1"); }
-        }
-
-        public string DebugKPKR0
-        {
-            get { return globalPtp.DebugKPKR0; }
-            set { globalPtp.DebugKPKR0 = value; RaisePropertyChanged("DebugKPKR0"); }
-        }
-
-        public string DebugNormalize
-        {
-            get { return globalPtp.DebugNormalize; }
-            set { globalPtp.DebugNormalize = value; RaisePropertyChanged("DebugNormalize"); }
         }
 
         public bool WizSwitchFwAllMsgFromGm
@@ -277,12 +202,6 @@ namespace PeldaLor.ViewModels
             set { globalPtp.BasicIsMasterPortsAll = value; setAll(BasicMasterPorts, value); RaisePropertyChanged("BasicIsMasterPortsAll"); }
         }
 
-        public bool BasicIsAcCheckPortsAll
-        {
-            get { return globalPtp.BasicIsAcCheckPortsAll; }
-            set { globalPtp.BasicIsAcCheckPortsAll = value; setAll(BasicAcCheckPorts, value); RaisePropertyChanged("BasicIsAcCheckPortsAll"); }
-        }
-
         public bool WizIsJoinedPtpPortsAll
         {
             get { return globalPtp.WizIsJoinedPtpPortsAll; }
@@ -298,42 +217,6 @@ namespace PeldaLor.ViewModels
 
         #region Commands
         /// <summary>The menu commands; each parameter is the chosen item's value.</summary>
-        public ICommand InputPtpMode
-        {
-            get { return _inputPtpMode ?? (_inputPtpMode = new RelayCommandParam(p => BasicPtpMode = p.ToString())); }
-        }
-
-        /// <summary>"Enable" turns time sync on, anything else off.</summary>
-        public ICommand InputTimeSync
-        {
-            get { return _inputTimeSync ?? (_inputTimeSync = new RelayCommandParam(p => BasicTimeSync = p.ToString() == "Enable")); }
-        }
-
-        public ICommand InputSlave
-        {
-            get { return _inputSlave ?? (_inputSlave = new RelayCommandParam(p => inputSlave(p))); }
-        }
-
-        public ICommand InputAcCheck
-        {
-            get { return _inputAcCheck ?? (_inputAcCheck = new RelayCommandParam(p => BasicAcCheck = p.ToString())); }
-        }
-
-        public ICommand InputIntvlAnnounce
-        {
-            get { return _inputIntvlAnnounce ?? (_inputIntvlAnnounce = new RelayCommandParam(p => IntvlAnnounce = Convert.ToUInt32(p))); }
-        }
-
-        public ICommand InputIntvlSync
-        {
-            get { return _inputIntvlSync ?? (_inputIntvlSync = new RelayCommandParam(p => IntvlSync = Convert.ToUInt32(p))); }
-        }
-
-        public ICommand InputIntvlPdelayRequest
-        {
-            get { return _inputIntvlPdelayRequest ?? (_inputIntvlPdelayRequest = new RelayCommandParam(p => IntvlPdelayRequest = Convert.ToUInt32(p))); }
-        }
-
         public ICommand InputTaiSelection
         {
             get { return _inputTaiSelection ?? (_inputTaiSelection = new RelayCommandParam(p => TaiSelection = p.ToString())); }
@@ -344,11 +227,6 @@ namespace PeldaLor.ViewModels
             get { return _inputTaiOutputPluse ?? (_inputTaiOutputPluse = new RelayCommandParam(p => TaiOutputPluse = Convert.ToDouble(p, System.Globalization.CultureInfo.InvariantCulture))); }
         }
 
-        public ICommand InputTaiOutputCtl
-        {
-            get { return _inputTaiOutputCtl ?? (_inputTaiOutputCtl = new RelayCommandParam(p => TaiOutputCtl = p.ToString())); }
-        }
-
         public ICommand InputTaiInputClock
         {
             get { return _inputTaiInputClock ?? (_inputTaiInputClock = new RelayCommandParam(p => TaiInputClock = Convert.ToUInt32(p))); }
@@ -357,11 +235,6 @@ namespace PeldaLor.ViewModels
         public ICommand InputWizHwModel
         {
             get { return _inputWizHwModel ?? (_inputWizHwModel = new RelayCommandParam(p => inputWizHwModel(p))); }
-        }
-
-        public ICommand InputWizComboPortUse
-        {
-            get { return _inputWizComboPortUse ?? (_inputWizComboPortUse = new RelayCommandParam(p => inputWizComboPortUse(p))); }
         }
 
         /// <summary>
@@ -409,16 +282,6 @@ namespace PeldaLor.ViewModels
             WizHwModel = chip;
             WizDisplayedHwModel = chip.ToString();
             ExecutingResult = "";
-        }
-
-        /// <summary>Takes the combo port's use by its privevio_mode_ext_e name; unknown names change nothing.</summary>
-        public void inputWizComboPortUse(object param)
-        {
-            privevio_mode_ext_e mode;
-            if (!Enum.TryParse(param.ToString(), out mode))
-                return;
-            WizComboPortUse = mode;
-            WizDisplayedComboPortUse = mode.ToString();
         }
         #endregion
 

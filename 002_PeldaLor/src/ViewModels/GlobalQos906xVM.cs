@@ -223,20 +223,10 @@ namespace PeldaLor.ViewModels
 
         #region Commands
         private RelayCommandParam _inputPrioritySource;
-        private RelayCommandParam _inputQueueRemappingPort;
-        private RelayCommandParam _inputPriorityRemarkingPort;
 
         public ICommand InputPrioritySource
         {
             get { return _inputPrioritySource ?? (_inputPrioritySource = new RelayCommandParam(p => SelectedPrioritySource = p.ToString())); }
-        }
-        public ICommand InputQueueRemappingPort
-        {
-            get { return _inputQueueRemappingPort ?? (_inputQueueRemappingPort = new RelayCommandParam(p => SelectedQueueRemappingPort = p.ToString())); }
-        }
-        public ICommand InputPriorityRemarkingPort
-        {
-            get { return _inputPriorityRemarkingPort ?? (_inputPriorityRemarkingPort = new RelayCommandParam(p => SelectedPriorityRemarkingPort = p.ToString())); }
         }
         #endregion
 

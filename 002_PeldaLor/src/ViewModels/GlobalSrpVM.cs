@@ -25,22 +25,10 @@ namespace PeldaLor.ViewModels
             globalSrp.EntrySrpDreList.CollectionChanged += EntryListChanged;
         }
 
-        public EntrySrpDreVM SelectedEntry
-        {
-            get { return globalSrp.SelectedEntry; }
-            set { globalSrp.SelectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
-        }
-
         public ObservableCollection<EntrySrpDreVM> EntrySrpDreList
         {
             get { return globalSrp.EntrySrpDreList; }
             set { globalSrp.EntrySrpDreList = value; RaisePropertyChanged("EntrySrpDreList"); }
-        }
-
-        public string ExecutingResult
-        {
-            get { return globalSrp.ExecutingResult; }
-            set { globalSrp.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
         }
     }
 }

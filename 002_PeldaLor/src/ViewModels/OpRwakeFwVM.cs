@@ -9,10 +9,6 @@ namespace PeldaLor.ViewModels
         private string port;
         private bool[] fwTo = new bool[7];
 
-        public OpRwakeFwVM()
-        {
-        }
-
         public OpRwakeFwVM(string port)
         {
             this.port = port;

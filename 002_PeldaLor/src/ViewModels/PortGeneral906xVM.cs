@@ -98,12 +98,6 @@ namespace PeldaLor.ViewModels
             set { portGeneral906x.isSerdeslabel = value; RaisePropertyChanged("isSerdeslabel"); }
         }
 
-        public string ExecutingResult
-        {
-            get { return portGeneral906x.ExecutingResult; }
-            set { portGeneral906x.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
-        }
-
         private void loadBuiltInConfig(PortGeneral906x portGeneral906x)
         {
             portGeneral906x.SelectedPortIf = "N/A";

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
@@ -19,15 +18,6 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class PortGeneralVM : ViewModelBase
     {
-        private RelayCommandParam _inputC0PortIf;
-        private RelayCommandParam _inputE0PortIf;
-        private RelayCommandParam _inputE1PortIf;
-        private RelayCommandParam _inputLdoVoltage;
-        private RelayCommandParam _inputRgmiiTxDelay;
-        private RelayCommandParam _inputRgmiiRxDelay;
-        private RelayCommandParam _inputSgmiiComboPortCfg;
-        private RelayCommandParam _inputSgmiiExternalPortCfg;
-
         public PortGeneral portGeneral { get; set; }
 
         public PortGeneralVM(PortIndex portNum, SwitchIndex switchNum)
@@ -164,47 +154,6 @@ namespace PeldaLor.ViewModels
         #endregion
 
         #region Commands
-        /// <summary>The menu commands; each parameter is the chosen item's text.</summary>
-        public ICommand InputC0PortIf
-        {
-            get { return _inputC0PortIf ?? (_inputC0PortIf = new RelayCommandParam(p => SelectedC0PortIf = p.ToString())); }
-        }
-
-        public ICommand InputE0PortIf
-        {
-            get { return _inputE0PortIf ?? (_inputE0PortIf = new RelayCommandParam(p => SelectedE0PortIf = p.ToString())); }
-        }
-
-        public ICommand InputE1PortIf
-        {
-            get { return _inputE1PortIf ?? (_inputE1PortIf = new RelayCommandParam(p => SelectedE1PortIf = p.ToString())); }
-        }
-
-        public ICommand InputLdoVoltage
-        {
-            get { return _inputLdoVoltage ?? (_inputLdoVoltage = new RelayCommandParam(p => inputLdoVoltage(p))); }
-        }
-
-        public ICommand InputRgmiiTxDelay
-        {
-            get { return _inputRgmiiTxDelay ?? (_inputRgmiiTxDelay = new RelayCommandParam(p => inputRgmiiDelay(p, true))); }
-        }
-
-        public ICommand InputRgmiiRxDelay
-        {
-            get { return _inputRgmiiRxDelay ?? (_inputRgmiiRxDelay = new RelayCommandParam(p => inputRgmiiDelay(p, false))); }
-        }
-
-        public ICommand InputSgmiiComboPortCfg
-        {
-            get { return _inputSgmiiComboPortCfg ?? (_inputSgmiiComboPortCfg = new RelayCommandParam(p => inputSgmiiCfg(p, true))); }
-        }
-
-        public ICommand InputSgmiiExternalPortCfg
-        {
-            get { return _inputSgmiiExternalPortCfg ?? (_inputSgmiiExternalPortCfg = new RelayCommandParam(p => inputSgmiiCfg(p, false))); }
-        }
-
         /// <summary>
         /// Takes an RGMII delay step; the delays belong to an RGMII interface, so with none chosen
         /// the step is refused with a message.

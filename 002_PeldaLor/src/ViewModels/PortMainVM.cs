@@ -14,23 +14,5 @@ namespace PeldaLor.ViewModels
         {
             portMain = new PortMain() { PortNum = portNum, SwitchNum = switchNum, portInfo = switchNum.ToString() + "-" + portNum.ToString() };
         }
-
-        public SwitchIndex SwitchNum
-        {
-            get { return portMain.SwitchNum; }
-            set { portMain.SwitchNum = value; RaisePropertyChanged(nameof(this.SwitchNum)); }
-        }
-
-        public PortIndex PortNum
-        {
-            get { return portMain.PortNum; }
-            set { portMain.PortNum = value; RaisePropertyChanged(nameof(this.PortNum)); }
-        }
-
-        public string PortInfo
-        {
-            get { return portMain.portInfo; }
-            set { portMain.portInfo = value; RaisePropertyChanged(nameof(this.PortInfo)); }
-        }
     }
 }

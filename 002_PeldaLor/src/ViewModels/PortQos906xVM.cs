@@ -20,11 +20,6 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class PortQos906xVM : ViewModelBase
     {
-        private RelayCommandParam _inputITagPriority;
-        private RelayCommandParam _inputOTagPriority;
-        private RelayCommandParam _inputDscpPriority;
-        private RelayCommandParam _inputBoundaryPort;
-        private RelayCommandParam _inputPriDecPriority;
         private RelayCommandParam _inputQueueSchedComb;
         private RelayCommandParam _inputQueueSched;
 
@@ -35,8 +30,6 @@ namespace PeldaLor.ViewModels
             portQos = new PortQos();
             portQos.PortNum = portNum;
             portQos.SwitchNum = switchNum;
-            QosPriorityLevel8 = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7 };
-            QosRemarkToPcp = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7 };
 
             // A failed load starts from a fresh model, so no half-loaded field stays.
             if (loadJsonConfig((int)portNum, portQos) != ToolError.TOOL_ERR_OK)
@@ -49,10 +42,6 @@ namespace PeldaLor.ViewModels
         }
 
         #region Properties
-
-        public List<int> QosPriorityLevel8 { get; set; }
-
-        public List<int> QosRemarkToPcp { get; set; }
 
         public string ExecutingResult
         {
@@ -183,31 +172,6 @@ namespace PeldaLor.ViewModels
         #endregion
 
         #region Commands
-
-        public ICommand InputITagPriority
-        {
-            get { return _inputITagPriority ?? (_inputITagPriority = new RelayCommandParam(param => PriRmkInnerTag = param.ToString())); }
-        }
-
-        public ICommand InputOTagPriority
-        {
-            get { return _inputOTagPriority ?? (_inputOTagPriority = new RelayCommandParam(param => PriRmkOuterTag = param.ToString())); }
-        }
-
-        public ICommand InputDscpPriority
-        {
-            get { return _inputDscpPriority ?? (_inputDscpPriority = new RelayCommandParam(param => PriRmkDscp = param.ToString())); }
-        }
-
-        public ICommand InputBoundaryPort
-        {
-            get { return _inputBoundaryPort ?? (_inputBoundaryPort = new RelayCommandParam(param => PriRmkBoundaryPort = param.ToString())); }
-        }
-
-        public ICommand InputPriDecPriority
-        {
-            get { return _inputPriDecPriority ?? (_inputPriDecPriority = new RelayCommandParam(param => PriDecPriority = Convert.ToUInt32(param))); }
-        }
 
         public ICommand InputQueueSchedComb
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Input;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
 using static PeldaLor.Utilities.ToolConfig;
@@ -10,39 +9,13 @@ namespace PeldaLor.ViewModels
     /// View model of one 904x port's VLAN page (PortVlan view): mode, learning base, default VLAN
     /// ID and priority, ingress/egress filters and accepted frame type, kept in the "PortVlan"
     /// section of the port's configuration as its 906x twin keeps them: it is PortVlan906xVM with
-    /// the menu commands and the default VLAN check. The 904x SDK declares no port VLAN entry
+    /// the frame type choice and the default VLAN check. The 904x SDK declares no port VLAN entry
     /// point, so the page checks and holds the settings for the export only.
     /// </summary>
     public class PortVlanVM : PortVlan906xVM
     {
         public PortVlanVM(PortIndex portNum, SwitchIndex switchNum) : base(portNum, switchNum)
         {
-        }
-
-        private RelayCommandParam _inputMode;
-        private RelayCommandParam _inputLearningBased;
-        private RelayCommandParam _inputFrameType;
-
-        /// <summary>The menu commands; each parameter is the chosen item's text.</summary>
-        public ICommand InputMode
-        {
-            get { return _inputMode ?? (_inputMode = new RelayCommandParam(p => SelectedMode = p.ToString())); }
-        }
-
-        public ICommand InputLearningBased
-        {
-            get { return _inputLearningBased ?? (_inputLearningBased = new RelayCommandParam(p => SelectedLearningBased = p.ToString())); }
-        }
-
-        /// <summary>The frame type menu's command; its parameter is the privevio_vlan_acceptFrameType_e name.</summary>
-        public ICommand InputFrameType
-        {
-            get { return _inputFrameType ?? (_inputFrameType = new RelayCommandParam(p => inputFrameType(p))); }
-        }
-
-        public ICommand DefaultVlanIdExe
-        {
-            get { return new RelayCommand(defaultVlanIdExe, CanExecute); }
         }
 
         /// <summary>
