@@ -19,7 +19,6 @@ namespace RptBatchPrintAgent
         public GlobalMisc906xVM globalMisc906xVM;
 
         public GlobalRegVM globalRegVM;
-        public GlobalStackingVM globalStackingVM;
         public GlobalPhyMasterVM globalPhyMasterVM;
         public GlobalPtp9075VM globalPtp9075VM;
         public GlobalSleepVM globalSleepVM;
