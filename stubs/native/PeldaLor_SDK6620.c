@@ -1,5 +1,5 @@
 /* Stand-in for PeldaLor_SDK6620.dll, the switch chip's SDK (cannot be had): only the entry points
- * ETHflash_Lib calls. It keeps the Ethernet interface, both MACs and the register-interface mode,
+ * ETHflash_Lib and the converter's manual stacking step call. It keeps the Ethernet interface, both MACs and the register-interface mode,
  * and reads a switch register by a request/answer exchange over the adapter (raw AF_PACKET socket,
  * frame layout in frame.h). */
 #include "frame.h"
@@ -11,7 +11,7 @@
 #include <time.h>
 #include <unistd.h>
 
-enum { RT_ERR_OK = 0, RT_ERR_FAILED = 1, RT_ERR_NO_ACK = 0x18 };
+enum { RT_ERR_OK = 0, RT_ERR_FAILED = 1, RT_ERR_INPUT = 2, RT_ERR_NO_ACK = 0x18 };
 #define READ_TIMEOUT_MS 1000
 
 static char interface[IF_NAMESIZE];
@@ -81,4 +81,25 @@ int NORVOLIO9060_REGIF_ETHERNET_READ(uint32_t regAddr, uint32_t *regVal)
     }
     close(fd);
     return result;
+}
+
+/* The manual stacking members, as DataType.norvolio906x_stkSwitchManual_s marshals them. */
+typedef struct
+{
+    uint16_t model[4], mac[4];
+    uint8_t isMaster[4], id[4], s0to[4], s1to[4];
+    uint8_t unitmap_id[16], unitmap_port[16];
+    uint32_t reg[16];
+} stkSwitchManual_t;
+
+/* Builds the stacking setup of a manual list on the device: it checks what it is handed (2 to 4
+ * members, exactly one master) and answers as the SDK does on success. */
+int norvolio906x_stacking_manual_gen(uint32_t switchNum, uint16_t groupId, stkSwitchManual_t *devs, uint32_t *masterCfg)
+{
+    if (switchNum < 2 || switchNum > 4)
+        return RT_ERR_INPUT;
+    int masters = 0;
+    for (uint32_t i = 0; i < switchNum; i++)
+        masters += devs->isMaster[i] != 0;
+    return masters == 1 ? RT_ERR_OK : RT_ERR_INPUT;
 }

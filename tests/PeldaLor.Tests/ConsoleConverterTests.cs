@@ -101,6 +101,19 @@ namespace PeldaLor.Tests
             Assert.Contains("Please Click Save to Bin in Stacking-Manual Setup.", output);
             Assert.Empty(Written());
         }
+
+        [Fact]
+        public void StackOfTwoWithAValidManualListIsHandedToTheSdkAndWritesTheBootImage()
+        {
+            Func<int, bool, string> unit = (id, master) => "{\"Model\":\"NORVOLIO9075AVA\",\"MAC Address\":\"00:E0:4C:00:00:0" + id
+                + "\",\"isMaster\":\"" + master + "\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + (3 - id) + "\",\"S1 Link To\":\"OFF\"}";
+            WriteJson("NORVOLIO9075AVA", "", ",\"TabStacking\":{\"GroupID\":\"1\",\"EntryStackingList\":[" + unit(1, true) + "," + unit(2, false) + "]}");
+            File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
+            string output = Run("cfg.json fw.bin 1 0 True");
+            Assert.DoesNotContain("Save to Bin", output);
+            Assert.Contains("Generate OTP Programming Image success!", output);
+            Assert.Equal(new[] { "OTP_Boot_Image.bin" }, Written());
+        }
     }
 
     [Collection("ToolConfig")]

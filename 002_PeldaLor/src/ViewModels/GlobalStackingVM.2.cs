@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
 using PeldaLor.Utilities;
-using static PeldaLor.Utilities.DataType;
 
 namespace PeldaLor.ViewModels
 {
@@ -36,36 +36,34 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public static unsafe int ManualStackingGen(IList<EntryStackingVM> members, string groupId)
         {
-            norvolio906x_stkSwitchManual_s devs = new norvolio906x_stkSwitchManual_s();
-            devs.model = new UInt16[4];
-            devs.mac = new UInt16[4];
-            devs.isMaster = new byte[4];
-            devs.id = new byte[4];
-            devs.s0to = new byte[4];
-            devs.s1to = new byte[4];
-            devs.unitmap_id = new byte[4, 4];
-            devs.unitmap_port = new byte[4, 4];
-            devs.reg = new UInt32[4, 6];
+            // norvolio906x_stkSwitchManual_s as the SDK reads it: model[4] and mac[4] (16-bit),
+            // isMaster[4], id[4], s0to[4], s1to[4], unitmap_id[16], unitmap_port[16], reg[16]
+            // (32-bit). It is laid out here byte by byte because Mono cannot marshal the struct's
+            // two-dimensional arrays (its marshaller aborts the process).
+            byte[] devs = new byte[128];
             uint masterCfg;
 
             for (int index = 0; index < members.Count; index++)
             {
                 EntryStackingVM member = members[index];
-                devs.model[index] = (UInt16)member.Model;
+                BitConverter.GetBytes((UInt16)member.Model).CopyTo(devs, 2 * index);
                 // The MAC's last two bytes, e.g. "00:E0:4C:00:12:34" gives 0x1234.
                 string mac = member.Mac_addr.Replace(":", "").Replace("-", "");
-                devs.mac[index] = Convert.ToUInt16(mac.Substring(mac.Length - 4), 16);
-                devs.isMaster[index] = (byte)(member.Master ? 1 : 0);
-                devs.id[index] = Convert.ToByte(member.Uid);
+                BitConverter.GetBytes(Convert.ToUInt16(mac.Substring(mac.Length - 4), 16)).CopyTo(devs, 8 + 2 * index);
+                devs[16 + index] = (byte)(member.Master ? 1 : 0);
+                devs[20 + index] = Convert.ToByte(member.Uid);
                 // A link holds the neighbour's unit ID; "OFF" and "N/A" link to nothing (0).
                 byte linkTo;
-                devs.s0to[index] = byte.TryParse(member.S0, out linkTo) ? linkTo : (byte)0;
-                devs.s1to[index] = byte.TryParse(member.S1, out linkTo) ? linkTo : (byte)0;
+                devs[24 + index] = byte.TryParse(member.S0, out linkTo) ? linkTo : (byte)0;
+                devs[28 + index] = byte.TryParse(member.S1, out linkTo) ? linkTo : (byte)0;
             }
 
-            int ret = norvolio906x_stacking_manual_gen((uint)members.Count, Convert.ToUInt16(groupId), ref devs, &masterCfg);
+            int ret = norvolio906x_stacking_manual_gen((uint)members.Count, Convert.ToUInt16(groupId), devs, &masterCfg);
             ToolConfig.IsSavedToBin = (ret == 0);
             return ret;
         }
+
+        [DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+        private static unsafe extern int norvolio906x_stacking_manual_gen(uint switchNum, ushort groupId, byte[] devs, uint* masterCfg);
     }
 }
