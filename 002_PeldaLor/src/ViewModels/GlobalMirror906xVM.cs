@@ -306,18 +306,68 @@ namespace PeldaLor.ViewModels
             get { return globalMirror906x.MirrorTopologyEnable_2; }
             set { globalMirror906x.MirrorTopologyEnable_2 = value; RaisePropertyChanged("MirrorTopologyEnable_2"); }
         }
+
+        public string ExecutingResult
+        {
+            get { return globalMirror906x.ExecutingResult; }
+            set { globalMirror906x.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
+        }
         #endregion
 
         #region Commands
-        private RelayCommandParam _inputPortBasedMirrorPort_1;
-        private RelayCommandParam _inputMirroringTopology_2;
+        private RelayCommandParam _inputPortBasedMirrorPort_1, _inputPortBasedMirrorPort_2;
+        private RelayCommandParam _inputRSPAN_Action_1, _inputRSPAN_Action_2;
+        private RelayCommandParam _inputMirrorFilter_1, _inputMirrorFilter_2;
+        private RelayCommandParam _inputRspanCheck_1, _inputRspanCheck_2;
+        private RelayCommandParam _inputMirroringTopology_1, _inputMirroringTopology_2;
 
         /// <summary>Menu choice of the mirroring port: the parameter is the port index.</summary>
         public ICommand InputPortBasedMirrorPort_1
         {
             get { return _inputPortBasedMirrorPort_1 ?? (_inputPortBasedMirrorPort_1 = new RelayCommandParam(p => SelectedPortBasedMirrorPort_1 = Convert.ToUInt32(p))); }
         }
+        public ICommand InputPortBasedMirrorPort_2
+        {
+            get { return _inputPortBasedMirrorPort_2 ?? (_inputPortBasedMirrorPort_2 = new RelayCommandParam(p => SelectedPortBasedMirrorPort_2 = Convert.ToUInt32(p))); }
+        }
+        public ICommand InputRSPAN_Action_1
+        {
+            get { return _inputRSPAN_Action_1 ?? (_inputRSPAN_Action_1 = new RelayCommandParam(p => SelectedRSPAN_Action_1 = p.ToString())); }
+        }
+        public ICommand InputRSPAN_Action_2
+        {
+            get { return _inputRSPAN_Action_2 ?? (_inputRSPAN_Action_2 = new RelayCommandParam(p => SelectedRSPAN_Action_2 = p.ToString())); }
+        }
+        public ICommand InputMirrorFilter_1
+        {
+            get { return _inputMirrorFilter_1 ?? (_inputMirrorFilter_1 = new RelayCommandParam(p => IsMirrorFilterOn_1 = p.ToString())); }
+        }
+        public ICommand InputMirrorFilter_2
+        {
+            get { return _inputMirrorFilter_2 ?? (_inputMirrorFilter_2 = new RelayCommandParam(p => IsMirrorFilterOn_2 = p.ToString())); }
+        }
+        public ICommand InputRspanCheck_1
+        {
+            get { return _inputRspanCheck_1 ?? (_inputRspanCheck_1 = new RelayCommandParam(p => IsRSPAN_Check_1 = p.ToString())); }
+        }
+        public ICommand InputRspanCheck_2
+        {
+            get { return _inputRspanCheck_2 ?? (_inputRspanCheck_2 = new RelayCommandParam(p => IsRSPAN_Check_2 = p.ToString())); }
+        }
         /// <summary>Topology menu (Disable, LocalMirroring, RemoteMirroring): the RSPAN settings are shown only for remote mirroring.</summary>
+        public ICommand InputMirroringTopology_1
+        {
+            get
+            {
+                return _inputMirroringTopology_1 ?? (_inputMirroringTopology_1 = new RelayCommandParam(p =>
+                {
+                    MirroringTopologySet_1 = p.ToString();
+                    MirroringTopologyTxt_1 = p.ToString();
+                    IsMirrorTopologyEnable_1 = MirroringTopologySet_1 != "Disable";
+                    IsMirrorTopologyVisible_1 = MirroringTopologySet_1 == "RemoteMirroring";
+                }));
+            }
+        }
         public ICommand InputMirroringTopology_2
         {
             get
