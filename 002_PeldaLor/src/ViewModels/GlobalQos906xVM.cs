@@ -223,10 +223,15 @@ namespace PeldaLor.ViewModels
 
         #region Commands
         private RelayCommandParam _inputPrioritySource;
+        private RelayCommandParam _inputQueueRemappingPort;
 
         public ICommand InputPrioritySource
         {
             get { return _inputPrioritySource ?? (_inputPrioritySource = new RelayCommandParam(p => SelectedPrioritySource = p.ToString())); }
+        }
+        public ICommand InputQueueRemappingPort
+        {
+            get { return _inputQueueRemappingPort ?? (_inputQueueRemappingPort = new RelayCommandParam(p => SelectedQueueRemappingPort = p.ToString())); }
         }
         #endregion
 
