@@ -9,9 +9,9 @@ namespace PeldaLor.Tests
     public class MirrorQos906xTests
     {
         /// <summary>GlobalMirrorFunction: the topology menu turns the topology on for local mirroring, but
-        /// marks the RSPAN settings for showing only with remote mirroring; Disable turns it off.</summary>
+        /// marks the RSPAN settings visible only for remote mirroring; Disable turns it off.</summary>
         [Fact]
-        public void MirrorTopologyMenuShowsRspanOnlyForRemoteMirroring()
+        public void MirrorTopologyMenuMarksRspanVisibleOnlyForRemoteMirroring()
         {
             SelectedSwitchUnit = 0;
             ConfigObj = null;
