@@ -14,6 +14,7 @@ namespace PeldaLor
         public MainWindow()
         {
             InitializeComponent();
+            Utilities.Global.context = System.Threading.SynchronizationContext.Current;
         }
 
         private void MainTabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)

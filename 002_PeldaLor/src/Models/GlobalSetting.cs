@@ -57,6 +57,14 @@ namespace PeldaLor.Models
         public string startIdx { get; set; }
         public string endIdx { get; set; }
         public string InputCopyText { get; set; }
+
+        /// <summary>
+        /// The template of the first table group: the filter fields it shows, in field order.
+        /// </summary>
+        public Utilities.ComboAclTemplate GetFirstAclTmpl
+        {
+            get { return new Utilities.ComboAclTemplate(GlobalAclTg906xVmList[0].DisplayedFltr); }
+        }
     }
 
     /// <summary>

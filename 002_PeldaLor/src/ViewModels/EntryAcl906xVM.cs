@@ -23,10 +23,16 @@ namespace PeldaLor.ViewModels
         private string _policer;
         private bool _isPolicerEnabled;
 
-        /// <summary>A new row has twelve empty filter fields.</summary>
+        /// <summary>
+        /// A new row has twelve empty filter fields and three empty action slots (the dump fills
+        /// the first empty one).
+        /// </summary>
         public EntryAcl906xVM()
         {
             ComboField = new string[12];
+            Action = "";
+            Action1 = "";
+            Action2 = "";
         }
 
         public string ComboIndex

@@ -794,9 +794,395 @@ namespace PeldaLor.ViewModels
                     "actNum"
                 };
 
-                // The dump itself (each PIE entry, then the template rows) runs in
-                // ExecuteAllEntryDump on a pool thread.
-                ExecuteAllEntryDump(action);
+                // The method returns at once. Rows arrive as the task runs, and ExecutingResult is
+                // set from the worker thread.
+                Task.Factory.StartNew(() =>
+                {
+                    for (uint idx = Convert.ToUInt32(startIdx); idx <= Convert.ToUInt32(endIdx); idx++)
+                    {
+                        // A new entry is created inside the loop, so each callback captures its
+                        // own instance.
+                        var watch = System.Diagnostics.Stopwatch.StartNew();
+                        ExecLogsWriter("index " + idx + " ");
+
+                        EntryAcl906xVM entryAclVM = new EntryAcl906xVM();
+                        entryAclVM.ComboIndex = idx.ToString();
+
+                        // Indices 2048..2303 are template rows. Only multiples of 32 are read, and
+                        // each one maps to a template group as (idx - 2048) / 32. For example,
+                        // 2112 maps to group 2.
+                        if (idx <= 2303 && idx >= 2048)
+                        {
+                            if (idx % 32 == 0)
+                            {
+                                UInt64 fieldVal, maskVal, valid;
+                                sdkRetCode = privevio_acl_tmplt_get((idx - 2048) / 32, out fieldVal, out maskVal, out valid);
+                                if (sdkRetCode != 0)
+                                    ExecLogsWriter(Enum.GetName(typeof(SdkError), sdkRetCode));
+                                else
+                                    ExecLogsWriter("Get Template: OK");
+
+                                ExecLogsWriter("Get Template: ");
+
+                                ComboAclTemplate globalAclTmpl = globalAcl906x.GetFirstAclTmpl;
+
+                                // The template value packs 12 four-bit field selectors. Field n
+                                // sits in bits 4n to 4n+3, so field 3 is (fieldVal >> 12) & 0xF.
+                                entryAclVM.ComboField[0] = globalAclTmpl.GetFieldList(fieldVal & 0xf, 4);
+                                entryAclVM.ComboField[1] = globalAclTmpl.GetFieldList(fieldVal >> 4 & 0xf, 4);
+                                entryAclVM.ComboField[2] = globalAclTmpl.GetFieldList(fieldVal >> 8 & 0xf, 4);
+                                entryAclVM.ComboField[3] = globalAclTmpl.GetFieldList(fieldVal >> 12 & 0xf, 4);
+                                entryAclVM.ComboField[4] = globalAclTmpl.GetFieldList(fieldVal >> 16 & 0xf, 4);
+                                entryAclVM.ComboField[5] = globalAclTmpl.GetFieldList(fieldVal >> 20 & 0xf, 4);
+                                entryAclVM.ComboField[6] = globalAclTmpl.GetFieldList(fieldVal >> 24 & 0xf, 4);
+                                entryAclVM.ComboField[7] = globalAclTmpl.GetFieldList(fieldVal >> 28 & 0xf, 4);
+                                entryAclVM.ComboField[8] = globalAclTmpl.GetFieldList(fieldVal >> 32 & 0xf, 4);
+                                entryAclVM.ComboField[9] = globalAclTmpl.GetFieldList(fieldVal >> 36 & 0xf, 4);
+                                entryAclVM.ComboField[10] = globalAclTmpl.GetFieldList(fieldVal >> 40 & 0xf, 4);
+                                entryAclVM.ComboField[11] = globalAclTmpl.GetFieldList(fieldVal >> 44 & 0xf, 4);
+                            }
+                        }
+                        else
+                        {
+                            UInt32 dataVal = 0;
+
+                            for (byte actionIdx = 0; actionIdx < 12; actionIdx++)
+                            {
+                                sdkRetCode = 0;
+                                ExecLogsWriter("pie action " + actionIdx + " ");
+
+                                switch (action[actionIdx])
+                                {
+                                    case "fno":
+                                        // Field offset is 36 + actionIdx * 8. For example,
+                                        // actionIdx 2 gives offset 52.
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            // A zero reading adds 7 to actionIdx, and the loop
+                                            // step adds one more, so the next 7 names in the table
+                                            // are not read for this index.
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        if (action[actionIdx] == "fno")
+                                            entryAclVM.Flow = dataVal.ToString();
+                                        ExecLogsWriter("Get fno: ");
+                                        break;
+
+                                    case "drop":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        if (dataVal == 2)
+                                            entryAclVM.Drop = "Drop Withdraw";
+                                        else if (dataVal == 1)
+                                            entryAclVM.Drop = "Drop";
+                                        else if (dataVal == 0)
+                                            entryAclVM.Drop = "Bypass";
+                                        ExecLogsWriter("Get drop: ");
+                                        break;
+
+                                    case "mirror":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        if (dataVal == 1)
+                                            entryAclVM.Mirror = "Mirror 0";
+                                        else if (dataVal == 2)
+                                            entryAclVM.Mirror = "Mirror 1";
+                                        ExecLogsWriter("Get mirror: ");
+                                        break;
+
+                                    case "copytocpu":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            // A zero reading here moves on to the next name only,
+                                            // with no extra skip.
+                                            continue;
+                                        }
+
+                                        UInt32 copyParam = 0;
+                                        NORVOLIO906X_REGISTER_GET((uint)norvolio906x_regAddr_e.ACL_COPYTOCPU_REASON_CTRL_PIE_2051, out copyParam);
+                                        // The text is appended rather than assigned, and it shows
+                                        // the shared reason register as four hex digits.
+                                        entryAclVM.Copy += "Copy2CPU, " + copyParam.ToString("X4");
+                                        ExecLogsWriter("Get Copy: ");
+                                        break;
+
+                                    case "actNum":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            continue;
+                                        }
+
+                                        ExecLogsWriter("Get actNum: ");
+                                        break;
+
+                                    case "otag":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        sdkRetCode = privevio_aclTool_aif_get((uint)idx, AclActionTempFiledId(18, 28), actionIdx, out dataVal);
+                                        entryAclVM.AIF = dataVal.ToString();
+                                        // Each found action goes into the first empty slot among
+                                        // Action, Action1 and Action2. A fourth found action is
+                                        // dropped, and AIF keeps only the last value read.
+                                        if (entryAclVM.Action == "")
+                                        {
+                                            ExecLogsWriter("Get otag: ");
+                                            entryAclVM.Action = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action1 == "")
+                                        {
+                                            ExecLogsWriter("Get otag1: ");
+                                            entryAclVM.Action1 = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action2 == "")
+                                        {
+                                            ExecLogsWriter("Get otag2: ");
+                                            entryAclVM.Action2 = action[actionIdx];
+                                        }
+                                        break;
+
+                                    case "itag":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        sdkRetCode = privevio_aclTool_aif_get((uint)idx, AclActionTempFiledId(17, 28), actionIdx, out dataVal);
+                                        entryAclVM.AIF = dataVal.ToString();
+                                        if (entryAclVM.Action == "")
+                                        {
+                                            ExecLogsWriter("Get itag: ");
+                                            entryAclVM.Action = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action1 == "")
+                                        {
+                                            ExecLogsWriter("Get itag1: ");
+                                            entryAclVM.Action1 = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action2 == "")
+                                        {
+                                            ExecLogsWriter("Get itag2: ");
+                                            entryAclVM.Action2 = action[actionIdx];
+                                        }
+                                        break;
+
+                                    case "priormk":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        sdkRetCode = privevio_aclTool_aif_get((uint)idx, AclActionTempFiledId(22, 28), actionIdx, out dataVal);
+                                        entryAclVM.AIF = dataVal.ToString();
+                                        if (entryAclVM.Action == "")
+                                        {
+                                            ExecLogsWriter("Get priority mark: ");
+                                            entryAclVM.Action = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action1 == "")
+                                        {
+                                            ExecLogsWriter("Get priority mark1: ");
+                                            entryAclVM.Action1 = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action2 == "")
+                                        {
+                                            ExecLogsWriter("Get priority mark2: ");
+                                            entryAclVM.Action2 = action[actionIdx];
+                                        }
+                                        break;
+
+                                    case "redir":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        sdkRetCode = privevio_aclTool_aif_get((uint)idx, AclActionTempFiledId(21, 28), actionIdx, out dataVal);
+                                        entryAclVM.AIF = dataVal.ToString();
+                                        if (entryAclVM.Action == "")
+                                        {
+                                            ExecLogsWriter("Get forward: ");
+                                            entryAclVM.Action = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action1 == "")
+                                        {
+                                            ExecLogsWriter("Get forward1: ");
+                                            entryAclVM.Action1 = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action2 == "")
+                                        {
+                                            ExecLogsWriter("Get forward2: ");
+                                            entryAclVM.Action2 = action[actionIdx];
+                                        }
+                                        break;
+
+                                    case "dscprmk":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            actionIdx += 7;
+                                            continue;
+                                        }
+
+                                        sdkRetCode = privevio_aclTool_aif_get((uint)idx, AclActionTempFiledId(19, 28), actionIdx, out dataVal);
+                                        entryAclVM.AIF = dataVal.ToString();
+                                        if (entryAclVM.Action == "")
+                                        {
+                                            ExecLogsWriter("Get dscp: ");
+                                            entryAclVM.Action = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action1 == "")
+                                        {
+                                            ExecLogsWriter("Get dscp1: ");
+                                            entryAclVM.Action1 = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action2 == "")
+                                        {
+                                            ExecLogsWriter("Get dscp2: ");
+                                            entryAclVM.Action2 = action[actionIdx];
+                                        }
+                                        break;
+
+                                    case "prioasn":
+                                        sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
+                                        if (dataVal == 0)
+                                        {
+                                            continue;
+                                        }
+
+                                        sdkRetCode = privevio_aclTool_aif_get((uint)idx, AclActionTempFiledId(23, 28), actionIdx, out dataVal);
+                                        entryAclVM.AIF = dataVal.ToString();
+                                        if (entryAclVM.Action == "")
+                                        {
+                                            ExecLogsWriter("Get priority asign: ");
+                                            entryAclVM.Action = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action1 == "")
+                                        {
+                                            ExecLogsWriter("Get priority asign1: ");
+                                            entryAclVM.Action1 = action[actionIdx];
+                                        }
+                                        else if (entryAclVM.Action2 == "")
+                                        {
+                                            ExecLogsWriter("Get priority asign2: ");
+                                            entryAclVM.Action2 = action[actionIdx];
+                                        }
+                                        break;
+
+
+                                    default:
+                                        break;
+                                }
+
+                                if (sdkRetCode != 0)
+                                    ExecLogsWriter(Enum.GetName(typeof(SdkError), sdkRetCode));
+                                else
+                                    ExecLogsWriter("OK");
+
+                                ExecLogsNewLine();
+                            }
+
+
+                        }
+                        watch.Stop();
+                        var elapsedMs = watch.ElapsedMilliseconds;
+                        ExecLogsWriter("Index Process Time: " + elapsedMs + "ms");
+                        ExecLogsNewLine();
+                        ExecutingResult = RuntimeExecLogs.ToString();
+
+                        if (idx <= 2303 && idx >= 2048)
+                        {
+                            // Send runs synchronously on the UI thread, so the collection is
+                            // changed only there, and each row is added before the next index is
+                            // read.
+                            Global.context.Send(new SendOrPostCallback(delegate (object state)
+                            {
+                                EntryAclList.Add(entryAclVM);
+                            }), null);
+
+                        }
+                        else
+                        {
+                            norvolio906x_tool_acl_action win_act0 = norvolio906x_tool_acl_action.TOOL_ACL_ACTION_NONE;
+                            norvolio906x_tool_acl_action win_act1 = norvolio906x_tool_acl_action.TOOL_ACL_ACTION_NONE;
+                            norvolio906x_tool_acl_action win_act2 = norvolio906x_tool_acl_action.TOOL_ACL_ACTION_NONE;
+                            string win_selectedAction0 = null;
+                            string win_selectedAction1 = null;
+                            string win_selectedAction2 = null;
+
+                            norvolio906x_tblAsic_templParam_t field = new norvolio906x_tblAsic_templParam_t();
+                            norvolio906x_tblAsic_templParam_t mask = new norvolio906x_tblAsic_templParam_t();
+
+                            // Action names come from the action-select call. Lookups in
+                            // AclActionName throw if a returned value has no name.
+                            NORVOLIO906X_tool_ACL_ACTION_SELECT((ushort)idx, out win_act0, out win_act1, out win_act2);
+                            win_selectedAction0 = AclActionName[win_act0];
+                            win_selectedAction1 = AclActionName[win_act1];
+                            win_selectedAction2 = AclActionName[win_act2];
+                            sdkRetCode = privevio_acl_settingPieEntryGet((uint)idx, out field, out mask);
+                            if (sdkRetCode != 0)
+                            {
+                                ExecLogsWriter(Enum.GetName(typeof(SdkError), sdkRetCode));
+                                ExecutingResult = RuntimeExecLogs.ToString();
+                            }
+                            else
+                            {
+                                ExecLogsWriter("Get Pie OK");
+                                ExecLogsNewLine();
+                                ExecutingResult = RuntimeExecLogs.ToString();
+                            }
+
+                            Global.context.Send(new SendOrPostCallback(delegate (object state)
+                            {
+                                // Pie rows show each field as "value:mask" in four hex digits, for
+                                // example "0800:FFFF". Tool-built rows use "/" instead.
+                                entryAclVM.ComboField[0] = (field.field0).ToString("X4") + ":" + mask.field0.ToString("X4");
+                                entryAclVM.ComboField[1] = (field.field1).ToString("X4") + ":" + mask.field1.ToString("X4");
+                                entryAclVM.ComboField[2] = (field.field2).ToString("X4") + ":" + mask.field2.ToString("X4");
+                                entryAclVM.ComboField[3] = (field.field3).ToString("X4") + ":" + mask.field3.ToString("X4");
+                                entryAclVM.ComboField[4] = (field.field4).ToString("X4") + ":" + mask.field4.ToString("X4");
+                                entryAclVM.ComboField[5] = (field.field5).ToString("X4") + ":" + mask.field5.ToString("X4");
+                                entryAclVM.ComboField[6] = (field.field6).ToString("X4") + ":" + mask.field6.ToString("X4");
+                                entryAclVM.ComboField[7] = (field.field7).ToString("X4") + ":" + mask.field7.ToString("X4");
+                                entryAclVM.ComboField[8] = (field.field8).ToString("X4") + ":" + mask.field8.ToString("X4");
+                                entryAclVM.ComboField[9] = (field.field9).ToString("X4") + ":" + mask.field9.ToString("X4");
+                                entryAclVM.ComboField[10] = (field.field10).ToString("X4") + ":" + mask.field10.ToString("X4");
+                                entryAclVM.ComboField[11] = (field.field11).ToString("X4") + ":" + mask.field11.ToString("X4");
+
+                                entryAclVM.Action = win_selectedAction0;
+                                entryAclVM.Action1 = win_selectedAction1;
+                                entryAclVM.Action2 = win_selectedAction2;
+
+                                EntryAclList.Add(entryAclVM);
+                            }), null);
+                        }
+                    }
+                });
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
@@ -167,6 +168,30 @@ namespace PeldaLor.ViewModels
                 case privevio_906x_filter_field_type_e.FILTER_FIELD_OFFSETVALID16TO31: return "OFFSET[16:31]";
                 default: return filter.ToString().Substring("FILTER_FIELD_".Length);
             }
+        }
+
+        /// <summary>
+        /// The names the template group page's action buttons show for each tool action ("Action"
+        /// when none is picked): the dump names a rule's three actions with them.
+        /// </summary>
+        private static readonly Dictionary<norvolio906x_tool_acl_action, string> AclActionName = new Dictionary<norvolio906x_tool_acl_action, string>
+        {
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_NONE, "Action" },
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_FORWARD, "Forward" },
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_OVID_REMARK, "OVID Remark" },
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_IVID_REMARK, "IVID Remark" },
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_PRI_REMARK, "PRI Remark" },
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_DSCP, "DSCP Remark" },
+            { norvolio906x_tool_acl_action.TOOL_ACL_ACTION_PRIOASN, "Priority" },
+        };
+
+        /// <summary>
+        /// The action template field id the SDK's AIF read takes: the field number in the high
+        /// half, the second number (28 for every action the dump reads) in the low half.
+        /// </summary>
+        private static UInt32 AclActionTempFiledId(int field, int size)
+        {
+            return ((UInt32)field << 16) | (UInt32)size;
         }
 
         /// <summary>

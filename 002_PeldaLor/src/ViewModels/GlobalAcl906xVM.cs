@@ -136,6 +136,21 @@ namespace PeldaLor.ViewModels
 		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
 		public static extern Int32 privevio_acl_aggregator_get(UInt16 aclRuleIndex, out UInt32 p_agg_op);
 
+		/// <summary>
+		/// The reads getEntries' dump makes: a template group's packed field selectors, an action
+		/// field of a rule, an action's AIF, a rule's fields and masks, and its three tool actions.
+		/// </summary>
+		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+		public static extern Int32 privevio_acl_tmplt_get(UInt32 tmpltIdx, out UInt64 fieldVal, out UInt64 maskVal, out UInt64 valid);
+		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+		public static extern Int32 privevio_acl_fieldSelect_get(UInt16 index, Int32 offset, out UInt32 dataVal);
+		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+		public static extern Int32 privevio_aclTool_aif_get(UInt32 index, UInt32 fieldId, Byte actionIdx, out UInt32 dataVal);
+		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+		public static extern Int32 privevio_acl_settingPieEntryGet(UInt32 index, out norvolio906x_tblAsic_templParam_t field, out norvolio906x_tblAsic_templParam_t mask);
+		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+		public static extern Int32 NORVOLIO906X_tool_ACL_ACTION_SELECT(UInt16 index, out norvolio906x_tool_acl_action act0, out norvolio906x_tool_acl_action act1, out norvolio906x_tool_acl_action act2);
+
 		private int fieldMax = 12;
 
 		public Models.GlobalAcl906x globalAcl906x { get; set; }
