@@ -77,6 +77,12 @@ namespace PeldaLor.ViewModels
             set { globalVlan.EntryVlanList = value; RaisePropertyChanged("EntryVlanList"); }
         }
 
+        public EntryVlanVM SelectedEntry
+        {
+            get { return globalVlan.SelectedEntry; }
+            set { globalVlan.SelectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
+        }
+
         public string ExecutingResult
         {
             get { return globalVlan.ExecutingResult; }
@@ -86,6 +92,8 @@ namespace PeldaLor.ViewModels
 
         #region Commands
         public ICommand AddEntry { get { return new RelayCommand(addEntry, CanExecute); } }
+        public ICommand DeleteEntry { get { return new RelayCommand(deleteEntry, CanExecute); } }
+        public ICommand CleanTable { get { return new RelayCommand(cleanTable, CanExecute); } }
         public ICommand ApplyEntry { get { return new RelayCommand(applyEntry, CanExecute); } }
 
         /// <summary>Adds a row with the lowest VID not in the table yet, no member ports and no shared learning.</summary>
@@ -102,6 +110,16 @@ namespace PeldaLor.ViewModels
             }
             ExecLogsWriter("VLAN table is full");
             ExecutingResult = RuntimeExecLogs.ToString();
+        }
+
+        public void deleteEntry()
+        {
+            removeSelected(EntryVlanList, SelectedEntry, text => ExecutingResult = text);
+        }
+
+        public void cleanTable()
+        {
+            EntryVlanList.Clear();
         }
 
         /// <summary>

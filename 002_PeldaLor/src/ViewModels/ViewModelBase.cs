@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
@@ -88,6 +89,22 @@ namespace PeldaLor.ViewModels
         protected static bool isMac(string text)
         {
             return text != null && Regex.IsMatch(text, "^([0-9a-fA-F]{2}[:-]){5}[0-9a-fA-F]{2}$");
+        }
+
+        /// <summary>
+        /// The Delete commands of the table pages: removes the selected row; with none selected the
+        /// log starts afresh with "No entry selected" and show gets it.
+        /// </summary>
+        protected void removeSelected<T>(ObservableCollection<T> list, T selected, Action<string> show) where T : class
+        {
+            RuntimeExecLogs = new StringWriter();
+            if (selected == null)
+            {
+                ExecLogsWriter("No entry selected");
+                show(RuntimeExecLogs.ToString());
+                return;
+            }
+            list.Remove(selected);
         }
 
         /// <summary>
