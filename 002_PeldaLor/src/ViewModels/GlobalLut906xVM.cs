@@ -54,6 +54,12 @@ namespace PeldaLor.ViewModels
             set { globalLut.EntryLutList = value; RaisePropertyChanged("EntryLutList"); }
         }
 
+        public EntryLutVM SelectedEntry
+        {
+            get { return globalLut.SelectedEntry; }
+            set { globalLut.SelectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
+        }
+
         public int InputStartIndex
         {
             get { return globalLut.InputStartIndex; }
@@ -106,11 +112,23 @@ namespace PeldaLor.ViewModels
 
         #region Commands
         public ICommand AddOnTool { get { return new RelayCommand(addOnTool, CanExecute); } }
+        public ICommand DeleteOnTool { get { return new RelayCommand(deleteOnTool, CanExecute); } }
+        public ICommand CleanOnTool { get { return new RelayCommand(cleanOnTool, CanExecute); } }
         public ICommand AddRuntime { get { return new RelayCommand(addRuntime, CanExecute); } }
 
         public void addOnTool()
         {
             EntryLutList.Add(new EntryLutVM("Unicast", "00:00:00:00:00:00", "1", "0", "0"));
+        }
+
+        public void deleteOnTool()
+        {
+            removeSelected(EntryLutList, SelectedEntry, text => ExecutingResult = text);
+        }
+
+        public void cleanOnTool()
+        {
+            EntryLutList.Clear();
         }
 
         /// <summary>
