@@ -38,6 +38,12 @@ namespace PeldaLor.ViewModels
             set { globalReg.EntryRegList = value; RaisePropertyChanged("EntryRegList"); }
         }
 
+        public EntryRegVM SelectedEntry
+        {
+            get { return globalReg.SelectedEntry; }
+            set { globalReg.SelectedEntry = value; RaisePropertyChanged("SelectedEntry"); }
+        }
+
         /// <summary>Register type that Add gives the new row.</summary>
         public string AddRegType
         {
@@ -61,6 +67,8 @@ namespace PeldaLor.ViewModels
             get { return _inputRegType ?? (_inputRegType = new RelayCommandParam(p => AddRegType = p.ToString())); }
         }
         public ICommand AddReg { get { return new RelayCommand(addReg, CanExecute); } }
+        public ICommand DeleteReg { get { return new RelayCommand(deleteReg, CanExecute); } }
+        public ICommand CleanTable { get { return new RelayCommand(cleanTable, CanExecute); } }
 
         private void addReg()
         {
@@ -72,6 +80,16 @@ namespace PeldaLor.ViewModels
                 return;
             }
             EntryRegList.Add(new EntryRegVM(AddRegType, "", "0x0", "0x0", "0x0"));
+        }
+
+        private void deleteReg()
+        {
+            removeSelected(EntryRegList, SelectedEntry, text => ExecutingResult = text);
+        }
+
+        private void cleanTable()
+        {
+            EntryRegList.Clear();
         }
         #endregion
 
