@@ -18,6 +18,7 @@ namespace PeldaLor.ViewModels
 
         private bool flowControlEnable;
         private ObservableCollection<bool> flowControlPorts;
+        private string executingResult;
 
         public GlobalFlowControlVM() : base()
         {
@@ -47,10 +48,17 @@ namespace PeldaLor.ViewModels
             get { return flowControlPorts; }
             set { flowControlPorts = value; RaisePropertyChanged("FlowControlPorts"); }
         }
+
+        public string ExecutingResult
+        {
+            get { return executingResult; }
+            set { executingResult = value; RaisePropertyChanged("ExecutingResult"); }
+        }
         #endregion
 
         #region Commands
         public ICommand EnableAll { get { return new RelayCommand(() => setAll(true), CanExecute); } }
+        public ICommand DisableAll { get { return new RelayCommand(() => setAll(false), CanExecute); } }
 
         private void setAll(bool enable)
         {

@@ -20,9 +20,9 @@ namespace PeldaLor.Views
             DataContext = globalFlowControlVM;
             InitializeComponent();
 
-            // The checkbox has no binding or IsChecked in the XAML, so at construction it is
-            // normally unchecked and the else branch runs; the checked branch only matters if a
-            // style or the DataContext checks it first.
+            // The checkbox shows the view model's FlowControlEnable, so at construction the
+            // checked branch runs when the loaded settings have flow control on, the else branch
+            // otherwise.
             if (FlowCtrlEnbl.IsChecked == true)
             {
                 label3.Visibility = Visibility.Visible;
