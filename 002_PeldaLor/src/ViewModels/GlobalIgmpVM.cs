@@ -91,8 +91,11 @@ namespace PeldaLor.ViewModels
         public string ExecutingResult { get { return executingResult; } set { executingResult = value; RaisePropertyChanged("ExecutingResult"); } }
         #endregion
 
+        /// <summary>The page's Get button: getIgmp.</summary>
+        public ICommand GetIgmp { get { return new RelayCommand(getIgmp, CanExecute); } }
+
         /// <summary>
-        /// Called by the page before it is shown outside Bin Gen mode. The SDK declares no IGMP
+        /// Called by the page before it is shown outside Bin Gen mode, and by Get. The SDK declares no IGMP
         /// entry points, so only the connection is checked and reported.
         /// </summary>
         public void getIgmp()

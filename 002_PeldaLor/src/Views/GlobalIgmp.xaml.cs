@@ -122,9 +122,11 @@ namespace PeldaLor.Views
         }
         private void IGMP_toggle_Click(object sender, RoutedEventArgs e)
         {
+            JudgeToggleEnabled();
         }
         private void MLD_toggle_Click(object sender, RoutedEventArgs e)
         {
+            JudgeToggleEnabled();
         }
 
         /// <summary>
@@ -195,6 +197,7 @@ namespace PeldaLor.Views
 
         private void L2_toggle_Click(object sender, RoutedEventArgs e)
         {
+            JudgeL2Toggle();
         }
         private void GetBtn_Click(object sender, RoutedEventArgs e)
         {
