@@ -44,8 +44,8 @@ namespace PeldaLor.Views
 
         private void StreamIdentifyBtn_Click(object sender, RoutedEventArgs e)
         {
-            // A new sub-view is built on every click, so anything held only in its controls (such
-            // as the range text boxes) is lost when switching away.
+            // A new sub-view is built on every click; its controls (the range text boxes too) show
+            // the shared view model, so nothing entered is lost when switching away.
             GlobalPfspContentControl.Content = new GlobalFrerStream(globalFrerVM);
             Global_Btn.Background = Brushes.Gray;
             StreamIdentify_Btn.Background = Brushes.DarkGray;
