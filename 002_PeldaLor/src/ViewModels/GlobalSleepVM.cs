@@ -149,18 +149,21 @@ namespace PeldaLor.ViewModels
                 // Discards whatever the failed load left behind in the model. Every collection the
                 // view binds to must be recreated and re-hooked, or the bound lists would be null.
                 globalSleep = new GlobalSleep();
-                // Only four collections are rebuilt here. WUPports and WURports are left at
-                // whatever a fresh GlobalSleep gives them, unlike the normal path, which sizes
-                // them to 11.
+                // Every per-port list is rebuilt with 11 entries, as on the normal path, WUPports
+                // and WURports included: GetWUP and GetWUR fill them by port index.
                 globalSleep.SleepWakePorts = new ObservableCollection<bool>(new bool[11]);
                 globalSleep.RemoteWakePorts = new ObservableCollection<bool>(new bool[11]);
                 globalSleep.OPLocalStatePorts = new ObservableCollection<bool>(new bool[11]);
                 globalSleep.OPLocal_State = new ObservableCollection<string>(Enumerable.Repeat("", 11));
+                globalSleep.WUPports = new ObservableCollection<bool>(new bool[11]);
+                globalSleep.WURports = new ObservableCollection<bool>(new bool[11]);
 
                 globalSleep.SleepWakePorts.CollectionChanged += EntryListChanged;
                 globalSleep.RemoteWakePorts.CollectionChanged += EntryListChanged;
                 globalSleep.OPLocalStatePorts.CollectionChanged += EntryListChanged;
                 globalSleep.OPLocal_State.CollectionChanged += EntryListChanged;
+                globalSleep.WUPports.CollectionChanged += EntryListChanged;
+                globalSleep.WURports.CollectionChanged += EntryListChanged;
                 
                 //default value set
                 SelectedSleepWakeConfig = "TC10 Sleep Capability";
