@@ -20,7 +20,10 @@ namespace PeldaLor.ViewModels
         [DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int otpWriteByte(uint addr, ref byte buf, uint len);
 
-        /// <summary>OTP address of port 11, as the image generation places the same bytes.</summary>
+        /// <summary>OTP addresses, as the image generation places the same bytes.</summary>
+        private const uint OTP_ADDR_STACKING = 196;
+        private const uint OTP_ADDR_DUAL_IMG = 197;
+        private const uint OTP_ADDR_P10 = 384;
         private const uint OTP_ADDR_P11 = 405;
 
         private string p10MacID;
@@ -74,6 +77,7 @@ namespace PeldaLor.ViewModels
 
         #region Commands
         private RelayCommandParam _inputStackingRole;
+        private RelayCommandParam _inputS0Enable;
         private RelayCommandParam _inputS1Enable;
 
         public ICommand InputStackingRole
@@ -85,6 +89,15 @@ namespace PeldaLor.ViewModels
                 return _inputStackingRole;
             }
         }
+        public ICommand InputS0Enable
+        {
+            get
+            {
+                if (_inputS0Enable == null)
+                    _inputS0Enable = new RelayCommandParam(param => OtpS0Enable = param.ToString());
+                return _inputS0Enable;
+            }
+        }
         public ICommand InputS1Enable
         {
             get
@@ -94,7 +107,10 @@ namespace PeldaLor.ViewModels
                 return _inputS1Enable;
             }
         }
+        public ICommand P10Program { get { return new RelayCommand(p10Program, CanExecute); } }
         public ICommand P11Program { get { return new RelayCommand(p11Program, CanExecute); } }
+        public ICommand StackingProgram { get { return new RelayCommand(stackingProgram, CanExecute); } }
+        public ICommand DisDualProgram { get { return new RelayCommand(disDualProgram, CanExecute); } }
         #endregion
 
         #region OTP data
@@ -143,12 +159,27 @@ namespace PeldaLor.ViewModels
             return data;
         }
 
+        /// <summary>Stacking byte: role bit 6 (Slave clears it), S0 and S1 enables, as the image generation.</summary>
+        private byte StackingByte()
+        {
+            byte data = 0xFF;
+            if (OtpStackingRole == "Slave") data &= 0xBF;
+            if (OtpS0Enable == "Enabled") data &= 0x7B;
+            if (OtpS1Enable == "Enabled") data &= 0x77;
+            return data;
+        }
+
         private static byte[] HexToBytes(string hex, int length)
         {
             byte[] output = new byte[length];
             for (int i = 0; i < length; i++)
                 output[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16);
             return output;
+        }
+
+        private void p10Program()
+        {
+            portProgram("10", OTP_ADDR_P10, P10MacID, P10SMID, P10SerNum);
         }
 
         private void p11Program()
@@ -179,6 +210,20 @@ namespace PeldaLor.ViewModels
             }
             ExecLogsWriter("Program Port " + port + " ID: ");
             otpProgram(addr, data);
+        }
+
+        private void stackingProgram()
+        {
+            RuntimeExecLogs = new System.IO.StringWriter();
+            ExecLogsWriter("Program Stacking OTP: ");
+            otpProgram(OTP_ADDR_STACKING, new byte[] { StackingByte() });
+        }
+
+        private void disDualProgram()
+        {
+            RuntimeExecLogs = new System.IO.StringWriter();
+            ExecLogsWriter("Program Dual Image Check: ");
+            otpProgram(OTP_ADDR_DUAL_IMG, new byte[] { (byte)(DisDualChk ? 0xFB : 0xFF) });
         }
 
         /// <summary>Writes the bytes to OTP from addr on; the switch is only written when not in binary mode.</summary>
