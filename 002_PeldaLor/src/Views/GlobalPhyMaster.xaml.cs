@@ -27,6 +27,11 @@ namespace PeldaLor.Views
             OpenMenuBelow(MappingMenu, MappingBtn);
         }
 
+        private void PreambleBtn_Click(object sender, RoutedEventArgs e)
+        {
+            OpenMenuBelow(PreambleMenu, PreambleBtn);
+        }
+
         /// <summary>
         /// Any mouse button on the help picture opens the PHYMaster dialog modally; the panel is
         /// blocked until it closes.
