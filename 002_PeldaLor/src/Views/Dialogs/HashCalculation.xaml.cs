@@ -156,6 +156,7 @@ namespace PeldaLor.Views.Dialogs
         {
             ConfigHash_Runtime.Text = "";
             FWHash_Runtime.Text = "";
+            VerifyResult.Content = "";
             // Nonzero start value so the polling loop runs at least one real read before it can
             // exit.
             uint readValue = 0x00005566;
@@ -192,18 +193,25 @@ namespace PeldaLor.Views.Dialogs
                 // Equal strings on both sides decide the result; the four branches report which of
                 // the two hashes differs.
                 if ((FWHash_Runtime.Text == FWHash_Binfile.Text) && (ConfigHash_Binfile.Text == ConfigHash_Runtime.Text))
-                    System.Windows.MessageBox.Show("Hash Comparison PASS");
+                    showVerifyResult("Hash Comparison PASS");
                 else if ((FWHash_Runtime.Text == FWHash_Binfile.Text) && (ConfigHash_Binfile.Text != ConfigHash_Runtime.Text))
-                    System.Windows.MessageBox.Show("Configuration Hash Comparison Failed");
+                    showVerifyResult("Configuration Hash Comparison Failed");
                 else if ((FWHash_Runtime.Text != FWHash_Binfile.Text) && (ConfigHash_Binfile.Text == ConfigHash_Runtime.Text))
-                    System.Windows.MessageBox.Show("FW Hash Comparison Failed");
+                    showVerifyResult("FW Hash Comparison Failed");
                 else
-                    System.Windows.MessageBox.Show("Hash Comparison Failed");
+                    showVerifyResult("Hash Comparison Failed");
             }
             else
             {
                 System.Windows.MessageBox.Show("Reg 0x1B0008.bit[8] and 0x1B0008.bit[9] are not 1");
             }
+        }
+
+        /// <summary>The comparison's outcome, on the VerifyResult label and in a message box.</summary>
+        private void showVerifyResult(string result)
+        {
+            VerifyResult.Content = result;
+            System.Windows.MessageBox.Show(result);
         }
 
         /// <summary>
