@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using PeldaLor.Utilities;
 using static PeldaLor.Utilities.DataType;
 
@@ -27,6 +29,33 @@ namespace PeldaLor.ViewModels
             else
                 ExecLogsWriter(Enum.GetName(typeof(ErrorCode.SdkError), ret));
             ExecutingResult = RuntimeExecLogs.ToString();
+        }
+
+        /// <summary>
+        /// The page's manual list is the stacking list TabSwitch imports and exports
+        /// (StackingConfig.entryStackingVMs): a row added or deleted here is copied there, and the
+        /// rows are the same objects, so an edited cell is seen by both.
+        /// </summary>
+        private void stackingListChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            StackingConfig.entryStackingVMs.Clear();
+            StackingConfig.entryStackingVMs.AddRange(StackingList);
+        }
+
+        /// <summary>
+        /// Run when the Stacking tab is shown: a stacking list (and group ID) TabSwitch imported
+        /// into StackingConfig replaces the page's, so the page shows it and Save Bin and Save
+        /// Config check it.
+        /// </summary>
+        public void TakeStackingConfig()
+        {
+            GroupID = StackingConfig.GroupID;
+            if (StackingList.SequenceEqual(StackingConfig.entryStackingVMs))
+                return;
+            List<EntryStackingVM> imported = new List<EntryStackingVM>(StackingConfig.entryStackingVMs);
+            StackingList.Clear();
+            foreach (EntryStackingVM entry in imported)
+                StackingList.Add(entry);
         }
 
         /// <summary>

@@ -85,7 +85,8 @@ namespace PeldaLor.ViewModels
         /// <summary>
         /// Both lists share EntryListChanged, so edits to the manual and dynamic lists raise the
         /// same change handling. The lists must exist before loadJsonConfig runs, because loading
-        /// appends to StackingList.
+        /// appends to StackingList. The loaded manual list and group ID are also the stacking
+        /// setup TabSwitch exports (StackingConfig), as the console's ToolInit copies them.
         /// </summary>
         public GlobalStackingVM()
         {
@@ -95,6 +96,7 @@ namespace PeldaLor.ViewModels
             globalStacking.DynamicStackingList.CollectionChanged += new NotifyCollectionChangedEventHandler(EntryListChanged);
             globalStacking.StackingList = new ObservableCollection<EntryStackingVM>();
             globalStacking.StackingList.CollectionChanged += new NotifyCollectionChangedEventHandler(EntryListChanged);
+            globalStacking.StackingList.CollectionChanged += stackingListChanged;
 
             // A failed or partial load falls back to group ID "1". When SelectedSwitchUnit is not
             // 0, the load returns OK without touching GroupID, so it keeps whatever the model
@@ -103,6 +105,7 @@ namespace PeldaLor.ViewModels
             {
                 GroupID = "1";
             }
+            StackingConfig.GroupID = GroupID;
         }
 
         #region Stacking Tab Properties

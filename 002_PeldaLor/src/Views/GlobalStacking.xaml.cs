@@ -62,6 +62,8 @@ namespace PeldaLor.Views
             DynamicS0.ItemsSource = DMS;
             DynamicS1.ItemsSource = DMS;
             DynamicUID.ItemsSource = DU;
+            ModelEnum.ItemsSource = Enum.GetValues(typeof(ViewModels.ModelEnum));
+            DynamicModelEnum.ItemsSource = Enum.GetValues(typeof(ViewModels.ModelEnum));
         }
 
         /// <summary>

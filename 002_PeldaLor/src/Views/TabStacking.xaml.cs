@@ -27,10 +27,12 @@ namespace PeldaLor.Views
 
         /// <summary>
         /// Each call builds a fresh GlobalStacking view for the given model and replaces whatever
-        /// the content area held before.
+        /// the content area held before. The model first takes the stacking list TabSwitch may
+        /// have imported since.
         /// </summary>
         public void RefreshContext(GlobalStackingVM globalStackingVM)
         {
+            globalStackingVM.TakeStackingConfig();
             this.StackingContentControl.Content = new GlobalStacking(globalStackingVM);
         }
     }
