@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
@@ -14,6 +15,10 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class PortGeneral906xVM : ViewModelBase
     {
+        private RelayCommandParam _inputSpeed;
+        private RelayCommandParam _inputLinkSpeed;
+        private RelayCommandParam _inputDuplex;
+
         public PortGeneral906x portGeneral906x { get; set; }
 
         public PortGeneral906xVM(PortIndex portNum, SwitchIndex switchNum)
@@ -96,6 +101,28 @@ namespace PeldaLor.ViewModels
         {
             get { return portGeneral906x.isSerdeslabel; }
             set { portGeneral906x.isSerdeslabel = value; RaisePropertyChanged("isSerdeslabel"); }
+        }
+
+        public string ExecutingResult
+        {
+            get { return portGeneral906x.ExecutingResult; }
+            set { portGeneral906x.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
+        }
+
+        /// <summary>The speed, link speed and duplex menus; each parameter is the chosen item's text.</summary>
+        public ICommand InputSpeed
+        {
+            get { return _inputSpeed ?? (_inputSpeed = new RelayCommandParam(p => SelectedSpeed = p.ToString())); }
+        }
+
+        public ICommand InputLinkSpeed
+        {
+            get { return _inputLinkSpeed ?? (_inputLinkSpeed = new RelayCommandParam(p => SelectedLinkSpeed = p.ToString())); }
+        }
+
+        public ICommand InputDuplex
+        {
+            get { return _inputDuplex ?? (_inputDuplex = new RelayCommandParam(p => SelectedDuplex = p.ToString())); }
         }
 
         private void loadBuiltInConfig(PortGeneral906x portGeneral906x)
