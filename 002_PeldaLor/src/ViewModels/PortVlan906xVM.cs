@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
@@ -11,8 +12,8 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// View model of one 906x port's VLAN page: mode, learning base, default VLAN ID and priority,
     /// ingress/egress filters and accepted frame type, kept in the "PortVlan" section of the port's
-    /// configuration. The tree declares no 906x port VLAN entry point, so the page holds settings
-    /// for the export and image only.
+    /// configuration. The tree declares no 906x port VLAN entry point, so the page checks the
+    /// default VLAN ID and holds the settings for the export and image only.
     /// </summary>
     public class PortVlan906xVM : ViewModelBase
     {
@@ -98,6 +99,69 @@ namespace PeldaLor.ViewModels
         {
             get { return portVlan.ExecutingResult; }
             set { portVlan.ExecutingResult = value; RaisePropertyChanged("ExecutingResult"); }
+        }
+
+        private RelayCommandParam _inputMode;
+        private RelayCommandParam _inputLearningBased;
+        private RelayCommandParam _inputFrameType;
+
+        /// <summary>The menu commands; each parameter is the chosen item's text.</summary>
+        public ICommand InputMode
+        {
+            get { return _inputMode ?? (_inputMode = new RelayCommandParam(p => SelectedMode = p.ToString())); }
+        }
+
+        public ICommand InputLearningBased
+        {
+            get { return _inputLearningBased ?? (_inputLearningBased = new RelayCommandParam(p => SelectedLearningBased = p.ToString())); }
+        }
+
+        /// <summary>The frame type menu's command; its parameter is the privevio_vlan_acceptFrameType_e name.</summary>
+        public ICommand InputFrameType
+        {
+            get { return _inputFrameType ?? (_inputFrameType = new RelayCommandParam(p => inputFrameType(p))); }
+        }
+
+        public ICommand DefaultVlanIdExe
+        {
+            get { return new RelayCommand(defaultVlanIdExe, CanExecute); }
+        }
+
+        /// <summary>
+        /// Takes an accepted frame type by its enum name and shows it as "All", "Tag Only",
+        /// "Untag Only" or "None"; the ACCEPT_FRAME_TYPE_END count and unknown names change nothing.
+        /// </summary>
+        public void inputFrameType(object param)
+        {
+            privevio_vlan_acceptFrameType_e frameType;
+            if (!Enum.TryParse(param.ToString(), out frameType) || frameType == privevio_vlan_acceptFrameType_e.ACCEPT_FRAME_TYPE_END)
+                return;
+            SelectedFrameType = frameType;
+            switch (frameType)
+            {
+                case privevio_vlan_acceptFrameType_e.ACCEPT_FRAME_TYPE_ALL: DisplayedFrameType = "All"; break;
+                case privevio_vlan_acceptFrameType_e.ACCEPT_FRAME_TYPE_TAG_ONLY: DisplayedFrameType = "Tag Only"; break;
+                case privevio_vlan_acceptFrameType_e.ACCEPT_FRAME_TYPE_UNTAG_ONLY: DisplayedFrameType = "Untag Only"; break;
+                case privevio_vlan_acceptFrameType_e.ACCEPT_FRAME_TYPE_NONE: DisplayedFrameType = "None"; break;
+            }
+        }
+
+        /// <summary>
+        /// Checks the port's default VLAN ID (TOOL_MIN_VLAN_ID..TOOL_MAX_VLAN_ID) and priority
+        /// (0..PRIVEVIO_PRIORITY_MAX) and reports the first one out of range.
+        /// </summary>
+        public void defaultVlanIdExe()
+        {
+            RuntimeExecLogs = new System.IO.StringWriter();
+            ExecLogsWriter("Port VLAN - Port " + portVlan.PortNum + " Default VLAN ID, Check Input: ");
+            if (InputVId < TOOL_MIN_VLAN_ID || InputVId > TOOL_MAX_VLAN_ID)
+                ExecLogsWriter("VLAN ID must be " + TOOL_MIN_VLAN_ID + "-" + TOOL_MAX_VLAN_ID);
+            else if (InputPriority > PRIVEVIO_PRIORITY_MAX)
+                ExecLogsWriter("Priority must be 0-" + PRIVEVIO_PRIORITY_MAX);
+            else
+                ExecLogsWriter("OK");
+            ExecLogsNewLine();
+            ExecutingResult = RuntimeExecLogs.ToString();
         }
 
         private void loadBuiltInConfig(PortVlan portVlan)
