@@ -20,6 +20,10 @@ namespace PeldaLor.ViewModels
     /// </summary>
     public class PortQos906xVM : ViewModelBase
     {
+        private RelayCommandParam _inputITagPriority;
+        private RelayCommandParam _inputOTagPriority;
+        private RelayCommandParam _inputDscpPriority;
+        private RelayCommandParam _inputPriDecPriority;
         private RelayCommandParam _inputQueueSchedComb;
         private RelayCommandParam _inputQueueSched;
 
@@ -172,6 +176,26 @@ namespace PeldaLor.ViewModels
         #endregion
 
         #region Commands
+
+        public ICommand InputITagPriority
+        {
+            get { return _inputITagPriority ?? (_inputITagPriority = new RelayCommandParam(param => PriRmkInnerTag = param.ToString())); }
+        }
+
+        public ICommand InputOTagPriority
+        {
+            get { return _inputOTagPriority ?? (_inputOTagPriority = new RelayCommandParam(param => PriRmkOuterTag = param.ToString())); }
+        }
+
+        public ICommand InputDscpPriority
+        {
+            get { return _inputDscpPriority ?? (_inputDscpPriority = new RelayCommandParam(param => PriRmkDscp = param.ToString())); }
+        }
+
+        public ICommand InputPriDecPriority
+        {
+            get { return _inputPriDecPriority ?? (_inputPriDecPriority = new RelayCommandParam(param => PriDecPriority = Convert.ToUInt32(param))); }
+        }
 
         public ICommand InputQueueSchedComb
         {
