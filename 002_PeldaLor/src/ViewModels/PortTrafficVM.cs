@@ -2,7 +2,9 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
+using System.Windows.Input;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Models;
 using PeldaLor.Utilities;
@@ -14,12 +16,17 @@ namespace PeldaLor.ViewModels
     /// <summary>
     /// View model of one 906x port's scheduled traffic (Qbv) page: gate states, per-queue max SDU,
     /// base time, cycle time extension and the gate control list whose intervals add up to the
-    /// cycle time, kept in the "PortTraffic" section of the port's configuration. The tree
-    /// declares no entry point the page uses for these settings, so they are held for the export
-    /// only.
+    /// cycle time, kept in the "PortTraffic" section of the port's configuration. The gate enable
+    /// goes to the switch through norvolio906x_st_GateEnabled_set; the tree declares no entry
+    /// point for the other settings, so they are held for the export only.
     /// </summary>
     public class PortTrafficVM : ViewModelBase
     {
+        [DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern int norvolio906x_st_GateEnabled_set(uint port_id, uint gate_enabled);
+
+        private RelayCommandParam _inputGateEnable;
+
         public PortTraffic portTraffic { get; set; }
 
         public PortTrafficVM(PortIndex portNum, SwitchIndex switchNum)
@@ -42,12 +49,60 @@ namespace PeldaLor.ViewModels
             CalculateCycleTime();
         }
 
+        #region Commands
+
+        public ICommand AddEntry
+        {
+            get { return new RelayCommand(addEntry, CanExecute); }
+        }
+
+        public ICommand DeleteEntry
+        {
+            get { return new RelayCommand(deleteEntry, CanExecute); }
+        }
+
+        public ICommand CleanTable
+        {
+            get { return new RelayCommand(cleanTable, CanExecute); }
+        }
+
+        public ICommand ImportTable
+        {
+            get { return new RelayCommand(importTable, CanExecute); }
+        }
+
+        public ICommand ExportTable
+        {
+            get { return new RelayCommand(exportTable, CanExecute); }
+        }
+
+        public ICommand GateEnabledSet
+        {
+            get { return new RelayCommand(gateEnabledSet, CanExecute); }
+        }
+
+        /// <summary>
+        /// The Gate Enable menu: "Enabled" turns the gate on, "Disabled" off (see IsGateEnabled).
+        /// </summary>
+        public ICommand InputGateEnable
+        {
+            get { return _inputGateEnable ?? (_inputGateEnable = new RelayCommandParam(p => IsGateEnabled = p.ToString() == "Enabled")); }
+        }
+
+        #endregion
+
         #region Properties
 
         public string AdminGateState
         {
             get { return portTraffic.AdminGateState; }
             set { portTraffic.AdminGateState = value; RaisePropertyChanged("AdminGateState"); }
+        }
+
+        public string OperGateState
+        {
+            get { return portTraffic.OperGateState; }
+            set { portTraffic.OperGateState = value; RaisePropertyChanged("OperGateState"); }
         }
 
         public string GateEnableState
@@ -185,6 +240,12 @@ namespace PeldaLor.ViewModels
             renumber();
         }
 
+        public void cleanTable()
+        {
+            EntryTrafficList.Clear();
+            renumber();
+        }
+
         /// <summary>
         /// Rows keep their list position as Index; the list length and cycle time follow the rows.
         /// </summary>
@@ -194,6 +255,20 @@ namespace PeldaLor.ViewModels
                 EntryTrafficList[i].Index = (uint)i;
             ControlListLength = (uint)EntryTrafficList.Count;
             CalculateCycleTime();
+        }
+
+        /// <summary>
+        /// The Import button: the .csv the user picks goes through LoadTable.
+        /// </summary>
+        public void importTable()
+        {
+            string path;
+            using (System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog())
+            {
+                if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK) path = ofd.FileName;
+                else return;
+            }
+            ExecutingResult = LoadTable(path);
         }
 
         /// <summary>
@@ -238,6 +313,38 @@ namespace PeldaLor.ViewModels
             {
                 ExecutingResult = e.Message;
             }
+        }
+
+        /// <summary>
+        /// Sends IsGateEnabled to the switch (in Bin Gen mode to the image being built).
+        /// </summary>
+        public void gateEnabledSet()
+        {
+            ExecutingResult = "";
+            RuntimeExecLogs = new StringWriter();
+            ExecLogsWriter("Set Port " + (int)portTraffic.PortNum + " Gate Enabled: ");
+
+            if (NotBinaryMode && !ToolConfig.CheckConn())
+            {
+                ExecLogsWriter("Connection Failed");
+                ExecutingResult = RuntimeExecLogs.ToString();
+                return;
+            }
+
+            try
+            {
+                int ret = norvolio906x_st_GateEnabled_set((uint)portTraffic.PortNum, IsGateEnabled ? 1u : 0u);
+                // The driver returns zero or a negative code; the sign is flipped to match SdkError.
+                ret = ret * -1;
+                if (ret == 0) ExecLogsWriter("OK");
+                else ExecLogsWriter(Enum.GetName(typeof(SdkError), ret));
+            }
+            catch (Exception exception)
+            {
+                ExecLogsWriter(exception.ToString());
+            }
+            ExecLogsNewLine();
+            ExecutingResult = RuntimeExecLogs.ToString();
         }
 
         #endregion
