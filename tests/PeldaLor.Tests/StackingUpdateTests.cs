@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
@@ -22,18 +21,6 @@ namespace PeldaLor.Tests
             return new GlobalStackingVM();
         }
 
-        /// <summary>
-        /// The build puts the SDK stand-in beside the tests, but xunit runs shadow copies of the
-        /// assemblies, and Mono looks for PeldaLor.exe's native libraries beside the copy it loaded.
-        /// </summary>
-        private static void sdkStandIn()
-        {
-            const string lib = "libPeldaLor_SDK6620.so";
-            string to = Path.Combine(Path.GetDirectoryName(typeof(GlobalStackingVM).Assembly.Location), lib);
-            if (!File.Exists(to))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, lib), to);
-        }
-
         private static EntryStackingVM unit(string uid, bool master, string linkTo)
         {
             return new EntryStackingVM(ModelEnum.NORVOLIO9075AVA, "00:E0:4C:00:00:0" + uid, master, uid, linkTo, "OFF");
@@ -42,7 +29,6 @@ namespace PeldaLor.Tests
         [Fact]
         public void SaveBinHandsAnImportedTwoUnitListToTheSdkAndRefusesOneWithNoMaster()
         {
-            sdkStandIn();
             var page = stackingPage();
             // As TabSwitch's import leaves it; the Stacking tab takes it when it is shown.
             StackingConfig.GroupID = "7";
