@@ -52,7 +52,7 @@ namespace PeldaLor.Tests
         [Fact]
         public void QuarirenRunWritesTheBootImageWithFirmwareHeaderAndOtpBlock()
         {
-            WriteJson("NORVOLIO9075AVA", "\"P10MacID\":\"001122334455\",\"P10SMID\":\"A1B2C3D4\",\"P10SerNum\":\"0102030405060708\"");
+            WriteJson("NORVOLIO9075AVA", "\"P10MacID\":\"001122334455\",\"P10SMID\":\"A1B2C3D4\",\"P10SerNum\":\"0102030405060708\",\"P11MacID\":\"66778899AABB\"");
             byte[] fw = Enumerable.Range(0, 0x1234).Select(i => (byte)(i * 7)).ToArray();
             File.WriteAllBytes(Path.Combine(dir, "fw.bin"), fw);
 
@@ -68,6 +68,8 @@ namespace PeldaLor.Tests
             byte[] otp = img.Skip(0x40060).Take(ToolConfig.QUARIREN_OTP_data_Len).ToArray();
             Assert.Equal(new byte[] { 0xF8, 0x00, 0x11, 0x22, 0x33, 0x44, 0x55, 0xA1, 0xB2, 0xC3, 0xD4, 1, 2, 3, 4, 5, 6, 7, 8 },
                 otp.Skip(384).Take(19).ToArray());
+            // Port 11 block in the same layout at 405: only the MAC enabled, no byte of it lost.
+            Assert.Equal(new byte[] { 0xFE, 0x66, 0x77, 0x88, 0x99, 0xAA, 0xBB, 0xFF }, otp.Skip(405).Take(8).ToArray());
             Assert.Equal(otp.Aggregate((byte)0, (a, b) => (byte)(a ^ b)), img[0x40060 + otp.Length]);
         }
 

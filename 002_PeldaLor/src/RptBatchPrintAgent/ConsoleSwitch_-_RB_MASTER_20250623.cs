@@ -909,15 +909,14 @@ namespace RptBatchPrintAgent
                 }
             }
 
-            // Port 11 header goes to 405 to 408 and its data to 408 to 422, so data byte 0 is
-            // written over header byte 3.
+            // Port 11 block, as port 10's: 4 header bytes at 405 and 15 data bytes from 409 to 423.
             for (int i = 0; i < 4; i++)
             {
                 global_reg_data[405 + i] = p11_otp_header_byte[i];
             }
             for (int i = 0; i < 15; i++)
             {
-                global_reg_data[408 + i] = p11_otp_data_byte[i];//except header
+                global_reg_data[409 + i] = p11_otp_data_byte[i];//except header
             }
 
             byte[] Otp_stacking = Enumerable.Repeat((byte)0xFF, 1).ToArray();

@@ -292,9 +292,9 @@ namespace PeldaLor.Views
                 DATA_P11_Cofing_Data_1[0] &= 0xFB;                                      // Serial Number Install
                 for (int i = 0; i < 8; i++) DATA_P11_Cofing_Data_2[7 + i] = temp[i];
             }
-            // P11 uses the same layout as P10, at 405 and 408.
+            // P11 uses the same layout as P10, at 405 and 409.
             for (int i = 0; i < 4; i++)  OTP_data[405 + i] = DATA_P11_Cofing_Data_1[i];
-            for (int i = 0; i < 15; i++) OTP_data[408 + i] = DATA_P11_Cofing_Data_2[i];
+            for (int i = 0; i < 15; i++) OTP_data[409 + i] = DATA_P11_Cofing_Data_2[i];
 
             /* Port 10 and Port 11 link down config */
             byte[] DATA_EN_LK = Enumerable.Repeat((byte)0xFF, 1).ToArray();
