@@ -1,9 +1,12 @@
 namespace PeldaLor.Views.Dialogs {
-    public partial class RoutingMulticastRoute : RoutingRouteDialog {
+    public partial class RoutingMulticastRoute : System.Windows.Window {
+        public PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM;
+
         public string StrValue { get; set; }
 
-        public RoutingMulticastRoute( PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM, bool inputIsHostContent)
-            : base(globalRoutingVM) {
+        public RoutingMulticastRoute( PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM, bool inputIsHostContent) {
+            this.globalRoutingVM = globalRoutingVM;
+            this.DataContext = this.globalRoutingVM;
             this.InitializeComponent();
             bool check = false;
             bool state = false;
@@ -55,23 +58,44 @@ namespace PeldaLor.Views.Dialogs {
 
         }
 
+
         private void Dont_care_Click(object sender, System.Windows.RoutedEventArgs e) {
-            bool dontCare = dont_care.IsChecked == true;
-            sport.IsReadOnly = dontCare;
-            Dport.IsReadOnly = dontCare;
-            switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
-                case 0:
-                    PeldaLor.Utilities.ToolConfig.Dontcare = dontCare;
-                    break;
-                case 1:
-                    PeldaLor.Utilities.ToolConfig.Dontcare_S1 = dontCare;
-                    break;
-                case 2:
-                    PeldaLor.Utilities.ToolConfig.Dontcare_S2 = dontCare;
-                    break;
-                case 3:
-                    PeldaLor.Utilities.ToolConfig.Dontcare_S3 = dontCare;
-                    break;
+            if ((dont_care.IsChecked == true)) {
+                sport.IsReadOnly = true;
+                Dport.IsReadOnly = true;
+                switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
+                    case 0:
+                        PeldaLor.Utilities.ToolConfig.Dontcare = true;
+                        break;
+                    case 1:
+                        PeldaLor.Utilities.ToolConfig.Dontcare_S1 = true;
+                        break;
+                    case 2:
+                        PeldaLor.Utilities.ToolConfig.Dontcare_S2 = true;
+                        break;
+                    case 3:
+                        PeldaLor.Utilities.ToolConfig.Dontcare_S3 = true;
+                        break;
+                }
+            }
+            else {
+                sport.IsReadOnly = false;
+                Dport.IsReadOnly = false;
+                switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
+                    case 0:
+                        PeldaLor.Utilities.ToolConfig.Dontcare = false;
+                        break;
+                    case 1:
+                        PeldaLor.Utilities.ToolConfig.Dontcare_S1 = false;
+                        break;
+                    case 2:
+                        PeldaLor.Utilities.ToolConfig.Dontcare_S2 = false;
+                        break;
+                    case 3:
+                        PeldaLor.Utilities.ToolConfig.Dontcare_S3 = false;
+                        break;
+                }
+
             }
         }
 
@@ -85,20 +109,39 @@ namespace PeldaLor.Views.Dialogs {
         }
 
         private void Button_Click(object sender, System.Windows.RoutedEventArgs e) {
-            bool selectAllRows = ToggleSelectAll(this.select_all);
-            switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
-                case 0:
-                    PeldaLor.Utilities.ToolConfig.IsMultiCheck = selectAllRows;
-                    break;
-                case 1:
-                    PeldaLor.Utilities.ToolConfig.IsMultiCheck_S1 = selectAllRows;
-                    break;
-                case 2:
-                    PeldaLor.Utilities.ToolConfig.IsMultiCheck_S2 = selectAllRows;
-                    break;
-                case 3:
-                    PeldaLor.Utilities.ToolConfig.IsMultiCheck_S3 = selectAllRows;
-                    break;
+            if (this.select_all.Content.ToString() == "Select all") {
+                this.select_all.Content = "Deselect all";
+                switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
+                    case 0:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck = true;
+                        break;
+                    case 1:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck_S1 = true;
+                        break;
+                    case 2:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck_S2 = true;
+                        break;
+                    case 3:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck_S3 = true;
+                        break;
+                }
+            }
+            else {
+                this.select_all.Content = "Select all";
+                switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
+                    case 0:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck = false;
+                        break;
+                    case 1:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck_S1 = false;
+                        break;
+                    case 2:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck_S2 = false;
+                        break;
+                    case 3:
+                        PeldaLor.Utilities.ToolConfig.IsMultiCheck_S3 = false;
+                        break;
+                }
             }
         }
     }

@@ -1,25 +1,48 @@
 namespace PeldaLor.Views.Dialogs {
-    public partial class RoutingNetRoute : RoutingRouteDialog {
-        public RoutingNetRoute( PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM, bool inputIsHostContent)
-            : base(globalRoutingVM) {
+    public partial class RoutingNetRoute : System.Windows.Window {
+        public PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM;
+
+        public RoutingNetRoute( PeldaLor.ViewModels.GlobalRoutingVM globalRoutingVM, bool inputIsHostContent) {
+            this.globalRoutingVM = globalRoutingVM;
+            this.DataContext = this.globalRoutingVM;
             this.InitializeComponent();
         }
 
         private void Select_all_Click(object sender, System.Windows.RoutedEventArgs e) {
-            bool selectAllRows = ToggleSelectAll(this.select_all);
-            switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
-                case 0:
-                    PeldaLor.Utilities.ToolConfig.IsNetCheck = selectAllRows;
-                    break;
-                case 1:
-                    PeldaLor.Utilities.ToolConfig.IsNetCheck_S1 = selectAllRows;
-                    break;
-                case 2:
-                    PeldaLor.Utilities.ToolConfig.IsNetCheck_S2 = selectAllRows;
-                    break;
-                case 3:
-                    PeldaLor.Utilities.ToolConfig.IsNetCheck_S3 = selectAllRows;
-                    break;
+            if (this.select_all.Content.ToString() == "Select all") {
+                this.select_all.Content = "Deselect all";
+                switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
+                    case 0:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck = true;
+                        break;
+                    case 1:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck_S1 = true;
+                        break;
+                    case 2:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck_S2 = true;
+                        break;
+                    case 3:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck_S3 = true;
+                        break;
+                }
+            }
+            else {
+                this.select_all.Content = "Select all";
+                switch (PeldaLor.Utilities.ToolConfig.SelectedSwitchUnit) {
+                    case 0:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck = false;
+                        break;
+                    case 1:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck_S1 = false;
+                        break;
+                    case 2:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck_S2 = false;
+                        break;
+                    case 3:
+                        PeldaLor.Utilities.ToolConfig.IsNetCheck_S3 = false;
+                        break;
+                }
+
             }
         }
     }
