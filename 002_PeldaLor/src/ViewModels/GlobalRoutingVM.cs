@@ -974,12 +974,12 @@ namespace PeldaLor.ViewModels
             switch (Convert.ToByte(paramObject))
             {
                 case 0:
-                    SelectedNetworkIpVer = "IPv4";
+                    SelectedHostIpVer = "IPv4";
                     InputHostDestAddress = "192.168.1.1";
 
                     break;
                 case 1:
-                    SelectedNetworkIpVer = "IPv6";
+                    SelectedHostIpVer = "IPv6";
                     InputHostDestAddress = "2001:db8:0:160::2/64";
 
 
