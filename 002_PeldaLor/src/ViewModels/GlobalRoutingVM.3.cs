@@ -21,7 +21,7 @@ namespace PeldaLor.ViewModels
             // after this check passes. At 2001 rows or more the table is left untouched.
             if (RoutingHostList.Count > 2000)
             {
-                MessageBox.Show("Exceed Maximum  Entries of Routing Table ");
+                ShowMessage("Exceed Maximum  Entries of Routing Table ");
             }
             else
             {
