@@ -23,16 +23,16 @@ namespace PeldaLor.Utilities
             gRoutingNetHdr.Clear();
             gRoutingUniHdr.Clear();
 
-            // Multicast and static host rows become host table records, static routes (destination
-            // with "/mask") route table records. Nothing in the tree turns network routes, routing
-            // interfaces, LUT or VLAN entries into their records, so those lists stay empty.
+            // Multicast and static host rows become host table records, static and interface routes
+            // (destination with "/mask") route table records. Nothing in the tree turns network
+            // routes, LUT or VLAN entries into their records, so those lists stay empty.
             foreach (EntryRoutingHostVM entry in globalRoutingVM.RoutingHostList)
             {
                 if (entry.Type == "Multi")
                     globalRoutingVM.AddRoutingMcBinEntry(entry, gRoutingMcHdr);
                 else if (entry.Type == "StaticHost")
                     globalRoutingVM.AddRoutingUniBinEntry(entry, gRoutingUniHdr);
-                else if (entry.Type == "Static")
+                else if (entry.Type == "Static" || entry.Type == "Interface")
                     globalRoutingVM.AddRoutingTblBinEntry(entry, gRoutingTableHdr);
             }
 
