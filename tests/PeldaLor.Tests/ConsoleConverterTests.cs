@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
+using PeldaLor.ViewModels;
 using RptBatchPrintAgent;
 using Xunit;
 
 namespace PeldaLor.Tests
 {
     /// <summary>RptBatchPrintAgent.exe run under Mono, as its users run it, in a fresh folder.</summary>
+    [Collection("ToolConfig")]
     public class ConsoleConverterTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "rbpa-" + Guid.NewGuid().ToString("N"));
@@ -71,6 +74,26 @@ namespace PeldaLor.Tests
             // Port 11 block in the same layout at 405: only the MAC enabled, no byte of it lost.
             Assert.Equal(new byte[] { 0xFE, 0x66, 0x77, 0x88, 0x99, 0xAA, 0xBB, 0xFF }, otp.Skip(405).Take(8).ToArray());
             Assert.Equal(otp.Aggregate((byte)0, (a, b) => (byte)(a ^ b)), img[0x40060 + otp.Length]);
+        }
+
+        [Fact]
+        public void OtpChoicesOfThePageReachTheQuarirenImage()
+        {
+            ToolConfig.SelectedSwitchUnit = 0;
+            ToolConfig.ConfigObj = JObject.Parse("{\"ViewModels\":{\"Global\":{\"TabGeneral\":{\"SavedChip\":\"NORVOLIO9075AVA\",\"SavedIF\":\"BINARY\"},"
+                + "\"GlobalOtp\":{}},\"Port\":{}}}");
+            var otp = new GlobalOtpVM();
+            otp.InputStackingRole.Execute("Slave");
+            otp.InputS0Enable.Execute("Enabled");
+            otp.DisDualChk = true;
+            otp.SaveConfig();
+            new ConfigHandler().exportConfig(Path.Combine(dir, "cfg.json"));
+            File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[0x100]);
+
+            Assert.Contains("Generate OTP Programming Image success!", Run("cfg.json fw.bin 1 0 True"));
+            byte[] otpBlock = File.ReadAllBytes(Path.Combine(dir, "OTP_Boot_Image.bin")).Skip(0x40060).Take(ToolConfig.QUARIREN_OTP_data_Len).ToArray();
+            // Byte 196: Slave clears bit 6, S0 enabled bits 7 and 2; byte 197: dual image check off.
+            Assert.Equal(new byte[] { 0x3B, 0xFB }, otpBlock.Skip(196).Take(2).ToArray());
         }
 
         [Fact]

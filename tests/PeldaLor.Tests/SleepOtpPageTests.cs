@@ -1,7 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Linq;
 using Newtonsoft.Json.Linq;
 using PeldaLor.Utilities;
 using PeldaLor.ViewModels;
@@ -91,48 +88,6 @@ namespace PeldaLor.Tests
             otp.InputStackingRole.Execute("Slave");
             otp.StackingProgram.Execute(null);
             Assert.Equal("Program Stacking OTP: Not available in Bin Gen mode", otp.ExecutingResult);
-        }
-
-        [Fact]
-        public void OtpChoicesOfThePageReachTheQuarirenImage()
-        {
-            SelectedSwitchUnit = 0;
-            ConfigObj = JObject.Parse("{\"ViewModels\":{\"Global\":{\"TabGeneral\":{\"SavedChip\":\"NORVOLIO9075AVA\",\"SavedIF\":\"BINARY\"},"
-                + "\"GlobalOtp\":{}},\"Port\":{}}}");
-            var otp = new GlobalOtpVM();
-            otp.InputStackingRole.Execute("Slave");
-            otp.InputS0Enable.Execute("Enabled");
-            otp.DisDualChk = true;
-            otp.SaveConfig();
-
-            string dir = Path.Combine(Path.GetTempPath(), "sleepotp-" + Guid.NewGuid().ToString("N"));
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(dir);
-            try
-            {
-                File.Copy(Path.Combine(bin, "DefaultConfig906x.json"), Path.Combine(dir, "DefaultConfig906x.json"));
-                new ConfigHandler().exportConfig(Path.Combine(dir, "cfg.json"));
-                File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[0x100]);
-                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "RptBatchPrintAgent.exe") + "\" cfg.json fw.bin 1 0 True")
-                {
-                    WorkingDirectory = dir,
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                };
-                using (var p = Process.Start(info))
-                {
-                    Assert.Contains("Generate OTP Programming Image success!", p.StandardOutput.ReadToEnd());
-                    p.WaitForExit();
-                }
-
-                byte[] otpBlock = File.ReadAllBytes(Path.Combine(dir, "OTP_Boot_Image.bin")).Skip(0x40060).Take(QUARIREN_OTP_data_Len).ToArray();
-                // Byte 196: Slave clears bit 6, S0 enabled bits 7 and 2; byte 197: dual image check off.
-                Assert.Equal(new byte[] { 0x3B, 0xFB }, otpBlock.Skip(196).Take(2).ToArray());
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
         }
     }
 }
