@@ -49,6 +49,14 @@ namespace PeldaLor.Tests
                 + "\",\"SavedIF\":\"BINARY\"},\"GlobalOtp\":{" + otp + "}" + more + "},\"Port\":{}}}");
         }
 
+        /// <summary>A manual stacking list of units 1 and 2, their S0 ports linked to each other.</summary>
+        private void WriteStackOfTwo(bool master1, bool master2)
+        {
+            Func<int, bool, string> unit = (id, master) => "{\"Model\":\"NORVOLIO9075AVA\",\"MAC Address\":\"00:E0:4C:00:00:0" + id
+                + "\",\"isMaster\":\"" + master + "\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + (3 - id) + "\",\"S1 Link To\":\"OFF\"}";
+            WriteJson("NORVOLIO9075AVA", "", ",\"TabStacking\":{\"GroupID\":\"1\",\"EntryStackingList\":[" + unit(1, master1) + "," + unit(2, master2) + "]}");
+        }
+
         private string[] Written() =>
             Directory.GetFiles(dir).Select(Path.GetFileName).Except(new[] { "DefaultConfig906x.json", "cfg.json", "fw.bin" }).ToArray();
 
@@ -117,9 +125,7 @@ namespace PeldaLor.Tests
         public void StackOfTwoWithAnInvalidManualListIsNotSavedToBinAndWritesNothing()
         {
             // Two masters: the manual stacking check fails before the SDK builds the stacking setup.
-            Func<int, int, string> unit = (id, link) => "{\"Model\":\"NORVOLIO9075AVA\",\"MAC Address\":\"00:E0:4C:00:00:0" + id
-                + "\",\"isMaster\":\"True\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + link + "\",\"S1 Link To\":\"OFF\"}";
-            WriteJson("NORVOLIO9075AVA", "", ",\"TabStacking\":{\"GroupID\":\"1\",\"EntryStackingList\":[" + unit(1, 2) + "," + unit(2, 1) + "]}");
+            WriteStackOfTwo(true, true);
             File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
             string output = Run("cfg.json fw.bin 1 0 True");
             Assert.Contains("Invalid Stacking List", output);
@@ -130,9 +136,7 @@ namespace PeldaLor.Tests
         [Fact]
         public void StackOfTwoWithAValidManualListIsHandedToTheSdkAndWritesTheBootImage()
         {
-            Func<int, bool, string> unit = (id, master) => "{\"Model\":\"NORVOLIO9075AVA\",\"MAC Address\":\"00:E0:4C:00:00:0" + id
-                + "\",\"isMaster\":\"" + master + "\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + (3 - id) + "\",\"S1 Link To\":\"OFF\"}";
-            WriteJson("NORVOLIO9075AVA", "", ",\"TabStacking\":{\"GroupID\":\"1\",\"EntryStackingList\":[" + unit(1, true) + "," + unit(2, false) + "]}");
+            WriteStackOfTwo(true, false);
             File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
             string output = Run("cfg.json fw.bin 1 0 True");
             Assert.DoesNotContain("Save to Bin", output);
