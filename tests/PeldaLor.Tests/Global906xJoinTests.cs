@@ -7,8 +7,8 @@ using static PeldaLor.Utilities.ToolConfig;
 namespace PeldaLor.Tests
 {
     /// <summary>
-    /// Rules of the 906x global page commands that issue 13 joined to their controls and that the
-    /// page and rule tests do not reach, one page at a time.
+    /// Rules of the 906x global page commands run from their controls that the page and rule
+    /// tests do not reach, one page at a time.
     /// </summary>
     [Collection("ToolConfig")]
     public class Global906xJoinTests

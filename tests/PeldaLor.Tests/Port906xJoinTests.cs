@@ -5,7 +5,7 @@ using static PeldaLor.Utilities.ToolConfig;
 
 namespace PeldaLor.Tests
 {
-    /// <summary>The commands the 906x port pages (PortMain906x) now run from their buttons and menus.</summary>
+    /// <summary>The commands the 906x port pages (PortMain906x) run from their buttons and menus.</summary>
     [Collection("ToolConfig")]
     public class Port906xJoinTests
     {

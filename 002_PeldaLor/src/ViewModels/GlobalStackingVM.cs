@@ -1471,6 +1471,7 @@ namespace PeldaLor.ViewModels
                     // The ID is formatted in hex without padding. For example, 10 becomes "a" and
                     // 1 becomes "1".
                     temp.UnitID = Convert.ToString(pThisSwitch.unitmap_id[i], 16);
+                    DynamicStackingList.Add(temp);
                 }
             }
         }

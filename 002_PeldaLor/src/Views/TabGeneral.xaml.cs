@@ -243,7 +243,7 @@ namespace PeldaLor.Views
 
         private void CheckConnBtn_Click(object sender, RoutedEventArgs e)
         {
-
+            checkconnection_txt.Text = ToolConfig.CheckConn() ? "Connection OK" : "Connection Failed";
         }
 
         private void CheckVerBtn_Click(object sender, RoutedEventArgs e)
