@@ -523,12 +523,16 @@ namespace ETHflash_Lib
         {
             // replace "-" with ":"
             source_mac = source_mac.Replace("-", ":");
-            // If the format check fails, the previous sourceMac is kept. findMac then runs anyway,
-            // so the returned status comes from the adapter search, not from the format check.
+            // If the format check fails, the previous sourceMac is kept and the format error is
+            // returned without searching for an adapter.
             RETURN status = checkMacAdress(source_mac);
             if (status == RETURN.IO)
             {
                 sourceMac = new MacAddress(source_mac);
+            }
+            else
+            {
+                return status;
             }
 
             // findMac also stores the matching adapter in ethDevice, which flash() needs.

@@ -73,6 +73,16 @@ namespace ZenveVia.Tests
         }
 
         [Fact]
+        public void FlashWithMalformedMacExitsWithFormatIssue()
+        {
+            string file = Path.GetTempFileName();
+            var (code, output) = Run("flash -m 02:00:00:00:00 -f " + file);
+            File.Delete(file);
+            Assert.Equal(5, code);
+            Assert.Contains("Wrong MAC format", output);
+        }
+
+        [Fact]
         public void FlashWithoutSwitchAnsweringExitsWithEthIssue()
         {
             string file = Path.GetTempFileName();
