@@ -27,7 +27,7 @@ namespace PeldaLor.Utilities
 
             // The log is written relative to the current directory and is overwritten on every
             // run.
-            StreamWriter sw = new StreamWriter(".//reg.log");
+            StreamWriter sw;
 
 
             // ********** Parser Remained Configuration Items Part Start
@@ -581,11 +581,11 @@ namespace PeldaLor.Utilities
 
             while (gVlanTableNodeNow != null)
             {
-                // Only the low 4 bits of vlanID select a bucket, giving 16 buckets of 4 slots in
-                // words 0..1. For example, vlanID 0x23 gives 3<<2 = 12, which is word 0, bits
+                // Only the low 8 bits of vlanID select a bucket, giving 256 buckets of 4 slots in
+                // words 0..31. For example, vlanID 0x23 gives 0x23<<2 = 140, which is word 4, bits
                 // 12..15.
-                uint bucketOffset = (((gVlanTableNodeNow.Value.vlanID) & 0xf) << 2) / 32;
-                byte bitOffset = (byte)((((gVlanTableNodeNow.Value.vlanID) & 0xf) << 2) % 32);
+                uint bucketOffset = (((gVlanTableNodeNow.Value.vlanID) & 0xff) << 2) / 32;
+                byte bitOffset = (byte)((((gVlanTableNodeNow.Value.vlanID) & 0xff) << 2) % 32);
                 int j;
 
                 // VLAN slots are filled from slot 3 downward, in the opposite order to the L2
@@ -711,6 +711,7 @@ namespace PeldaLor.Utilities
             foreach (struct_final_reg regItem in modifiedMacRegList)
                 gFinalRegLstHdr.AddLast(regItem);
 
+            sw = new StreamWriter(".//reg.log");
             gFinalRegNodeNow = gFinalRegLstHdr.First;
             while (gFinalRegNodeNow != null)
             {

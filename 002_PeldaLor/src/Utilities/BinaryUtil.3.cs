@@ -1033,8 +1033,8 @@ namespace PeldaLor.Utilities
             while (gVlanTableNodeNow != null)
             {
                 //VLAN_bucket_size = 4
-                unknown_err_point = (uint)((gVlanTableNodeNow.Value.vlanID & 0xF) * 4) / 32;
-                byte unknown_err_point4 = (byte)((uint)((gVlanTableNodeNow.Value.vlanID & 0xF) * 4) % 32);
+                unknown_err_point = (uint)((gVlanTableNodeNow.Value.vlanID & 0xFF) * 4) / 32;
+                byte unknown_err_point4 = (byte)((uint)((gVlanTableNodeNow.Value.vlanID & 0xFF) * 4) % 32);
                 for (j = (4 - 1); j >= 0; j--)
                 {
                     if ((g_vlanTable_entry_occupied[unknown_err_point] & (0x1 << (unknown_err_point4 + j))) == 0)
@@ -1056,7 +1056,7 @@ namespace PeldaLor.Utilities
                 struct_table_reg_906x tmpReg = new struct_table_reg_906x();
 
                 // The table address is the VLAN ID itself. The bucket check above only limits how
-                // many VLANs may share the same low four bits.
+                // many VLANs may share the same low eight bits.
                 tmpReg.tabAddr = gVlanTableNodeNow.Value.vlanID;
                 // VLAN entries use table type 0 and 12 bytes.
                 tmpReg.tabType = 0;
