@@ -52,7 +52,7 @@ namespace PeldaLor.Utilities
             ushort[] final_l2_index = new ushort[4096];
             byte[] calpat = new byte[32]; 
             // reg.log is rewritten on each build and closed before the binary is generated.
-            StreamWriter reg_log = new StreamWriter("reg.log");
+            StreamWriter reg_log = null;
             gPRIVEVIOCfgNodeNow = this.gPRIVEVIOCfgLstHdr.First;
             this.gFinalRegLstHdr.Clear();
             while (gPRIVEVIOCfgNodeNow != null)
@@ -1413,6 +1413,7 @@ namespace PeldaLor.Utilities
             {
                 gFinalRegLstHdr.AddLast(temp_reg);
             }
+            reg_log = new StreamWriter("reg.log");
             this.gFinalRegNodeNow = this.gFinalRegLstHdr.First;
             while (gFinalRegNodeNow != null)
             {
@@ -1439,6 +1440,7 @@ namespace PeldaLor.Utilities
                 return 1;
             }
 
+            FileStream fstream = null;
             try
             {
                 System.Console.WriteLine("Final Config Length: " + g_final_config_length);
@@ -1535,7 +1537,7 @@ namespace PeldaLor.Utilities
                 string newFilePath = Application.StartupPath + "//fw_config.bin";
 
                 File.Copy(ToolConfig.FirmwarePath, newFilePath, true);
-                FileStream fstream = new FileStream(newFilePath, FileMode.OpenOrCreate);
+                fstream = new FileStream(newFilePath, FileMode.OpenOrCreate);
 
                 int cal_error = 0;
                 // This is the firmware length in 16-byte units, rounded up, taken before padding.
@@ -1795,6 +1797,10 @@ namespace PeldaLor.Utilities
                     fstream.Close();
                     ToolConfig.GenImagecount--;
                 }
+                else
+                {
+                    fstream.Close();
+                }
 
                 // A customized number is read as hexadecimal and written as 8 bytes, low byte
                 // first, at 0x40050. A value that cannot be parsed is only logged, and the image
@@ -1856,6 +1862,8 @@ namespace PeldaLor.Utilities
             }
             catch (Exception ex)
             {
+                if (fstream != null)
+                    fstream.Close();
                 errMsg = ex.Message;
                 return 1;
             }
