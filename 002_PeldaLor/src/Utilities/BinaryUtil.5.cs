@@ -167,8 +167,8 @@ namespace PeldaLor.Utilities
             {
                 FWCfg_pattern |= (1 << 8);
                 // Domain 8 is marked with a count of 1 only so that it gets a header length slot.
-                // The length actually written comes from gFWCfgLen_VA, and only when
-                // PureFlashorPatch == 1.
+                // The length actually written comes from gFWCfgLen_VA when PureFlashorPatch == 1,
+                // otherwise from the firmware-config size read for an SRAM change.
                 FWCfgLen_per_domain[8] = 1;
                 // Bit 17 flags the time-sync SRAM block. Domain 17 gets no length slot; the
                 // block's own 2- or 4-byte prefix carries that role instead.
@@ -482,28 +482,37 @@ namespace PeldaLor.Utilities
                 {
                     if (FWCfgLen_per_domain[i] > 0)
                     {
-                        // When PureFlashorPatch is not 1, domain 8 still advances nothing in the
-                        // header. Its File_len_per_domain entry keeps its default of zero.
-                        if (ToolConfig.PureFlashorPatch == 1)
+                        // When PureFlashorPatch is not 1 and there is no SRAM change, domain 8
+                        // advances nothing in the header. Its File_len_per_domain entry keeps its
+                        // default of zero.
+                        int dom8Len = gFWCfgLen_VA;
+                        if (ToolConfig.PureFlashorPatch != 1)
+                        {
+                            if (ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9075AVA || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9068AVA || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9072AVA || ToolConfig.Savedchip == ToolConfig.Chip.NORVOLIO9054AVA)
+                                dom8Len = 6538;
+                            else
+                                dom8Len = gFWCfgLen_pureflash;
+                        }
+                        if (ToolConfig.PureFlashorPatch == 1 || ToolConfig.IsSRAMchange)
                         {
                             if (index + 1 > ConfigLen - 1) { return 1; }
                             if (!ToolConfig.Cfglen)
                             {
-                                if (gFWCfgLen_VA > 65535) { Console.WriteLine("domain 8 out of range."); return 2; }
+                                if (dom8Len > 65535) { Console.WriteLine("domain 8 out of range."); return 2; }
                             }
 
-                            binfile[index] = (byte)(gFWCfgLen_VA & 0xff);
-                            binfile[index + 1] = (byte)((gFWCfgLen_VA & 0xff00) >> 8);
+                            binfile[index] = (byte)(dom8Len & 0xff);
+                            binfile[index + 1] = (byte)((dom8Len & 0xff00) >> 8);
 
                             if (ToolConfig.Cfglen)
                             {
                                 if (index + 3 > ConfigLen - 1) { return 1; }
-                                if (gFWCfgLen_VA > 0xfffffff) { Console.WriteLine("domain 8 out of range."); return 1; }
-                                binfile[index + 2] = (byte)((gFWCfgLen_VA & 0xff0000) >> 16);
-                                binfile[index + 3] = (byte)(((gFWCfgLen_VA & 0xff000000) >> 24));
+                                if (dom8Len > 0xfffffff) { Console.WriteLine("domain 8 out of range."); return 1; }
+                                binfile[index + 2] = (byte)((dom8Len & 0xff0000) >> 16);
+                                binfile[index + 3] = (byte)(((dom8Len & 0xff000000) >> 24));
                             }
 
-                            File_len_per_domain[i] = gFWCfgLen_VA;
+                            File_len_per_domain[i] = dom8Len;
                         }
 
                     }
