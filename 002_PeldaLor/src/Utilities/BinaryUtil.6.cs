@@ -316,22 +316,43 @@ namespace PeldaLor.Utilities
 
 
                 bool lutHashWithFid = false;
-                // Unlike hash0, this reads the 9072 flags for every tool version, so on OBRODEX
-                // the two multicast hashes can disagree about FID keying.
-                switch (ToolConfig.SelectedSwitchUnit)
+                // As in hash0, the flags read depend on the tool version, so both multicast
+                // hashes agree about FID keying.
+                if (ToolConfig.SelectedToolVersion == ToolConfig.ToolVersion.OBRODEX)
                 {
-                    case 0:
-                        lutHashWithFid = ToolConfig.LutHashWithFid9072;
-                        break;
-                    case 1:
-                        lutHashWithFid = ToolConfig.LutHashWithFid9072_S1;
-                        break;
-                    case 2:
-                        lutHashWithFid = ToolConfig.LutHashWithFid9072_S2;
-                        break;
-                    case 3:
-                        lutHashWithFid = ToolConfig.LutHashWithFid9072_S3;
-                        break;
+                    switch (ToolConfig.SelectedSwitchUnit)
+                    {
+                        case 0:
+                            lutHashWithFid = ToolConfig.LutHashWithFid;
+                            break;
+                        case 1:
+                            lutHashWithFid = ToolConfig.LutHashWithFid_S1;
+                            break;
+                        case 2:
+                            lutHashWithFid = ToolConfig.LutHashWithFid_S2;
+                            break;
+                        case 3:
+                            lutHashWithFid = ToolConfig.LutHashWithFid_S3;
+                            break;
+                    }
+                }
+                else if (ToolConfig.SelectedToolVersion == ToolConfig.ToolVersion.NORVOLIO906X)
+                {
+                    switch (ToolConfig.SelectedSwitchUnit)
+                    {
+                        case 0:
+                            lutHashWithFid = ToolConfig.LutHashWithFid9072;
+                            break;
+                        case 1:
+                            lutHashWithFid = ToolConfig.LutHashWithFid9072_S1;
+                            break;
+                        case 2:
+                            lutHashWithFid = ToolConfig.LutHashWithFid9072_S2;
+                            break;
+                        case 3:
+                            lutHashWithFid = ToolConfig.LutHashWithFid9072_S3;
+                            break;
+                    }
                 }
 
                 
@@ -342,8 +363,8 @@ namespace PeldaLor.Utilities
                 }
                 else if (lutHashWithFid)
                 {
-                    // The top 3 MAC bits are not mixed into node[5] in this branch.
-                    node[5] = ((l2tableEnt.filterID >> 3) & 0x01) | ((l2tableEnt.filterID & 0x07) << 6);
+                    // The top 3 MAC bits are mixed into node[5] at bits 5..3, as in the other branch.
+                    node[5] = ((l2tableEnt.filterID >> 3) & 0x01) | (((mac[0] >> 5) & 0x07) << 3) | ((l2tableEnt.filterID & 0x07) << 6);
                     node[6] = 0;
                 }
 
