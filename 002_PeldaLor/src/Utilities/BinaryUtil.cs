@@ -277,7 +277,7 @@ namespace PeldaLor.Utilities
                 newData = new byte[originalLen - 2048 + 16];
                 for (int i = 0; i < (originalLen - 2048); i++)
                 {
-                    newData[i] = originalData[i];
+                    newData[i] = originalData[2048 + i];
                 }
                 for (int i = 0; i < 16; i++)
                 {
