@@ -13,8 +13,8 @@ namespace PeldaLor.Utilities
     public class ConfigHandler
     {
         /// <summary>
-        /// The file names are handed to JObject.Parse as JSON text rather than read from disk, so
-        /// parsing fails and null is returned.
+        /// The default config file for the selected tool version is read from disk and parsed;
+        /// any error returns null.
         /// </summary>
         public JObject loadConfig()
         {
@@ -22,9 +22,9 @@ namespace PeldaLor.Utilities
             try
             {
                 if (ToolConfig.SelectedToolVersion == ToolConfig.ToolVersion.OBRODEX)
-                    retObj = JObject.Parse("DefaultConfig904x.json");
+                    retObj = JObject.Parse(File.ReadAllText("DefaultConfig904x.json"));
                 else if (ToolConfig.SelectedToolVersion == ToolConfig.ToolVersion.NORVOLIO906X)
-                    retObj = JObject.Parse("DefaultConfig906x.json");
+                    retObj = JObject.Parse(File.ReadAllText("DefaultConfig906x.json"));
             }
             catch (Exception)
             {
