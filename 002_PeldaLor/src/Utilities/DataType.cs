@@ -112,8 +112,8 @@ namespace PeldaLor.Utilities
 		public const int TOOL_MIN_LUT_INDEX = 0;
 		public const int TOOL_MAX_LUT_ENTRY = 4096;
 
-		public const int TOOL_MAX_ACL_TMPL0_PIE_ENTRY_ID = 23;
-		public const int TOOL_MIN_ACL_TMPL0_PIE_ENTRY_ID = 31;
+		public const int TOOL_MAX_ACL_TMPL0_PIE_ENTRY_ID = 31;
+		public const int TOOL_MIN_ACL_TMPL0_PIE_ENTRY_ID = 0;
 		public const int TOOL_MAX_ACL_TMPL1_PIE_ENTRY_ID = 63;
 		public const int TOOL_MIN_ACL_TMPL1_PIE_ENTRY_ID = 32;
 
