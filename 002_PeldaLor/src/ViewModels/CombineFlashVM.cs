@@ -121,12 +121,14 @@ namespace PeldaLor.ViewModels
                     try
                     {
                         
-                        // The pattern is written to disk before the return code is checked, so
-                        // program_calibrate.bin is replaced even when calibration fails.
+                        // The pattern is written to disk only when calibration succeeds, so
+                        // program_calibrate.bin keeps its previous contents on failure.
                         ret = privevio_spiflash_cal(ch, spd, out spic_pattern);
-                        File.WriteAllBytes("./program_calibrate.bin", spic_pattern.pattern);
                         if (ret == 0)
+                        {
+                            File.WriteAllBytes("./program_calibrate.bin", spic_pattern.pattern);
                             MessageBox.Show("Calibration Successfully");
+                        }
                         else
                             MessageBox.Show("Calibration Failed");
                     }
