@@ -744,8 +744,8 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                decimal result;
-                if (decimal.TryParse(startIdx, out result))
+                uint startVal;
+                if (uint.TryParse(startIdx, out startVal))
                 {
                     // Both indices are limited to 0..0x1FF, which is 0..511.
                     if (Convert.ToUInt32(startIdx) > 0x1FF)
@@ -759,7 +759,8 @@ namespace PeldaLor.ViewModels
                     MessageBox.Show("Start Index format error");
                     return;
                 }
-                if (decimal.TryParse(endIdx, out result))
+                uint endVal;
+                if (uint.TryParse(endIdx, out endVal))
                 {
                     if (Convert.ToUInt32(endIdx) > 0x1FF)
                     {
@@ -857,14 +858,6 @@ namespace PeldaLor.ViewModels
                                         // Field offset is 36 + actionIdx * 8. For example,
                                         // actionIdx 2 gives offset 52.
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
-                                        if (dataVal == 0)
-                                        {
-                                            // A zero reading adds 7 to actionIdx, and the loop
-                                            // step adds one more, so the next 7 names in the table
-                                            // are not read for this index.
-                                            actionIdx += 7;
-                                            continue;
-                                        }
 
                                         if (action[actionIdx] == "fno")
                                             entryAclVM.Flow = dataVal.ToString();
@@ -873,11 +866,6 @@ namespace PeldaLor.ViewModels
 
                                     case "drop":
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
-                                        if (dataVal == 0)
-                                        {
-                                            actionIdx += 7;
-                                            continue;
-                                        }
 
                                         if (dataVal == 2)
                                             entryAclVM.Drop = "Drop Withdraw";
@@ -892,7 +880,6 @@ namespace PeldaLor.ViewModels
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
                                         if (dataVal == 0)
                                         {
-                                            actionIdx += 7;
                                             continue;
                                         }
 
@@ -934,7 +921,6 @@ namespace PeldaLor.ViewModels
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
                                         if (dataVal == 0)
                                         {
-                                            actionIdx += 7;
                                             continue;
                                         }
 
@@ -964,7 +950,6 @@ namespace PeldaLor.ViewModels
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
                                         if (dataVal == 0)
                                         {
-                                            actionIdx += 7;
                                             continue;
                                         }
 
@@ -991,7 +976,6 @@ namespace PeldaLor.ViewModels
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
                                         if (dataVal == 0)
                                         {
-                                            actionIdx += 7;
                                             continue;
                                         }
 
@@ -1018,7 +1002,6 @@ namespace PeldaLor.ViewModels
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
                                         if (dataVal == 0)
                                         {
-                                            actionIdx += 7;
                                             continue;
                                         }
 
@@ -1045,7 +1028,6 @@ namespace PeldaLor.ViewModels
                                         sdkRetCode = privevio_acl_fieldSelect_get((UInt16)idx, 36 + actionIdx * 8, out dataVal);
                                         if (dataVal == 0)
                                         {
-                                            actionIdx += 7;
                                             continue;
                                         }
 
@@ -1202,8 +1184,8 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                decimal result;
-                if (decimal.TryParse(startIdx, out result))
+                uint startVal;
+                if (uint.TryParse(startIdx, out startVal))
                 {
                     if (Convert.ToUInt32(startIdx) > 3)
                     {
