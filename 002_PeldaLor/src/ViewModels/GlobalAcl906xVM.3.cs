@@ -75,7 +75,8 @@ namespace PeldaLor.ViewModels
                         // values are parsed here only for numeric types, and IPv4 is validated by
                         // CheckIPValid below.
                         Convert.ToUInt32(InputRangeIndex);
-                        if ((SelectedRangeType == "L4 Port") || (SelectedRangeType == "VLAN ID"))
+                        if ((SelectedRangeType == "L4 Port") || (SelectedRangeType == "VLAN ID") ||
+                            (SelectedRangeType == "Packet Length"))
                         {
                             valueUpper = Convert.ToUInt16(InputUpperValue);
                             valueLower = Convert.ToUInt16(InputLowerValue);
@@ -87,9 +88,9 @@ namespace PeldaLor.ViewModels
                         return;
                     }
 
-                    // valueUpper and valueLower are parsed only for L4 Port and VLAN ID. For other
-                    // types both stay 0, so this check always passes there. IPv4 order is checked
-                    // separately below.
+                    // valueUpper and valueLower are parsed only for L4 Port, VLAN ID and Packet
+                    // Length. For other types both stay 0, so this check always passes there. IPv4
+                    // order is checked separately below.
                     if (valueUpper < valueLower)
                     {
                         MessageBox.Show("Upper Value is smaller than Lower Value");
@@ -137,7 +138,16 @@ namespace PeldaLor.ViewModels
                     {
                         // Source port numbers must lie between 0 and 11, the twelve positions the
                         // port mask is built from when the entry is applied.
-                        if ((Convert.ToUInt16(InputUpperValue) > 11) || (Convert.ToUInt16(InputLowerValue) > 11))
+                        bool spInvalid;
+                        try
+                        {
+                            spInvalid = (Convert.ToUInt16(InputUpperValue) > 11) || (Convert.ToUInt16(InputLowerValue) > 11);
+                        }
+                        catch
+                        {
+                            spInvalid = true;
+                        }
+                        if (spInvalid)
                         {
                             MessageBox.Show("Invalid Upper or Lower Source Port Number");
                             return;
