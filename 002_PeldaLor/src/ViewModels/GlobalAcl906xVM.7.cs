@@ -251,10 +251,10 @@ namespace PeldaLor.ViewModels
                     }
                     entryAclVM.ComboField = acl;
                     entryAclVM.Valid = "";
-                    // The tempIdx test runs on this thread, while tempIdx is only incremented
-                    // inside dispatched lambdas. Each test therefore sees whatever increments the
-                    // dispatcher has already run.
-                    if (tempIdx == 0)
+                    // The first template in the range is picked by amt on this thread, while
+                    // tempIdx is only read and incremented inside dispatched lambdas, which run in
+                    // order.
+                    if (amt == (byte)(Convert.ToInt32(globalAcl906x.startIdx) / 32))
                     {
                         Application.Current.Dispatcher.BeginInvoke(new Action(() => {
                             // The first template row goes at position 0, ahead of all its entries.
