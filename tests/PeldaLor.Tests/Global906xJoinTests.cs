@@ -37,6 +37,16 @@ namespace PeldaLor.Tests
             Assert.Equal(new[] { "2" }, vlan.EntryVlanList.Select(x => x.VID));
         }
 
+        // Misc page, test mode Set and Get.
+        [Fact]
+        public void MiscTestModeWithAPhyIdThatIsNoNumberStopsWithTheError()
+        {
+            var misc = new GlobalMisc906xVM { PhyId = "x" };
+            misc.TestModeSet.Execute(null);
+            misc.TestModeGet.Execute(null);
+            Assert.Contains("FormatException", misc.RuntimeExecLogs.ToString());
+        }
+
         // Flow control page, Enable All / Disable All.
         [Fact]
         public void FlowControlEnableAllAndDisableAllSetEveryPort()

@@ -252,10 +252,21 @@ namespace PeldaLor.ViewModels
             }
 
             regVal = 0;
-            // Convert.ToByte throws on text that is not a number from 0 to 255. This call sits
-            // outside the try block, so such input is not caught here.
-            phyId = Convert.ToByte(PhyId);
-            test_mode = Convert.ToByte(TestMode);
+            // Convert.ToByte throws on text that is not a number from 0 to 255. Such input is
+            // logged here and the run stops.
+            try
+            {
+                phyId = Convert.ToByte(PhyId);
+                test_mode = Convert.ToByte(TestMode);
+            }
+            catch (Exception ex)
+            {
+                ExecLogsWriter(ex.ToString());
+                ExecLogsNewLine();
+                if (NotBinaryMode)
+                    ExecutingResult = RuntimeExecLogs.ToString();
+                return;
+            }
 
             // Only PHYs 6 and 7 can run as 1000BASE-T1; for any other PHY the checkbox is ignored.
             switch (phyId)
@@ -397,10 +408,21 @@ namespace PeldaLor.ViewModels
                 }
             }
 
-            phyId = Convert.ToByte(PhyId);
-            // This value is overwritten by the SDK out parameter. It still has to parse, or
-            // Convert throws before the SDK is called.
-            test_mode = Convert.ToByte(TestMode);
+            try
+            {
+                phyId = Convert.ToByte(PhyId);
+                // This value is overwritten by the SDK out parameter. It still has to parse, or
+                // Convert throws before the SDK is called.
+                test_mode = Convert.ToByte(TestMode);
+            }
+            catch (Exception ex)
+            {
+                ExecLogsWriter(ex.ToString());
+                ExecLogsNewLine();
+                if (NotBinaryMode)
+                    ExecutingResult = RuntimeExecLogs.ToString();
+                return;
+            }
 
 
             switch (phyId)

@@ -328,11 +328,10 @@ namespace PeldaLor.ViewModels
                 }
             }
 
-            phyId = Convert.ToByte(PhyId);
-            test_mode = Convert.ToByte(TestMode);
-
             try
             {
+                phyId = Convert.ToByte(PhyId);
+                test_mode = Convert.ToByte(TestMode);
                 ret = phy_testmode_set(phyId, test_mode);
                 // The SDK reports errors as negative values. They are negated to look up the
                 // SdkError name.
@@ -381,11 +380,10 @@ namespace PeldaLor.ViewModels
                 }
             }
 
-            phyId = Convert.ToByte(PhyId);
-            test_mode = Convert.ToByte(TestMode);
-
             try
             {
+                phyId = Convert.ToByte(PhyId);
+                test_mode = Convert.ToByte(TestMode);
                 ret = phy_testmode_get(phyId, out test_mode);
                 // Here the return code is not negated, unlike in testModeSet.
                 if (ret == 0)
