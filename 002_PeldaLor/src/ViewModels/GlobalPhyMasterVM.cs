@@ -345,7 +345,7 @@ namespace PeldaLor.ViewModels
                 // page field in the UI loses its "0x" too.
                 if (Mapping_Page.StartsWith("0x") || Mapping_Page.StartsWith("0X"))
                     Mapping_Page = Mapping_Page.Substring(2);
-                isPage = System.Text.RegularExpressions.Regex.IsMatch(Mapping_Page, @"[A-Fa-f0-9]+$");
+                isPage = System.Text.RegularExpressions.Regex.IsMatch(Mapping_Page, @"^[A-Fa-f0-9]+$");
                 // The register is parsed as decimal while the page is parsed as hex.
                 var resultReg = int.TryParse(Mapping_Reg, out j);
 
@@ -3068,17 +3068,24 @@ namespace PeldaLor.ViewModels
                 MessageBox.Show("Register Address is null!");
                 return;
             }
-            // Text that is not valid hex throws here; this method has no try/catch, so the
-            // exception goes to the command's caller.
-            if (PhyAddr.StartsWith("0x") || PhyAddr.StartsWith("0X"))
-                regAddr = UInt32.Parse(PhyAddr.Substring(2), System.Globalization.NumberStyles.HexNumber);
-            else
-                regAddr = Convert.ToUInt32(PhyAddr, 16);
-            if (PhyVal.StartsWith("0x") || PhyVal.StartsWith("0X"))
-                regVal = UInt32.Parse(PhyVal.Substring(2), System.Globalization.NumberStyles.HexNumber);
-            else
+            // Text that is not valid hex shows a message box and returns before anything is sent.
+            try
             {
-                regVal = Convert.ToUInt32(PhyVal, 16);
+                if (PhyAddr.StartsWith("0x") || PhyAddr.StartsWith("0X"))
+                    regAddr = UInt32.Parse(PhyAddr.Substring(2), System.Globalization.NumberStyles.HexNumber);
+                else
+                    regAddr = Convert.ToUInt32(PhyAddr, 16);
+                if (PhyVal.StartsWith("0x") || PhyVal.StartsWith("0X"))
+                    regVal = UInt32.Parse(PhyVal.Substring(2), System.Globalization.NumberStyles.HexNumber);
+                else
+                {
+                    regVal = Convert.ToUInt32(PhyVal, 16);
+                }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Register address and value should be hex numbers");
+                return;
             }
             // Only the low 16 bits of the parsed value are sent; 0x12345 is written as 0x2345.
             ret = privevio_mdx_register_set(regAddr, (ushort)regVal);
@@ -3117,10 +3124,18 @@ namespace PeldaLor.ViewModels
                 MessageBox.Show("Register Address is null!");
                 return;
             }
-            if (PhyAddr.StartsWith("0x") || PhyAddr.StartsWith("0X"))
-                regAddr = UInt32.Parse(PhyAddr.Substring(2), System.Globalization.NumberStyles.HexNumber);
-            else
-                regAddr = Convert.ToUInt32(PhyAddr, 16);
+            try
+            {
+                if (PhyAddr.StartsWith("0x") || PhyAddr.StartsWith("0X"))
+                    regAddr = UInt32.Parse(PhyAddr.Substring(2), System.Globalization.NumberStyles.HexNumber);
+                else
+                    regAddr = Convert.ToUInt32(PhyAddr, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Register address should be a hex number");
+                return;
+            }
             // Reads into the data field rather than a local, so the last value read stays in data.
             ret = privevio_mdx_register_get(regAddr, out data);
             ret *= -1;
