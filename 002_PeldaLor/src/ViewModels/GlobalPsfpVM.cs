@@ -364,14 +364,15 @@ namespace PeldaLor.ViewModels
                         // The collection is an ObservableCollection bound to the list view, so it
                         // may only change on the dispatcher thread. That is why this update is
                         // posted instead of done inline.
+                        int rowIndex = i;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             #region Update ObserableCollection
                             // Remove and then Insert at the same index replaces the row while
                             // keeping the order. EntryCountersList must already hold at least i+1
                             // items, and the constructor fills it with 96.
-                            this.EntryCountersList.Remove(this.EntryCountersList[i]);
-                            this.EntryCountersList.Insert(i, entry);
+                            this.EntryCountersList.Remove(this.EntryCountersList[rowIndex]);
+                            this.EntryCountersList.Insert(rowIndex, entry);
                             #endregion
                         }));
                         this.ExecLogsNewLine();
@@ -462,13 +463,14 @@ namespace PeldaLor.ViewModels
                         }
                         #endregion
 
+                        int rowIndex = i;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             #region Update ObserableCollection
                             // EntryErrorList is filled with 96 rows in the constructor, so any
                             // index that passes the range check is present.
-                            this.EntryErrorList.Remove(this.EntryErrorList[i]);
-                            this.EntryErrorList.Insert(i, entry);
+                            this.EntryErrorList.Remove(this.EntryErrorList[rowIndex]);
+                            this.EntryErrorList.Insert(rowIndex, entry);
                             #endregion
                         }));
                         this.ExecLogsNewLine();
@@ -1009,13 +1011,14 @@ namespace PeldaLor.ViewModels
                         // same order is used for the default rows in the constructor of this
                         // class.
                         EntryPsfpFlowMeterVM entry = new EntryPsfpFlowMeterVM((uint)i, _valid_temp, _CIR_temp, _CBS_temp, _EIR_temp, _EBS_temp, _CF_temp, _CM_temp, _DEI_temp, _DYF_temp, _IPV_temp, _MARF_temp, _MARF_status_temp);
+                        int rowIndex = i;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             #region Update ObserableCollection
                             // EntryFlowMeterList must hold at least i+1 rows. Both the JSON load
                             // and the defaults give 96.
-                            this.EntryFlowMeterList.Remove(this.EntryFlowMeterList[i]);
-                            this.EntryFlowMeterList.Insert(i, entry);
+                            this.EntryFlowMeterList.Remove(this.EntryFlowMeterList[rowIndex]);
+                            this.EntryFlowMeterList.Insert(rowIndex, entry);
                             #endregion
                         }));
                         #endregion
@@ -1139,7 +1142,7 @@ namespace PeldaLor.ViewModels
                             // exception is only logged, and the pre-pass moves on to the next
                             // entry.
                             int flowMeterID = Convert.ToInt32(EntryStreamFilterList[i].FlowMeterID, 10);
-                            if (EntryStreamFilterList[flowMeterID].FlowMeterID == null || EntryStreamFilterList[flowMeterID].FlowMeterID == "")
+                            if (!EntryFlowMeterList[flowMeterID].Valid)
                             {
                                 MessageBoxResult result = MessageBox.Show("Flow Meter ID " + flowMeterID + " in Entry " + i + " will be bypassed.\r\nDo you really want to do this?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Warning);
                                 if (result == MessageBoxResult.No)
@@ -1535,13 +1538,14 @@ namespace PeldaLor.ViewModels
                         // before the max SDU here. It must follow the EntryPsfpStreamFilterVM
                         // constructor.
                         EntryPsfpStreamFilterVM entry = new EntryPsfpStreamFilterVM((uint)i, _valid, _stream_handle_spec, _priority_spec, _stream_gate_instance_id, _flow_meter_instance_id, _stream_max_SDU, _is_enable, _status);
+                        int rowIndex = i;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             #region Update ObserableCollection
                             // EntryStreamFilterList must hold at least i+1 rows. Both the JSON
                             // load and the defaults give 96.
-                            this.EntryStreamFilterList.Remove(this.EntryStreamFilterList[i]);
-                            this.EntryStreamFilterList.Insert(i, entry);
+                            this.EntryStreamFilterList.Remove(this.EntryStreamFilterList[rowIndex]);
+                            this.EntryStreamFilterList.Insert(rowIndex, entry);
                             #endregion
                         }));
                         #endregion
@@ -2082,13 +2086,14 @@ namespace PeldaLor.ViewModels
                         // _GateClose_OCState is read but not passed here. Only the octets-exceeded
                         // status reaches the row.
                         EntryPsfpStreamGateVM entry = new EntryPsfpStreamGateVM((uint)i, _entryValidBool, _AdminGateState, _AdminGS_TO_GUI,  _AdminIPV, _AdminIPV_TO_GUI,  _gateControlListEnable, _gateControlListEnable_isEnable, _GateClose_RXState, _GateClose_RXStatus, _GateClose_OCStatus);
+                        int rowIndex = i;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             #region Update ObserableCollection
                             // EntryStreamGateList must hold at least i+1 rows. Both the JSON load
                             // and the defaults give 96.
-                            this.EntryStreamGateList.Remove(this.EntryStreamGateList[i]);
-                            this.EntryStreamGateList.Insert(i, entry);
+                            this.EntryStreamGateList.Remove(this.EntryStreamGateList[rowIndex]);
+                            this.EntryStreamGateList.Insert(rowIndex, entry);
                             #endregion
                         }));
                         #endregion
