@@ -650,9 +650,11 @@ namespace PeldaLor.ViewModels
             {
                 if (uni.IsCheck)
                 {
-                    // Unlike the multicast path, the driver lookup runs even when the format check
-                    // fails. Only the list insertion below is gated on isCorrect.
+                    // As in the multicast path, an entry that fails the format check is skipped
+                    // before any address conversion or driver lookup.
                     bool isCorrect = isUniEntryFormatCorrect(uni);
+                    if (!isCorrect)
+                        continue;
 
                     #region 先調UC API
                     DT.rt_static_host_tbl_s uc;

@@ -2722,12 +2722,14 @@ namespace PeldaLor.ViewModels
                             // Add routing entry
                             foreach (EntrySpecialUnicastVM uni_entry in RoutingUniList.ToArray())
                             {
-                                // Each checked unicast entry is hashed into the unit's tables. The
-                                // format result only decides whether an image row is added after
-                                // the call.
+                                // Each checked unicast entry that passes the format check is
+                                // hashed into the unit's tables; one that fails is skipped before
+                                // any address conversion.
                                 if (uni_entry.IsCheck == true)
                                 {
                                     bool result = isUniEntryFormatCorrect(uni_entry);
+                                    if (!result)
+                                        continue;
                                     rt_static_host_tbl_s mc_entry = new rt_static_host_tbl_s();
                                     var real_ipv6_dip = "";
                                     var real_ipv6_sip = "";
