@@ -600,13 +600,15 @@ namespace PeldaLor.ViewModels
                         }
                     }
                 }
-                // Each checked static unicast entry is encoded and looked up in hardware before
-                // its format check result is used. Only correct entries are listed.
+                // Each checked static unicast entry is format checked first. An entry that fails
+                // is skipped, so only correct entries are encoded, looked up and listed.
                 foreach (var acl in RoutingUniList.ToArray())
                 {
                     if (acl.IsCheck)
                     {
                         var isCorrect = isUniEntryFormatCorrect(acl);
+                        if (!isCorrect)
+                            continue;
 
                         /* Auto get Unicast Value Start */
                         var param = new Utilities.DataType.rt_static_host_tbl_s();
