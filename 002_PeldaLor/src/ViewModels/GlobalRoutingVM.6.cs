@@ -1062,7 +1062,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                            real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -1233,7 +1233,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                            real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -1327,7 +1327,7 @@ namespace PeldaLor.ViewModels
                                                             nexthop_ipv6 = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            nexthop_ipv6 = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + strSplit6[6] + ":0000";
+                                                            nexthop_ipv6 = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":" + strSplit6[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -1504,7 +1504,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                            real_ipv6 = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -1596,7 +1596,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + strSplit6[6] + ":0000";
+                                                            real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":" + strSplit6[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -1783,7 +1783,7 @@ namespace PeldaLor.ViewModels
                                                         real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                         break;
                                                     case 7:
-                                                        real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                        real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                         break;
                                                 }
                                             }
@@ -1874,7 +1874,7 @@ namespace PeldaLor.ViewModels
                                                         real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":0000:0000";
                                                         break;
                                                     case 7:
-                                                        real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + strSplit6[6] + ":0000";
+                                                        real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":" + strSplit6[6] + ":0000";
                                                         break;
                                                 }
                                             }
@@ -2105,7 +2105,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                            real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -2196,7 +2196,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + strSplit6[6] + ":0000";
+                                                            real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":" + strSplit6[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -2258,7 +2258,8 @@ namespace PeldaLor.ViewModels
 
                         }
 
-                        // When the file had no image lists, both images are rebuilt from the
+                        // When the file had image lists, the first pass kept the stored host rows
+                        // without filling the images, so both images are rebuilt here from the
                         // checked multicast and unicast entries. The unit's hash tables are reset
                         // once more first, so that the slots come only from the entries written
                         // below and not from the first pass.
@@ -2413,7 +2414,7 @@ namespace PeldaLor.ViewModels
                                                                 real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                                 break;
                                                             case 7:
-                                                                real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                                real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                                 break;
                                                         }
                                                     }
@@ -2507,7 +2508,7 @@ namespace PeldaLor.ViewModels
                                                                 real_ipv6_sip = strSplit2[0] + ":" + strSplit2[1] + ":" + strSplit2[2] + ":" + strSplit2[3] + ":" + strSplit2[4] + ":" + strSplit2[5] + ":0000:0000";
                                                                 break;
                                                             case 7:
-                                                                real_ipv6_sip = strSplit2[0] + ":" + strSplit2[1] + ":" + strSplit2[2] + ":" + strSplit2[3] + ":" + strSplit2[4] + ":" + strSplit2[5] + strSplit2[6] + ":0000";
+                                                                real_ipv6_sip = strSplit2[0] + ":" + strSplit2[1] + ":" + strSplit2[2] + ":" + strSplit2[3] + ":" + strSplit2[4] + ":" + strSplit2[5] + ":" + strSplit2[6] + ":0000";
                                                                 break;
                                                         }
                                                     }
@@ -2833,7 +2834,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + strSplit4[6] + ":0000";
+                                                            real_ipv6_dip = strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6] + ":0000";
                                                             break;
                                                     }
                                                 }
@@ -2924,7 +2925,7 @@ namespace PeldaLor.ViewModels
                                                             real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":0000:0000";
                                                             break;
                                                         case 7:
-                                                            real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + strSplit6[6] + ":0000";
+                                                            real_ipv6_sip = strSplit6[0] + ":" + strSplit6[1] + ":" + strSplit6[2] + ":" + strSplit6[3] + ":" + strSplit6[4] + ":" + strSplit6[5] + ":" + strSplit6[6] + ":0000";
                                                             break;
                                                     }
                                                 }
