@@ -385,7 +385,7 @@ namespace PeldaLor.ViewModels
                     break;
             }
 
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[0] == 0)
             {
                 try
                 {
@@ -416,7 +416,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_1_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[1] == 0)
             {
                 try
                 {
@@ -445,7 +445,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_2_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[2] == 0)
             {
                 try
                 {
@@ -474,7 +474,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_3_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[3] == 0)
             {
                 try
                 {
@@ -503,7 +503,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_4_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[4] == 0)
             {
                 try
                 {
@@ -532,7 +532,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_5_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[5] == 0)
             {
                 try
                 {
@@ -561,7 +561,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_6_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[6] == 0)
             {
                 try
                 {
@@ -590,7 +590,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_7_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[7] == 0)
             {
                 try
                 {
@@ -620,7 +620,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_9_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[9] == 0)
             {
                 try
                 {
@@ -649,7 +649,7 @@ namespace PeldaLor.ViewModels
                     bool2ushort(ToolConfig.RemoteWakePorts_10_S3, out AllPorts, out AllPorts1);
                     break;
             }
-            if (AllPorts != 0)
+            if (AllPorts != 0 || set[10] == 0)
             {
                 try
                 {
