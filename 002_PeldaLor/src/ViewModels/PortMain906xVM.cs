@@ -17,8 +17,8 @@ namespace PeldaLor.ViewModels
         public PortMain906xVM(PortIndex portNum, SwitchIndex switchNum)
         {  
             // The label is built once from the constructor arguments as "switch-port" text; the
-            // arguments themselves are not stored in portMain here.
-            portMain = new PortMain() { portInfo = switchNum.ToString() + "-" + portNum.ToString()};
+            // arguments themselves are also stored in portMain here.
+            portMain = new PortMain() { SwitchNum = switchNum, PortNum = portNum, portInfo = switchNum.ToString() + "-" + portNum.ToString()};
         }
 
         #region UI Propertys
