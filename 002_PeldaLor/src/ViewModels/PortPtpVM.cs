@@ -44,8 +44,8 @@ namespace PeldaLor.ViewModels
                 // The interval settings are log2 values in seconds, so -5 means 2^-5 s, about 31
                 // ms.
                 portPtp.IniLogSyncInt = -5;
-                // 127 is the largest value that fits in an SByte.
-                portPtp.IniLogPdelReqInt = 127;
+                // 0 means 2^0 s, one second between Pdelay requests.
+                portPtp.IniLogPdelReqInt = 0;
                 portPtp.OperLogPdelReqInt = 0;
             }
         }
