@@ -88,6 +88,8 @@ namespace PeldaLor.Tests
             Assert.Equal(2u, other.ControlListLength);
             Assert.Equal("4000", other.CycleTime);
             Assert.Equal("Please choose .csv file", other.LoadTable("table.txt"));
+            Assert.Equal("Open .csv failed", other.LoadTable("no_such_table.csv"));
+            Assert.Equal(2, other.EntryTrafficList.Count);
             File.Delete("Port3_GateControlList.csv");
         }
     }

@@ -273,16 +273,26 @@ namespace PeldaLor.ViewModels
 
         /// <summary>
         /// Reads a .csv written by exportTable (Index,Operation,GateState,TimeInterval per row) into
-        /// the list, replacing it. Reading stops at the first row that does not convert.
+        /// the list, replacing it. Reading stops at the first row that does not convert; a file that
+        /// cannot be read leaves the list as it was.
         /// </summary>
         public string LoadTable(string path)
         {
             if (!path.EndsWith(".csv", StringComparison.OrdinalIgnoreCase))
                 return "Please choose .csv file";
 
+            string[] lines;
+            try
+            {
+                lines = File.ReadAllLines(path, Encoding.Default);
+            }
+            catch (Exception)
+            {
+                return "Open .csv failed";
+            }
             EntryTrafficList.Clear();
             string result = "Import completed";
-            foreach (string line in File.ReadAllLines(path, Encoding.Default))
+            foreach (string line in lines)
             {
                 string[] arr = line.Split(',');
                 uint interval;

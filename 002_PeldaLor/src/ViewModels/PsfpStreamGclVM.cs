@@ -821,8 +821,16 @@ namespace PeldaLor.ViewModels
                 return;
             }
             // The FileStream constructor throws rather than returning null when the file cannot be
-            // opened, and nothing here catches that.
-            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
+            // opened, so that case is caught and left as null.
+            FileStream fs = null;
+            try
+            {
+                fs = new FileStream(path, FileMode.Open, FileAccess.Read);
+            }
+            catch (Exception)
+            {
+                fs = null;
+            }
             if (fs == null)
             {
                 System.Windows.MessageBox.Show("Open .csv failed");
