@@ -470,7 +470,7 @@ namespace PeldaLor.ViewModels
 
                 // If this call throws, the 0x8A write below is skipped and the catch runs
                 // directly.
-                result1 = spi_flash_update512K(filePath.ToCharArray(), sel);
+                result1 = spi_flash_update512K((filePath + "\0").ToCharArray(), sel);
 
                 switch (ToolConfig.SavedIF)
                 {
@@ -537,7 +537,7 @@ namespace PeldaLor.ViewModels
                 }
 
                 // Arguments are fixed: sel 1, key 0, fileNum 1.
-                result1 = spi_flash_update(filePath.ToCharArray(), 1, 0, 1);
+                result1 = spi_flash_update((filePath + "\0").ToCharArray(), 1, 0, 1);
 
                 switch (ToolConfig.SavedIF)
                 {
