@@ -2006,17 +2006,20 @@ namespace PeldaLor.Views {
                             }
 
                         }
+                        // The TX count puts the second read's digits in front of the first
+                        // read's digits. For example, "0001" + "1234" gives 0x00011234 =
+                        // 70196. RX does the same with reads 3 and 2, and CRC uses read 4
+                        // alone.
+                        UInt32 txVal = Convert.ToUInt32((queryResult[1]+queryResult[0]), 16);
+                        UInt32 rxVal = Convert.ToUInt32((queryResult[3]+queryResult[2]), 16);
+                        UInt32 crcVal = Convert.ToUInt32(queryResult[4], 16);
                         // The labels are updated through the dispatcher, because this code runs on
                         // the worker task.
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            // The TX count puts the second read's digits in front of the first
-                            // read's digits. For example, "0001" + "1234" gives 0x00011234 =
-                            // 70196. RX does the same with reads 3 and 2, and CRC uses read 4
-                            // alone.
-                            TxPkt.Content = Convert.ToUInt32((queryResult[1]+queryResult[0]), 16);
-                            RxPkt.Content = Convert.ToUInt32((queryResult[3]+queryResult[2]), 16);
-                            CRC.Content = Convert.ToUInt32(queryResult[4], 16);
+                            TxPkt.Content = txVal;
+                            RxPkt.Content = rxVal;
+                            CRC.Content = crcVal;
                         }));
                     }
                     catch (Exception ex)
