@@ -257,6 +257,8 @@ namespace PeldaLor.Views {
                             // The reply is read back as a full 1200-byte block, laid out with the
                             // same 8-byte slot per command as the request.
                             System.Runtime.InteropServices.Marshal.Copy(unmanagedPointer_return, return_buf, 0, 1200);
+                            System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_send);
+                            System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_return);
 
                             StringBuilder result = new StringBuilder();
                             if (IsAttachedTS)
@@ -481,6 +483,8 @@ namespace PeldaLor.Views {
                         }
 
                         System.Runtime.InteropServices.Marshal.Copy(unmanagedPointer_return, return_buf, 0, 1200);
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_send);
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_return);
 
                         StringBuilder result = new StringBuilder();
                         if (IsAttachedTS)
@@ -917,6 +921,8 @@ namespace PeldaLor.Views {
                             }
 
                             System.Runtime.InteropServices.Marshal.Copy(unmanagedPointer_return, return_buf, 0, 1200);
+                            System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_send);
+                            System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_return);
 
                             StringBuilder result = new StringBuilder();
                             if (IsAttachedTS)
@@ -1135,6 +1141,8 @@ namespace PeldaLor.Views {
                         }
 
                         System.Runtime.InteropServices.Marshal.Copy(unmanagedPointer_return, return_buf, 0, 1200);
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_send);
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_return);
 
                         StringBuilder result = new StringBuilder();
                         if (IsAttachedTS)
@@ -1384,6 +1392,8 @@ namespace PeldaLor.Views {
                                 }
 
                                 System.Runtime.InteropServices.Marshal.Copy(unmanagedPointer_return, return_buf, 0, 1200);
+                                System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_send);
+                                System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_return);
 
                                 StringBuilder result = new StringBuilder();
                                 if (Utilities.ToolConfig.SelectedToolVersion == Utilities.ToolConfig.ToolVersion.OBRODEX)
@@ -1672,6 +1682,8 @@ namespace PeldaLor.Views {
                                 }
 
                                 System.Runtime.InteropServices.Marshal.Copy(unmanagedPointer_return, return_buf, 0, 1200);
+                                System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_send);
+                                System.Runtime.InteropServices.Marshal.FreeHGlobal(unmanagedPointer_return);
 
                                 StringBuilder result = new StringBuilder();
                                 if (Utilities.ToolConfig.SelectedToolVersion == Utilities.ToolConfig.ToolVersion.OBRODEX)
@@ -1785,6 +1797,7 @@ namespace PeldaLor.Views {
                         }
                         // queryResult is only filled on the non-OBRODEX path; on OBRODEX the
                         // entries stay null.
+                        if (queryResult[4] != null)
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() => {
                             // Tx and Rx are 32-bit counts split over two registers, with the
                             // second reply as the high half. For example, entries "0001" and
