@@ -52,6 +52,7 @@ namespace PeldaLor.Views.Dialogs
         {
            
             uint temp_mask = 0;
+            System.Array.Clear(customized, 0, customized.Length);
 
 
 
@@ -242,8 +243,8 @@ namespace PeldaLor.Views.Dialogs
 
         /// <summary>
         /// Sets Customized bits from a most-significant-first string of '0' and '1', placing its
-        /// last character at start_idx. Bits are only ever set, never cleared, so values stay from
-        /// any earlier OK press that returned early.
+        /// last character at start_idx. Bits are only ever set, never cleared; OkBtn_Click clears
+        /// them all before parsing.
         /// </summary>
         private void parsing_text(int start_idx, string str)
         {
