@@ -77,18 +77,16 @@ namespace PeldaLor.Views.Dialogs
             }
             ReturnValueoffset0 = bitmask.ToString("X4");
             ReturnResultoffset0 = true;
-            // Close raises Window_Closing, which cancels it, so the window stays open and the
-            // result flag is reset to false.
+            // The window closes with the result flag kept.
             this.Close();
         }
 
         /// <summary>
-        /// Cancels every close, including the title-bar X, and marks the result as not accepted.
+        /// Lets every close proceed; a close other than the OK button leaves the result not accepted.
         /// </summary>
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            ReturnResultoffset0 = false;
-            e.Cancel = true;
+            e.Cancel = false;
         }
     }
 }
