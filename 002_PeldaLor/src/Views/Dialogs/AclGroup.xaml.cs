@@ -60,6 +60,7 @@ namespace PeldaLor.Views.Dialogs
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
+            if (this.ReturnResult) return;
             this.ReturnResult = false;
             e.Cancel = true;
         }
