@@ -124,6 +124,8 @@ namespace PeldaLor.Views.Dialogs
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
+            if (this.makeBinContinue)
+                return;
             this.makeBinContinue = false;
             // Cancelling the close keeps this window object usable after Close() is called, and
             // makeBinContinue drops back to false.
