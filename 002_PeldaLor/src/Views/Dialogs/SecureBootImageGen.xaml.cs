@@ -216,8 +216,8 @@ namespace PeldaLor.Views.Dialogs
                 byte[] fw_bin = System.IO.File.ReadAllBytes(filename);
                 // The image is treated as non-stacking only when both bytes at 262192 (0x40030,
                 // the config1 length field) are 0xFF, that is, erased. Any other value sets
-                // isStkImg. A file shorter than 262194 bytes makes this indexing throw.
-                if ((fw_bin[262192] == 0xFF) && (fw_bin[262193] == 0xFF))
+                // isStkImg. A file shorter than 262194 bytes is treated as non-stacking.
+                if ((fw_bin.Length < 262194) || ((fw_bin[262192] == 0xFF) && (fw_bin[262193] == 0xFF)))
                     isStkImg = false;
                 else
                     isStkImg = true;
@@ -510,6 +510,7 @@ namespace PeldaLor.Views.Dialogs
                     // QuoteArg returns it unquoted.
                     string arg_img = encMode + " " + rsaMode + " " + hashMode + " .\\Scripts\\fw_temp.bin " + QuoteArg(RsaKeyPath.Text) + " " + QuoteArg(SecureImageExportPath.Text) + " " + QuoteArg(AesKeyPath.Text);
 
+                    System.IO.File.Delete(ImgBinName);
                     Process gen_img = new Process();
                     ProcessStartInfo gen_img_startInfo = new ProcessStartInfo(@".\Scripts\SecureBoot_Tool_ES2.exe ", arg_img);
                     gen_img.StartInfo = gen_img_startInfo;
@@ -517,6 +518,11 @@ namespace PeldaLor.Views.Dialogs
                     gen_img.WaitForExit();
                     gen_img.Close();
 
+                    if (!System.IO.File.Exists(ImgBinName))
+                    {
+                        System.Windows.MessageBox.Show("Gen Secure Firmware failed");
+                        return;
+                    }
                     FileStream fs_img;
                     fs_img = new FileStream(hFilePath, FileMode.OpenOrCreate);
 
@@ -579,6 +585,7 @@ namespace PeldaLor.Views.Dialogs
 
                     string arg_img = encMode + " " + rsaMode + " " + hashMode + " .\\Scripts\\config_temp.bin " + QuoteArg(RsaKeyPath.Text) + " " + QuoteArg(SecureImageExportPath.Text) + " " + QuoteArg(AesKeyPath.Text);
 
+                    System.IO.File.Delete(ImgBinName);
                     Process gen_img = new Process();
                     ProcessStartInfo gen_img_startInfo = new ProcessStartInfo(@".\Scripts\SecureBoot_Tool_ES2.exe ", arg_img);
                     gen_img.StartInfo = gen_img_startInfo;
@@ -587,6 +594,11 @@ namespace PeldaLor.Views.Dialogs
                     gen_img.Close();
 
                     /* Security Config */
+                    if (!System.IO.File.Exists(ImgBinName))
+                    {
+                        System.Windows.MessageBox.Show("Gen Secure Config failed");
+                        return;
+                    }
                     FileStream fs_secConfig;
                     fs_secConfig = new FileStream(hFilePath, FileMode.Open);
 
@@ -627,6 +639,7 @@ namespace PeldaLor.Views.Dialogs
                     {
                         /*****************  config1  *****************/
                         arg_cfg1 = encMode + " " + rsaMode + " " + hashMode + " .\\Scripts\\config1_temp.bin " + QuoteArg(RsaKeyPath.Text) + " " + QuoteArg(SecureImageExportPath.Text) + " " + QuoteArg(AesKeyPath.Text);
+                        System.IO.File.Delete(ImgBinName);
                         gen_cfg1 = new Process();
                         gen_cfg1_startInfo = new ProcessStartInfo(@".\Scripts\SecureBoot_Tool_ES2.exe ", arg_cfg1);
                         gen_cfg1.StartInfo = gen_cfg1_startInfo;
@@ -634,6 +647,11 @@ namespace PeldaLor.Views.Dialogs
                         gen_cfg1.WaitForExit();
                         gen_cfg1.Close();
 
+                        if (!System.IO.File.Exists(ImgBinName))
+                        {
+                            System.Windows.MessageBox.Show("Gen Secure Config failed");
+                            return;
+                        }
                         fs_config1 = new FileStream(hFilePath, FileMode.Open);
                         cfg1_bin = System.IO.File.ReadAllBytes(ImgBinName);
                         fs_config1.Seek(cfg1_offset, SeekOrigin.Begin);
@@ -658,6 +676,7 @@ namespace PeldaLor.Views.Dialogs
                             fs_cfg2.Close();
 
                             string arg_cfg2 = encMode + " " + rsaMode + " " + hashMode + " .\\Scripts\\config2_temp.bin " + QuoteArg(RsaKeyPath.Text) + " " + QuoteArg(SecureImageExportPath.Text) + " " + QuoteArg(AesKeyPath.Text);
+                            System.IO.File.Delete(ImgBinName);
                             Process gen_cfg2 = new Process();
                             ProcessStartInfo gen_cfg2_startInfo = new ProcessStartInfo(@".\Scripts\SecureBoot_Tool_ES2.exe ", arg_cfg2);
 
@@ -666,6 +685,11 @@ namespace PeldaLor.Views.Dialogs
                             gen_cfg2.WaitForExit();
                             gen_cfg2.Close();
 
+                            if (!System.IO.File.Exists(ImgBinName))
+                            {
+                                System.Windows.MessageBox.Show("Gen Secure Config failed");
+                                return;
+                            }
                             FileStream fs_config2;
                             fs_config2 = new FileStream(hFilePath, FileMode.Open);
 
@@ -693,6 +717,7 @@ namespace PeldaLor.Views.Dialogs
                             fs_cfg3.Close();
 
                             string arg_cfg3 = encMode + " " + rsaMode + " " + hashMode + " .\\Scripts\\config3_temp.bin " + QuoteArg(RsaKeyPath.Text) + " " + QuoteArg(SecureImageExportPath.Text) + " " + QuoteArg(AesKeyPath.Text);
+                            System.IO.File.Delete(ImgBinName);
                             Process gen_cfg3 = new Process();
                             ProcessStartInfo gen_cfg3_startInfo = new ProcessStartInfo(@".\Scripts\SecureBoot_Tool_ES2.exe ", arg_cfg3);
 
@@ -701,6 +726,11 @@ namespace PeldaLor.Views.Dialogs
                             gen_cfg3.WaitForExit();
                             gen_cfg3.Close();
 
+                            if (!System.IO.File.Exists(ImgBinName))
+                            {
+                                System.Windows.MessageBox.Show("Gen Secure Config failed");
+                                return;
+                            }
                             FileStream fs_config3;
                             fs_config3 = new FileStream(hFilePath, FileMode.Open);
 
