@@ -212,7 +212,13 @@ namespace PeldaLor.Views.Dialogs
                 myProcess.StartInfo = myProcessStartInfo;
                 myProcess.Start();
                 myProcess.WaitForExit();
+                int genExitCode = myProcess.ExitCode;
                 myProcess.Close();
+                if (genExitCode != 0)
+                {
+                    System.Windows.MessageBox.Show("Gen RSA key failed");
+                    return;
+                }
 
                 // Must finish before the pattern step, which reads KEY.text written here.
                 myProcessStartInfo = new ProcessStartInfo(@".\OpenSSL-Win32\bin\openssl.exe", gen_rsa_patter_PRIVEVIO_file);
@@ -220,6 +226,11 @@ namespace PeldaLor.Views.Dialogs
                 myProcess2.StartInfo = myProcessStartInfo;
                 myProcess2.Start();
                 myProcess2.WaitForExit();
+                if (myProcess2.ExitCode != 0)
+                {
+                    System.Windows.MessageBox.Show("Gen RSA key failed");
+                    return;
+                }
 
                 myProcessStartInfo = new ProcessStartInfo(@".\Scripts\gen_rsa_pattern.exe", gen_rsa_pattern);
                 // Output redirection requires UseShellExecute to be false.
