@@ -136,6 +136,13 @@ namespace PeldaLor.Views {
                     fltrItem.AddHandler(MenuItem.ClickEvent, new RoutedEventHandler(FltrTypeClick));
                     fltrButton.ContextMenu.Items.Add(fltrItem);
                 }
+                // A locked slot keeps its fixed label, and the matching type is stored in the
+                // view model.
+                if ((etherDisabled || routingEnabled || p10Stacking || p11Stacking) && tgNum == 15 && fltr != 6 && fltr != 7) {
+                    string fixedFltr = fltrButton.Content.ToString();
+                    globalAclTg906xVM.SelectedFltr[fltr] = filterStrToType(fixedFltr);
+                    globalAclTg906xVM.DisplayedFltr[fltr] = fixedFltr;
+                }
                 // Each button's Content is bound to its own element of DisplayedFltr, so the view
                 // model's array must have at least 12 elements.
                 Binding fltrBinding = new Binding("DisplayedFltr[" + fltr + "]");
