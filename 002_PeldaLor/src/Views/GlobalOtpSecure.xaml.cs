@@ -951,7 +951,7 @@ namespace PeldaLor.Views
                 }
                 try
                 {
-                    t = privevio_otpwrite_aes_oem_key(AesKeyPath.Text.ToCharArray());
+                    t = privevio_otpwrite_aes_oem_key((AesKeyPath.Text + "\0").ToCharArray());
 
                     if (t == 0)
                         MessageBox.Show("Write AES key Successfully");
@@ -1114,6 +1114,11 @@ namespace PeldaLor.Views
                 // The secure and RSA modes are taken from the device, not the buttons. The mode
                 // must therefore already be burned before the key can be programmed.
                 ret = otpRead(addr2, out buf, len2_2);
+                if (ret != 0)
+                {
+                    MessageBox.Show("OTP reading failed");
+                    return;
+                }
 
                 RsaMode = (byte)(buf & 0x4);
                 SecureMode = (byte)(buf & 0x3);
@@ -1143,9 +1148,9 @@ namespace PeldaLor.Views
                     }
                 }
 
-                // The body length follows the RSA button: 256 bytes for 2048 and 384 bytes for
-                // 3072, the size of the modulus in bytes.
-                switch (RSAModeBtn.Content.ToString())
+                // The body length follows the RSA size already in OTP: 256 bytes for 2048 and 384
+                // bytes for 3072, the size of the modulus in bytes.
+                switch (RsaMode == 4 ? "RSA3072" : "RSA2048")
                 {
                     case "RSA2048":
                         rsa_flag = 2;
@@ -1162,7 +1167,16 @@ namespace PeldaLor.Views
                     MessageBox.Show("Please select RSA key path");
                     return;
                 }
-                byte[] ftemp_array = System.IO.File.ReadAllBytes(RsaKeyPath.Text);
+                byte[] ftemp_array;
+                try
+                {
+                    ftemp_array = System.IO.File.ReadAllBytes(RsaKeyPath.Text);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
 
                 // A valid file is an 8-byte header plus the key body: 8 + 256 = 264 or 8 + 384 =
                 // 392.
@@ -1172,9 +1186,9 @@ namespace PeldaLor.Views
                     return;
                 }
 
-                // The file length and the button can disagree. For example, a 264-byte file with
-                // RSA3072 selected needs 392 bytes. This check stops Array.Copy from reading past
-                // the end of the array.
+                // The file length and the RSA size in OTP can disagree. For example, a 264-byte
+                // file with RSA3072 in OTP needs 392 bytes. This check stops Array.Copy from
+                // reading past the end of the array.
                 if (ftemp_array.Length < 8 + key_len3072)
                 {
                     MessageBox.Show("Error RSA key length");
@@ -1190,17 +1204,23 @@ namespace PeldaLor.Views
                 Array.Copy(ftemp_array, len2, b2, 0, len3);
                 addr2 = 0x900;
 
-                // Both arrays stay pinned for the native writes. The two writes are independent,
-                // and each failure gets its own message.
+                // Both arrays stay pinned for the native writes. A failed write shows its message
+                // and stops before any later burn.
                 fixed (byte* bp1 = b1, bp2 = b2)
                 {
                     result = otpWrite(addr, bp1, len2);
                     if (result != 0)
+                    {
                         MessageBox.Show("OTP Write error");
+                        return;
+                    }
 
                     result = otpWrite(addr2, bp2, len3);
                     if (result != 0)
+                    {
                         MessageBox.Show("OTP Write error");
+                        return;
+                    }
                 }
 
                 addr = 0xC1;
@@ -1242,6 +1262,11 @@ namespace PeldaLor.Views
                 UInt32 addr2 = 0xC0;
                 UInt32 len2_2 = 1;
                 result = otpRead(addr2, out ftemp, len2_2);
+                if (result != 0)
+                {
+                    MessageBox.Show("OTP reading failed");
+                    return;
+                }
                 string SecureModeStr = "";
 
                 // Secure code 1 (AES128) needs the 128-bit key file and code 2 (AES256) needs the
@@ -1279,7 +1304,15 @@ namespace PeldaLor.Views
 
                 // The buffers allocated above are replaced by the file contents. Only 16-byte or
                 // 32-byte files pass, and exactly that many bytes are written.
-                ftemp_array = System.IO.File.ReadAllBytes(AesKeyPath.Text);
+                try
+                {
+                    ftemp_array = System.IO.File.ReadAllBytes(AesKeyPath.Text);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 if (ftemp_array.Length != 16 && ftemp_array.Length != 32)
                 {
                     MessageBox.Show("Error AES key length");
@@ -1298,10 +1331,13 @@ namespace PeldaLor.Views
                     result = otpWrite(addr, bp, len);
                 }
                 if (result != 0)
+                {
                     MessageBox.Show("OTP Write error");
+                    return;
+                }
 
-                // This write happens even if the key write failed. The final OK message reflects
-                // only this write.
+                // This write happens only after the key write succeeded. The final OK message
+                // reflects only this write.
                 result = otpWrite(addr2, &buffer, 1);
                 if (result != 0)
                     MessageBox.Show("OTP Write error");
