@@ -189,9 +189,9 @@ namespace PeldaLor.Views
             {
                 batchSelect.Add(item as EntryStackingVM);
             }
-            // One array slot per selected row. Index 0 is the first selected row, so more than
-            // four selected rows would exceed the arrays.
-            for (int index = 0; index < batchSelect.Count; index++)
+            // One array slot per selected row. Index 0 is the first selected row, and rows beyond
+            // the size of the arrays are not written.
+            for (int index = 0; index < batchSelect.Count && index < devs.model.Length; index++)
             {
                 devs.model[index] = 0x5566;
                 devs.isMaster[index] = 0x87;
