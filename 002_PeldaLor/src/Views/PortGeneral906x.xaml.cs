@@ -1275,6 +1275,12 @@ namespace PeldaLor.Views
                 disableLinkSpeed();     //disable LinkSpeed
                 LdoBtn.Visibility = Visibility.Hidden;
                 LdoLabel.Visibility = Visibility.Hidden;
+                if (portNum == ToolConfig.PortIndex.P9)
+                {
+                    DuplexBtn.Visibility = Visibility.Collapsed;
+                    Duplex_Label.Visibility = Visibility.Collapsed;
+                    vm.SelectedDuplex = "Full";
+                }
             }
             // The master/slave role applies only to the T1 PHY interfaces. Its Set and Get buttons
             // follow the same BINARY rule as elsewhere.
