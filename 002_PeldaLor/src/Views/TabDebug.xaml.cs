@@ -81,6 +81,7 @@ namespace PeldaLor.Views
                 PacketTester_Btn.Visibility = Visibility.Visible;
                 MibCounter_Btn.Visibility = Visibility.Hidden;
 
+                this.tabDebugVM = tabDebugVM;
                 this.DataContext = tabDebugVM;
                 DebugContentControl.Content = new DebugPacket(this.tabDebugVM);
             }
