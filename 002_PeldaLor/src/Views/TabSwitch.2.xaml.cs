@@ -176,7 +176,7 @@ namespace PeldaLor.Views
             // The page starts on unit 0. The unit-dependent handlers read
             // ToolConfig.SelectedSwitchUnit to choose which lists to show.
             ToolConfig.SelectedSwitchUnit = 0;
-            SwitchContentControl.Content = globalMain906X;
+            SwitchContentControl.Content = globalMainS0;
 
             // Units S1 to S3 start with the NORVOLIO9075AV3 chip setting, while this page's own chip
             // field starts as NORVOLIO9075AV2.
