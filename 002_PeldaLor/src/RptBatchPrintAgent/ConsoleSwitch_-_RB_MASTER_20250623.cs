@@ -348,6 +348,7 @@ namespace RptBatchPrintAgent
                             StackingConfig.GroupID = stackinginfo["GroupID"].ToString();
                         else StackingConfig.GroupID = "1";  //default         
                         StackingConfig.entryStackingVMs.Clear();
+                        ToolConfig.Stackmem = 0;
                         if (stackinginfo["EntryStackingList"] != null)
                         {
                             JArray stackArray = stackinginfo["EntryStackingList"].ToObject<JArray>();
@@ -383,8 +384,8 @@ namespace RptBatchPrintAgent
                                 else vm.S1 = "OFF";
                                 StackingConfig.entryStackingVMs.Add(vm);
                             }
-                            // Stackmem changes only when the list is present; without it the count
-                            // from an earlier load remains although the list was cleared.
+                            // Stackmem counts the list only when it is present; without it Stackmem
+                            // stays 0, as the list was cleared.
                             ToolConfig.Stackmem = StackingConfig.entryStackingVMs.Count;
                         }
                         int iii = 0;

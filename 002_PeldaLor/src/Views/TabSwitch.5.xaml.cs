@@ -205,10 +205,10 @@ namespace PeldaLor.Views
                         else
                             Utilities.StackingConfig.GroupID = "1";
 
-                        // The list is cleared even when "EntryStackingList" is absent. In that
-                        // case Stackmem is not updated and keeps its old count, which can point
-                        // past the end of the now empty list when the code below indexes it.
+                        // The list is cleared even when "EntryStackingList" is absent, and Stackmem
+                        // is reset to 0 with it so that it never counts entries the list lacks.
                         Utilities.StackingConfig.entryStackingVMs.Clear();
+                        Utilities.ToolConfig.Stackmem = 0;
                         if (TabStacking["EntryStackingList"] != null)
                         {
                             JArray entryStackingVMsArray = TabStacking["EntryStackingList"].ToObject<JArray>();
@@ -216,8 +216,7 @@ namespace PeldaLor.Views
                             // NORVOLIO9075AVA, the MAC to all zeros, isMaster to false and both
                             // links to "OFF". A missing "Unit ID" becomes the 1-based position:
                             // the third entry, with two already added, gets "3". An unknown model
-                            // name throws and drops the rest of the list, and Stackmem is then not
-                            // updated.
+                            // name throws and drops the rest of the list, and Stackmem then stays 0.
                             foreach (var item in entryStackingVMsArray.Children())
                             {
                                 EntryStackingVM entryStackingVM = new EntryStackingVM();
