@@ -940,9 +940,8 @@ namespace RptBatchPrintAgent
             UInt32 aes = 0, rsa = 0, hash = 0;
             string aes_path = "", rsa_path = "";
 
-            // Key settings are chosen by SelectedSwitchUnit, not by WhichStackUnit; this method
-            // does not change SelectedSwitchUnit.
-            switch (ToolConfig.SelectedSwitchUnit)
+            // Key settings are chosen by the unit being built.
+            switch (WhichStackUnit)
             {
                 case 0:
                     isEncrypt = ToolConfig.IsEncrypt;
@@ -1079,9 +1078,8 @@ namespace RptBatchPrintAgent
                 return;
             }
 
-            // The RSA key is read only in modes 0 and 2; in mode 1 the name is checked but the
-            // file is not used.
-            if (action == 0x0 || action == 0x2)
+            // The RSA key is read in modes 0, 1 and 2, which all pass the name check above.
+            if (action == 0x0 || action == 0x1 || action == 0x2)
             {
                 byte[] RSADATA = File.ReadAllBytes(rsa_path);
                 // The key must be 0x108 (264) or 0x188 (392) bytes. A shorter key is padded with

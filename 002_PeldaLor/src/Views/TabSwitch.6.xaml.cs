@@ -318,7 +318,7 @@ namespace PeldaLor.Views
             string Stack_Rsa_path = "";
 
             // Check User's setting, encrypt or not to encrypt
-            switch (ToolConfig.SelectedSwitchUnit)
+            switch (WhichStackUnit)
             {
                 case 0:
                     Stack_IsEncrypt_user = ToolConfig.IsEncrypt;
@@ -493,9 +493,8 @@ namespace PeldaLor.Views
 
                 }
 
-                // Key bytes are read only for flags 0 and 2. Flag 1 passes the name check above
-                // but copies no RSA data here.
-                if (P193_Security_flag == 0 || P193_Security_flag == 2) // Disable Encrypt, SHA only check, Disable RSA only, no need check
+                // Key bytes are read for flags 0, 1 and 2, which all pass the name check above.
+                if (P193_Security_flag == 0 || P193_Security_flag == 1 || P193_Security_flag == 2) // Disable Encrypt, SHA only check, Disable RSA only, no need check
                 {
                     byte[] RSA_OTP_BIN = File.ReadAllBytes(Stack_Rsa_path);
                     // 264 = 8 + 256 bytes (2048-bit) and 392 = 8 + 384 bytes (3072-bit). The
