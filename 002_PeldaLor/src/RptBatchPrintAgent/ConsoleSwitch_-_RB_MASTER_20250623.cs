@@ -1403,9 +1403,13 @@ namespace RptBatchPrintAgent
                         {
 
                             dphy_serdis_struct dphyDtaNew = new dphy_serdis_struct();
-                            // When the direct PHY list is still empty only ports 10 and 11 set a
-                            // mask bit; a first entry for 88 or 99 keeps mask 0.
-                            if (serdisEntry.port == 10)
+                            // When the direct PHY list is still empty, the same mapping is used
+                            // as when it already has entries.
+                            if (serdisEntry.port == 88)
+                                dphyDtaNew.portMask = Convert.ToByte(1);
+                            else if (serdisEntry.port == 99)
+                                dphyDtaNew.portMask = Convert.ToByte(2);
+                            else if (serdisEntry.port == 10)
                                 dphyDtaNew.portMask = Convert.ToByte(4);
                             else if (serdisEntry.port == 11)
                                 dphyDtaNew.portMask = Convert.ToByte(8);

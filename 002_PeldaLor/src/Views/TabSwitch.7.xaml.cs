@@ -240,11 +240,12 @@ namespace PeldaLor.Views
                     else
                     {
                         dphy_serdis_struct tPartdphysEntry = new dphy_serdis_struct();
-                        // When the list starts empty, only codes 10 and 11 set a mask bit here.
-                        // Codes 88 and 99 leave portMask at 0. This differs from the mapping used
-                        // when the list already has entries.
+                        // When the list starts empty, the same mapping is used as when the list
+                        // already has entries.
                         switch (serdisEntry.port)
                         {
+                            case 88: tPartdphysEntry.portMask = Convert.ToByte(1 << 0); break;
+                            case 99: tPartdphysEntry.portMask = Convert.ToByte(1 << 1); break;
                             case 10: tPartdphysEntry.portMask = Convert.ToByte(1 << 2); break;
                             case 11: tPartdphysEntry.portMask = Convert.ToByte(1 << 3); break;
                             default: break;
