@@ -348,6 +348,7 @@ namespace RptBatchPrintAgent
                             StackingConfig.GroupID = stackinginfo["GroupID"].ToString();
                         else StackingConfig.GroupID = "1";  //default         
                         StackingConfig.entryStackingVMs.Clear();
+                        ToolConfig.Stackmem = 0;
                         if (stackinginfo["EntryStackingList"] != null)
                         {
                             JArray stackArray = stackinginfo["EntryStackingList"].ToObject<JArray>();
@@ -383,8 +384,8 @@ namespace RptBatchPrintAgent
                                 else vm.S1 = "OFF";
                                 StackingConfig.entryStackingVMs.Add(vm);
                             }
-                            // Stackmem changes only when the list is present; without it the count
-                            // from an earlier load remains although the list was cleared.
+                            // Stackmem counts the list only when it is present; without it Stackmem
+                            // stays 0, as the list was cleared.
                             ToolConfig.Stackmem = StackingConfig.entryStackingVMs.Count;
                         }
                         int iii = 0;
@@ -939,9 +940,8 @@ namespace RptBatchPrintAgent
             UInt32 aes = 0, rsa = 0, hash = 0;
             string aes_path = "", rsa_path = "";
 
-            // Key settings are chosen by SelectedSwitchUnit, not by WhichStackUnit; this method
-            // does not change SelectedSwitchUnit.
-            switch (ToolConfig.SelectedSwitchUnit)
+            // Key settings are chosen by the unit being built.
+            switch (WhichStackUnit)
             {
                 case 0:
                     isEncrypt = ToolConfig.IsEncrypt;
@@ -1078,9 +1078,8 @@ namespace RptBatchPrintAgent
                 return;
             }
 
-            // The RSA key is read only in modes 0 and 2; in mode 1 the name is checked but the
-            // file is not used.
-            if (action == 0x0 || action == 0x2)
+            // The RSA key is read in modes 0, 1 and 2, which all pass the name check above.
+            if (action == 0x0 || action == 0x1 || action == 0x2)
             {
                 byte[] RSADATA = File.ReadAllBytes(rsa_path);
                 // The key must be 0x108 (264) or 0x188 (392) bytes. A shorter key is padded with
@@ -1404,9 +1403,13 @@ namespace RptBatchPrintAgent
                         {
 
                             dphy_serdis_struct dphyDtaNew = new dphy_serdis_struct();
-                            // When the direct PHY list is still empty only ports 10 and 11 set a
-                            // mask bit; a first entry for 88 or 99 keeps mask 0.
-                            if (serdisEntry.port == 10)
+                            // When the direct PHY list is still empty, the same mapping is used
+                            // as when it already has entries.
+                            if (serdisEntry.port == 88)
+                                dphyDtaNew.portMask = Convert.ToByte(1);
+                            else if (serdisEntry.port == 99)
+                                dphyDtaNew.portMask = Convert.ToByte(2);
+                            else if (serdisEntry.port == 10)
                                 dphyDtaNew.portMask = Convert.ToByte(4);
                             else if (serdisEntry.port == 11)
                                 dphyDtaNew.portMask = Convert.ToByte(8);
