@@ -46,7 +46,6 @@ namespace PeldaLor.Utilities
             bool find_multi_reg;
             bool skip_check;
             byte[] temp_32_pointer = new byte[32];
-            uint unknown_err_point = 0;
             // Indexed by L2 serial number, this array holds the slot each entry was placed in.
             // Entries that were never placed keep 0.
             ushort[] final_l2_index = new ushort[4096];
@@ -165,9 +164,9 @@ namespace PeldaLor.Utilities
                                         // option has already written. Only they are compared.
                                         // Example: mask 0xF0 with bitEn 0xFFFFFF3F gives 0xC0, so
                                         // only bits 6 and 7 must agree.
-                                        uint unknown_err_point2 = (i & (~this.gFinalRegNodeNow.Value.bitEn));
-                                        uint redundant_err_point = ((setRegNodeNow.Value.fieldVal << (setRegNodeNow.Value.bitLsb)) & unknown_err_point2);
-                                        if ((this.gFinalRegNodeNow.Value.regCfgVal & unknown_err_point2) != redundant_err_point)
+                                        uint writtenBits = (i & (~this.gFinalRegNodeNow.Value.bitEn));
+                                        uint newFieldBits = ((setRegNodeNow.Value.fieldVal << (setRegNodeNow.Value.bitLsb)) & writtenBits);
+                                        if ((this.gFinalRegNodeNow.Value.regCfgVal & writtenBits) != newFieldBits)
                                         {
                                             System.Windows.MessageBox.Show("[sm]Redundant Value at AD" + this.gFinalRegNodeNow.Value.regDomain + " Address 0x" + this.gFinalRegNodeNow.Value.regAddr.ToString("X8"), "Error");
                                             this.gFinalRegLstHdr.Clear();
@@ -281,9 +280,9 @@ namespace PeldaLor.Utilities
                                     i = (((i >> firstSetRegNode.Value.bitLsb) << firstSetRegNode.Value.bitLsb));
                                     if (i != (i & this.gFinalRegNodeNow.Value.bitEn))
                                     {
-                                        unknown_err_point = (i & (~this.gFinalRegNodeNow.Value.bitEn));
-                                        uint redundant_err_point = ((firstSetRegNode.Value.fieldVal << (firstSetRegNode.Value.bitLsb)) & unknown_err_point);
-                                        if ((this.gFinalRegNodeNow.Value.regCfgVal & unknown_err_point) != redundant_err_point)
+                                        uint writtenBits = (i & (~this.gFinalRegNodeNow.Value.bitEn));
+                                        uint newFieldBits = ((firstSetRegNode.Value.fieldVal << (firstSetRegNode.Value.bitLsb)) & writtenBits);
+                                        if ((this.gFinalRegNodeNow.Value.regCfgVal & writtenBits) != newFieldBits)
                                         {
                                             System.Windows.MessageBox.Show("[fv]Redundant Value at AD" + this.gFinalRegNodeNow.Value.regDomain + " Address 0x" + this.gFinalRegNodeNow.Value.regAddr.ToString("X8"), "Error");
                                             this.gFinalRegLstHdr.Clear();
@@ -378,8 +377,8 @@ namespace PeldaLor.Utilities
                             // list cleared.
                             if (i != (i & this.gFinalRegNodeNow.Value.bitEn))
                             {
-                                unknown_err_point = (i & (~this.gFinalRegNodeNow.Value.bitEn));
-                                if ((this.gFinalRegNodeNow.Value.regCfgVal & unknown_err_point) != (this.gOCPSWRNodeNow.Value.regCfgVal & unknown_err_point))
+                                uint writtenBits = (i & (~this.gFinalRegNodeNow.Value.bitEn));
+                                if ((this.gFinalRegNodeNow.Value.regCfgVal & writtenBits) != (this.gOCPSWRNodeNow.Value.regCfgVal & writtenBits))
                                 {
                                     errMsg = "filed error!!";
                                     this.gFinalRegLstHdr.Clear();
@@ -966,15 +965,15 @@ namespace PeldaLor.Utilities
                 // Occupancy is one bit per L2 slot, packed 32 to a word. A hash index names the
                 // first slot of an 8-slot bucket, and the first free slot in that bucket is taken.
                 // Example: index 70 gives word 2 and bit 6, so slots 70 to 77 are tried in order.
-                unknown_err_point = temp_32 / 32;
-                byte unknown_err_point3 = (byte)(temp_32 % 32);
+                uint bucketOffset = temp_32 / 32;
+                byte bitOffset = (byte)(temp_32 % 32);
 
                 // LUT bucket size = 8 entries
                 for (j = 0; j < 8; j++)
                 {
-                    if ((g_l2Table_entry_occupied[unknown_err_point] & (0x1 << (unknown_err_point3 + j))) == 0)
+                    if ((g_l2Table_entry_occupied[bucketOffset] & (0x1 << (bitOffset + j))) == 0)
                     {
-                        g_l2Table_entry_occupied[unknown_err_point] |= (uint)(0x1 << (unknown_err_point3 + j));
+                        g_l2Table_entry_occupied[bucketOffset] |= (uint)(0x1 << (bitOffset + j));
                         break;
                     }
                 }
@@ -1033,13 +1032,13 @@ namespace PeldaLor.Utilities
             while (gVlanTableNodeNow != null)
             {
                 //VLAN_bucket_size = 4
-                unknown_err_point = (uint)((gVlanTableNodeNow.Value.vlanID & 0xFF) * 4) / 32;
-                byte unknown_err_point4 = (byte)((uint)((gVlanTableNodeNow.Value.vlanID & 0xFF) * 4) % 32);
+                uint bucketOffset = ((gVlanTableNodeNow.Value.vlanID & 0xFF) * 4) / 32;
+                byte bitOffset = (byte)(((gVlanTableNodeNow.Value.vlanID & 0xFF) * 4) % 32);
                 for (j = (4 - 1); j >= 0; j--)
                 {
-                    if ((g_vlanTable_entry_occupied[unknown_err_point] & (0x1 << (unknown_err_point4 + j))) == 0)
+                    if ((g_vlanTable_entry_occupied[bucketOffset] & (0x1 << (bitOffset + j))) == 0)
                     {
-                        g_vlanTable_entry_occupied[unknown_err_point] |= (uint)(0x1 << (unknown_err_point4 + j));
+                        g_vlanTable_entry_occupied[bucketOffset] |= (uint)(0x1 << (bitOffset + j));
                         break;
                     }
                 }
@@ -1384,12 +1383,11 @@ namespace PeldaLor.Utilities
             for (j = 0; j < 16; j++)
             {
                 temp_32 = 0;
-                unknown_err_point = 1;
                 struct_final_reg temp_reg = new struct_final_reg();
                 for (int l = 0; l < 32; l++)
                 {
                     if (gACLRuleArray[j * 32 + l].reverse == 1)
-                        temp_32 |= unknown_err_point << l;
+                        temp_32 |= 1u << l;
                 }
                 if (temp_32 != 0)
                 {
