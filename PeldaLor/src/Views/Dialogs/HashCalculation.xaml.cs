@@ -67,22 +67,22 @@ namespace PeldaLor.Views.Dialogs
             FileStream fs = new FileStream(ImportImagePath.Text, FileMode.Open);
             if (fs != null)
             {
-                // Two little-endian bytes at this offset give the configuration section length in
+                // Two little-endian bytes at this offset give the firmware section length in
                 // 16-byte blocks; a value of 0x0010 means 256 bytes read from the start of the
                 // file.
                 fs.Seek(262180, SeekOrigin.Begin);
                 byte[] buff1 = new byte[2];
                 fs.Read(buff1, 0, 2);
-                uint condigEnd = (uint)buff1[0] + (uint)(buff1[1]<< 8);
-                condigEnd = condigEnd * 16;
+                uint fwEnd = (uint)buff1[0] + (uint)(buff1[1]<< 8);
+                fwEnd = fwEnd * 16;
                 // A zero block count gives empty buffers, so the hash is taken over no data.
-                byte[] buf1 = new byte[condigEnd];
-                byte[] frame1 = new byte[condigEnd];
+                byte[] buf1 = new byte[fwEnd];
+                byte[] frame1 = new byte[fwEnd];
                 fs.Seek(0, SeekOrigin.Begin);
-                fs.Read(buf1, 0, Convert.ToInt32(condigEnd));
+                fs.Read(buf1, 0, Convert.ToInt32(fwEnd));
                 // Each 16-byte block is byte-reversed before hashing, so the hash covers the image
                 // in the order the device holds it, not file order.
-                for (int i = 0; i < (condigEnd / 16); i++)
+                for (int i = 0; i < (fwEnd / 16); i++)
                 {
                     for (int j = 0; j < 16; j++)
                     {
@@ -90,21 +90,21 @@ namespace PeldaLor.Views.Dialogs
                     }
                 }
 
-                // The next two bytes hold the firmware section length, also counted in 16-byte
-                // blocks.
+                // The next two bytes hold the configuration section length, also counted in
+                // 16-byte blocks.
                 fs.Seek(262182, SeekOrigin.Begin);
                 byte[] buff2 = new byte[2];
                 fs.Read(buff2, 0, 2);
-                uint fwEnd = (uint)buff2[0] + (uint)(buff2[1] << 8);
-                fwEnd = fwEnd * 16;
+                uint configEnd = (uint)buff2[0] + (uint)(buff2[1] << 8);
+                configEnd = configEnd * 16;
 
-                byte[] buf2 = new byte[fwEnd];
-                byte[] frame2 = new byte[fwEnd];
-                // The firmware section starts at this fixed offset, unlike the configuration
+                byte[] buf2 = new byte[configEnd];
+                byte[] frame2 = new byte[configEnd];
+                // The configuration section starts at this fixed offset, unlike the firmware
                 // section, which starts at offset zero.
                 fs.Seek(262240, SeekOrigin.Begin);
-                fs.Read(buf2, 0, Convert.ToInt32(fwEnd));
-                for (int i = 0; i < (fwEnd / 16); i++)
+                fs.Read(buf2, 0, Convert.ToInt32(configEnd));
+                for (int i = 0; i < (configEnd / 16); i++)
                 {
                     for (int j = 0; j < 16; j++)
                     {
@@ -116,25 +116,25 @@ namespace PeldaLor.Views.Dialogs
                 byte[] shavalue = sha256.ComputeHash(frame1);
                 // Only the last four digest bytes are kept, packed big-endian into a uint; the
                 // shift is skipped after the final byte so it stays in range.
-                uint a = 0;
-                uint a2 = 0;
+                uint fwHash = 0;
+                uint configHash = 0;
                 for (int i = 28; i < 32; i++)
                 {
-                    a = a | shavalue[i];
-                    if (i < 31) a = a << 8;
+                    fwHash = fwHash | shavalue[i];
+                    if (i < 31) fwHash = fwHash << 8;
                 }
 
                 byte[] shavalue2 = sha256.ComputeHash(frame2);
                 for (int i = 28; i < 32; i++)
                 {
-                    a2 = a2 | shavalue2[i];
-                    if (i < 31) a2 = a2 << 8;
+                    configHash = configHash | shavalue2[i];
+                    if (i < 31) configHash = configHash << 8;
                 }
 
                 // Hex text without leading zeros, matching the format used for the register values
                 // read back in Verify_Click, because the comparison there is a string comparison.
-                FWHash_Binfile.Text = Convert.ToString(a, 16);
-                ConfigHash_Binfile.Text = Convert.ToString(a2, 16);
+                FWHash_Binfile.Text = Convert.ToString(fwHash, 16);
+                ConfigHash_Binfile.Text = Convert.ToString(configHash, 16);
                 fs.Close();
 
                 // Verify is enabled only after both file hashes exist, since it compares against
