@@ -1854,9 +1854,9 @@ namespace PeldaLor.ViewModels
                         // the default stream gate row built in the constructor.
                         bool _entryValidBool = false;
                         string _AdminGateState = "Closed";
-                        string _AdminGS_TO_GUI = "";
+                        string _OperGS_TO_GUI = "";
                         string _AdminIPV = "Bypass";
-                        string _AdminIPV_TO_GUI = "";
+                        string _OperIPV_TO_GUI = "";
                         string _gateControlListEnable = "Disabled";
                         bool _gateControlListEnable_isEnable = false;
                         string _GateClose_RXState = "Disabled";
@@ -1930,7 +1930,7 @@ namespace PeldaLor.ViewModels
                                 this.ExecLogsWriter("OK");
                                 // The operational state goes into the read-only column, separate
                                 // from the admin state above.
-                                _AdminGS_TO_GUI = (_operGateState == 1) ? "Open" : "Closed";
+                                _OperGS_TO_GUI = (_operGateState == 1) ? "Open" : "Closed";
                             }
                             else
                             {
@@ -1983,7 +1983,7 @@ namespace PeldaLor.ViewModels
                                 this.ExecLogsWriter("OK");
                                 // The operational IPV fills the read-only column beside the admin
                                 // IPV.
-                                _AdminIPV_TO_GUI = int2Ipv(_operIPV);
+                                _OperIPV_TO_GUI = int2Ipv(_operIPV);
                             }
                             else
                             {
@@ -2085,7 +2085,7 @@ namespace PeldaLor.ViewModels
                         // The argument order must follow the EntryPsfpStreamGateVM constructor.
                         // _GateClose_OCState is read but not passed here. Only the octets-exceeded
                         // status reaches the row.
-                        EntryPsfpStreamGateVM entry = new EntryPsfpStreamGateVM((uint)i, _entryValidBool, _AdminGateState, _AdminGS_TO_GUI,  _AdminIPV, _AdminIPV_TO_GUI,  _gateControlListEnable, _gateControlListEnable_isEnable, _GateClose_RXState, _GateClose_RXStatus, _GateClose_OCStatus);
+                        EntryPsfpStreamGateVM entry = new EntryPsfpStreamGateVM((uint)i, _entryValidBool, _AdminGateState, _OperGS_TO_GUI,  _AdminIPV, _OperIPV_TO_GUI,  _gateControlListEnable, _gateControlListEnable_isEnable, _GateClose_RXState, _GateClose_RXStatus, _GateClose_OCStatus);
                         int rowIndex = i;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
