@@ -118,7 +118,7 @@ namespace PeldaLor.ViewModels
             ExecLogsWriter("Port QOS - Set Port " + portQos.PortNum + " Qos Priority:");
 
             int value;
-            uint portId;
+            uint priority;
 
             // Outside binary mode, the connection is checked first. A failed check ends the
             // command before any SDK call.
@@ -135,12 +135,10 @@ namespace PeldaLor.ViewModels
                 }
             }
 
-            // Despite its name, portId carries the priority value. The port number goes separately
-            // as the first argument.
-            portId = (uint)PriDecPriority;
+            priority = PriDecPriority;
             try
             {
-                value = (int)privevio_qos_portPri_set((uint)portQos.PortNum, portId);
+                value = (int)privevio_qos_portPri_set((uint)portQos.PortNum, priority);
                 if (value == 0)
                     ExecLogsWriter("OK");
                 else
@@ -167,7 +165,7 @@ namespace PeldaLor.ViewModels
             RuntimeExecLogs = new StringWriter();
             ExecLogsWriter("Get Port " + portQos.PortNum + " Qos Priority");
             int value;
-            uint portId;
+            uint priority;
 
             if (NotBinaryMode)
             {
@@ -181,7 +179,7 @@ namespace PeldaLor.ViewModels
                 }
             }
 
-            portId = PriDecPriority;
+            priority = PriDecPriority;
 
             ExecLogsWriter("Get Priority:");
 
@@ -189,9 +187,9 @@ namespace PeldaLor.ViewModels
             {
                 // The SDK return code is not checked. Whatever the out parameter holds is written
                 // to PriDecPriority and logged.
-                value = (int)privevio_qos_portPri_get((uint)portQos.PortNum, out portId);
-                PriDecPriority = portId;
-                ExecLogsWriter(portId.ToString());
+                value = (int)privevio_qos_portPri_get((uint)portQos.PortNum, out priority);
+                PriDecPriority = priority;
+                ExecLogsWriter(priority.ToString());
             }
             catch (Exception ex)
             {
