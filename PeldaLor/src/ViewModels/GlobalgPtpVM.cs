@@ -728,12 +728,11 @@ namespace PeldaLor.ViewModels
             ExecLogsNewLine();
             try
             {
-                // The loop variable is named port, but it is passed where the SDK expects a domain
-                // ID, so it covers IDs 0 to 2.
-                for (UInt32 port = 0; port < 3; port++)
+                // The SDK takes a domain ID here, so the loop covers IDs 0 to 2.
+                for (UInt32 domainId = 0; domainId < 3; domainId++)
                 {
-                    ExecLogsWriter("Port " + port + " : ");
-                    ret = ptp_operlogsyncintval_set(port, OperLogSyncInt);
+                    ExecLogsWriter("Port " + domainId + " : ");
+                    ret = ptp_operlogsyncintval_set(domainId, OperLogSyncInt);
                     ret = ret * (-1);
                     if (ret == 0)
                     {
