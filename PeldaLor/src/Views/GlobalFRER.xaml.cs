@@ -28,7 +28,7 @@ namespace PeldaLor.Views
 
             // Starts on the Global view; the DarkGray background marks the active tab and Gray the
             // inactive ones, and each click handler below repeats this pattern.
-            GlobalPfspContentControl.Content = new GlobalFrerGlobal(this.globalFrerVM);
+            GlobalFrerContentControl.Content = new GlobalFrerGlobal(this.globalFrerVM);
             Global_Btn.Background = Brushes.DarkGray;
             StreamIdentify_Btn.Background = Brushes.Gray;
             Counters_Btn.Background = Brushes.Gray;
@@ -36,7 +36,7 @@ namespace PeldaLor.Views
 
         private void GlobalBtn_Click(object sender, RoutedEventArgs e)
         {
-            GlobalPfspContentControl.Content = new GlobalFrerGlobal(globalFrerVM);
+            GlobalFrerContentControl.Content = new GlobalFrerGlobal(globalFrerVM);
             Global_Btn.Background = Brushes.DarkGray;
             StreamIdentify_Btn.Background = Brushes.Gray;
             Counters_Btn.Background = Brushes.Gray;
@@ -46,7 +46,7 @@ namespace PeldaLor.Views
         {
             // A new sub-view is built on every click; its controls (the range text boxes too) show
             // the shared view model, so nothing entered is lost when switching away.
-            GlobalPfspContentControl.Content = new GlobalFrerStream(globalFrerVM);
+            GlobalFrerContentControl.Content = new GlobalFrerStream(globalFrerVM);
             Global_Btn.Background = Brushes.Gray;
             StreamIdentify_Btn.Background = Brushes.DarkGray;
             Counters_Btn.Background = Brushes.Gray;
@@ -54,7 +54,7 @@ namespace PeldaLor.Views
 
         private void CountersBtn_Click(object sender, RoutedEventArgs e)
         {
-            GlobalPfspContentControl.Content = new GlobalFrerCounters(globalFrerVM);
+            GlobalFrerContentControl.Content = new GlobalFrerCounters(globalFrerVM);
             Global_Btn.Background = Brushes.Gray;
             StreamIdentify_Btn.Background = Brushes.Gray;
             Counters_Btn.Background = Brushes.DarkGray;
