@@ -572,11 +572,11 @@ namespace PeldaLor.ViewModels
                     S_isIntfCheck = ToolConfig.IsIntfCheck_S3;
                     break;              
             }
-            // When the flag is true, every entry is checked even though the comment below says
-            // "Delete All". When it is false, every entry is unchecked.
+            // When the flag is true, every entry is checked. When it is false, every entry is
+            // unchecked.
             if (S_isIntfCheck)
             {
-                //Delete All
+                //Select All
                 foreach (EntryRoutingInterfaceVM item in RoutingInterfaceList.ToArray())
                 {
                     item.IsCheck = true;
@@ -584,7 +584,7 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                //Select All
+                //Delete All
                 foreach (EntryRoutingInterfaceVM item in RoutingInterfaceList.ToArray())
                 {
                     item.IsCheck = false;
@@ -616,7 +616,7 @@ namespace PeldaLor.ViewModels
             }
             if (S_isStaCheck)
             {
-                //Delete All
+                //Select All
                 foreach (EntryRoutingStaticVM item in RoutingStaticList.ToArray())
                 {
                     item.IsCheck = true;
@@ -624,7 +624,7 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                //Select All
+                //Delete All
                 foreach (EntryRoutingStaticVM item in RoutingStaticList.ToArray())
                 {
                     item.IsCheck = false;
@@ -656,7 +656,7 @@ namespace PeldaLor.ViewModels
             }
             if (S_isMultiCheck)
             {
-                //Delete All
+                //Select All
                 foreach (EntryRoutingMultiVM item in RoutingMultiList.ToArray())
                 {
                     item.IsCheck = true;
@@ -664,7 +664,7 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                //Select All
+                //Delete All
                 foreach (EntryRoutingMultiVM item in RoutingMultiList.ToArray())
                 {
                     item.IsCheck = false;
@@ -696,7 +696,7 @@ namespace PeldaLor.ViewModels
             }
             if (S_isNetCheck)
             {
-                //Delete All
+                //Select All
                 foreach (EntryRoutingNetVM item in RoutingNetworkList.ToArray())
                 {
                     item.IsCheck = true;
@@ -704,7 +704,7 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                //Select All
+                //Delete All
                 foreach (EntryRoutingNetVM item in RoutingNetworkList.ToArray())
                 {
                     item.IsCheck = false;
@@ -736,7 +736,7 @@ namespace PeldaLor.ViewModels
             }
             if (S_isUniCheck)
             {
-                //Delete All
+                //Select All
                 foreach (EntrySpecialUnicastVM item in RoutingUniList.ToArray())
                 {
                     item.IsCheck = true;
@@ -744,7 +744,7 @@ namespace PeldaLor.ViewModels
             }
             else
             {
-                //Select All
+                //Delete All
                 foreach (EntrySpecialUnicastVM item in RoutingUniList.ToArray())
                 {
                     item.IsCheck = false;
