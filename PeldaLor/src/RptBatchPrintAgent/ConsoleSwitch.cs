@@ -388,7 +388,7 @@ namespace RptBatchPrintAgent
                             // stays 0, as the list was cleared.
                             ToolConfig.Stackmem = StackingConfig.entryStackingVMs.Count;
                         }
-                        int iii = 0;
+                        int flagIndex = 0;
                         // StkPortEnbl holds two flags per unit, S0 at 2u and S1 at 2u+1, so eight
                         // flags cover four units. A fifth entry throws IndexOutOfRangeException,
                         // which the catch swallows.
@@ -398,10 +398,10 @@ namespace RptBatchPrintAgent
                         {
                             // Both "OFF" and "N/A" mean the stacking port is unused.
                             if (vm.S0 != "OFF" && vm.S0 != "N/A")
-                                ToolConfig.StkPortEnbl[iii] = true;
+                                ToolConfig.StkPortEnbl[flagIndex] = true;
                             if (vm.S1 != "OFF" && vm.S1 != "N/A")
-                                ToolConfig.StkPortEnbl[iii + 1] = true;
-                            iii += 2;
+                                ToolConfig.StkPortEnbl[flagIndex + 1] = true;
+                            flagIndex += 2;
                         }
                     }
                     catch (Exception)

@@ -44,7 +44,7 @@ namespace PeldaLor.ViewModels
         /// PeldaLor_SDK6620.dll; both DLLs must be present for readback to load.
         /// </summary>
         [DllImport("PeldaLor_SDK906X.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int privevio_spiflash_read(uint adress, uint len, byte[] buf);
+        public static extern int privevio_spiflash_read(uint flashAddress, uint len, byte[] buf);
 
         [DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int NORVOLIO906X_REGIF_I2C_READ(uint regAddr, ref uint regVal);
@@ -357,19 +357,19 @@ namespace PeldaLor.ViewModels
                         // Reads 512 chunks of 1024 bytes, or 512 KiB, starting at flash address
                         // 512 * 1024. Chunk n goes to flash 0x80000 + n*1024 and buffer offset
                         // n*1024.
-                        byte[] aab = new byte[512 * 1024];
-                        uint adress = 512 * 1024;
-                        uint adress1 = 0;
+                        byte[] readback = new byte[512 * 1024];
+                        uint flashAddress = 512 * 1024;
+                        uint bufferOffset = 0;
                         for (uint cnt = 0; cnt < 512; cnt++)
                         {
                             byte[] tmp = new byte[1024];
                             // The SDK return code is ignored, so a failed chunk leaves zeros in
                             // the output without stopping the loop.
-                            privevio_spiflash_read(adress, 1024, tmp);
-                            Array.Copy(tmp, 0, aab, adress1, 1024);
-                            adress += 1024;
-                            adress1 += 1024;
-                            Console.WriteLine(adress1);
+                            privevio_spiflash_read(flashAddress, 1024, tmp);
+                            Array.Copy(tmp, 0, readback, bufferOffset, 1024);
+                            flashAddress += 1024;
+                            bufferOffset += 1024;
+                            Console.WriteLine(bufferOffset);
 
                             // Each queued update captures the loop variable cnt. Updates that run
                             // later can show a higher count than the chunk just read.
@@ -382,7 +382,7 @@ namespace PeldaLor.ViewModels
                         }
                         // The file is written relative to the current working directory and
                         // overwrites any earlier readback.
-                        File.WriteAllBytes("flash_readback.bin", aab);
+                        File.WriteAllBytes("flash_readback.bin", readback);
                     }
                     catch (Exception)
                     {

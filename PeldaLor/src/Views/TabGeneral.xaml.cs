@@ -749,14 +749,14 @@ namespace PeldaLor.Views
             try
             {
                 // Loop through all loaded modules (DLL) in the application process
-                foreach (System.Diagnostics.ProcessModule pinv in System.Diagnostics.Process.GetCurrentProcess().Modules)
+                foreach (System.Diagnostics.ProcessModule module in System.Diagnostics.Process.GetCurrentProcess().Modules)
                 {
 
-                    if (pinv.ModuleName == moduleName)
+                    if (module.ModuleName == moduleName)
                     {
 
                         // Unload (De-Reference) the output DLL (based on Module (DLL) name)
-                        FreeLibrary(pinv.BaseAddress);
+                        FreeLibrary(module.BaseAddress);
 
                     }
                 }
@@ -812,7 +812,7 @@ namespace PeldaLor.Views
                 string destDllPath = Path.Combine(thisAppPath, dll_name);
                 // The first DLL found in the revision folder is the one copied, so each folder is
                 // expected to hold a single SDK library.
-                string[] asdf1 = Directory.GetFiles(filepath, "*.dll");
+                string[] sdkDllFiles = Directory.GetFiles(filepath, "*.dll");
 
                 // A failed delete is only reported. File.Copy still tries to overwrite the file
                 // because overwrite is true.
@@ -827,7 +827,7 @@ namespace PeldaLor.Views
                         MessageBox.Show(ioErr.Message);
                     }
                 }
-                File.Copy(asdf1[0], destDllPath, true);
+                File.Copy(sdkDllFiles[0], destDllPath, true);
 
                 // Loading by bare name searches the application directory first, so the file just
                 // copied is the one loaded. The P/Invoke declarations for PeldaLor_SDK6620.dll
