@@ -794,10 +794,10 @@ namespace PeldaLor.Views.Dialogs
                         fsr_hashcfg.Read(buf_img_len_re, 0, 2);
                         uint img_length_re = ((((uint)(buf_img_len_re[1]) << 8) + buf_img_len_re[0]) << 4);
 
-                        byte[] img_buf_cfg = new byte[img_length_re];
-                        byte[] sign_buf_cfg = new byte[img_length_re];
+                        byte[] img_buf_fw = new byte[img_length_re];
+                        byte[] sign_buf_fw = new byte[img_length_re];
                         fsr_hashcfg.Seek(0x0, SeekOrigin.Begin);
-                        fsr_hashcfg.Read(img_buf_cfg, 0,(int) img_length_re);
+                        fsr_hashcfg.Read(img_buf_fw, 0,(int) img_length_re);
 
                         // Each 16-byte block is reversed byte by byte before hashing. For example,
                         // bytes 00..0F become 0F..00. A length that is not a multiple of 16 leaves
@@ -805,7 +805,7 @@ namespace PeldaLor.Views.Dialogs
                         for (int i = 0; i < img_length_re / 16; ++i)
                         {
                             for (int j = 0; j < 16; j++)
-                                sign_buf_cfg[16 * i + j] = img_buf_cfg[(16 * i) + (15 - j)];
+                                sign_buf_fw[16 * i + j] = img_buf_fw[(16 * i) + (15 - j)];
                         }
 
 
@@ -827,9 +827,9 @@ namespace PeldaLor.Views.Dialogs
                         }
 
                         // SHA-256 is always used here, whatever hash mode is selected for signing.
-                        SHA256 fwHash = new SHA256CryptoServiceProvider();
+                        SHA256 sha256 = new SHA256CryptoServiceProvider();
 
-                        byte[] sign_fw = fwHash.ComputeHash(sign_buf_cfg);
+                        byte[] sign_fw = sha256.ComputeHash(sign_buf_fw);
                         fsr_hashcfg.Seek(0x40058, SeekOrigin.Begin);
 
                         // Only the last four bytes (28..31) of each SHA-256 digest are kept. The
@@ -840,7 +840,7 @@ namespace PeldaLor.Views.Dialogs
                             fsr_hashcfg.WriteByte(sign_fw[i]);
                         }
 
-                        byte[] cfgHash = fwHash.ComputeHash(sec_cfg_buf2);
+                        byte[] cfgHash = sha256.ComputeHash(sec_cfg_buf2);
                         fsr_hashcfg.Seek(0x4005C, SeekOrigin.Begin);
 
                         for (int i = 28; i < 32; ++i)
