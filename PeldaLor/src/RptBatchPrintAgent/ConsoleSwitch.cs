@@ -1144,38 +1144,38 @@ namespace RptBatchPrintAgent
             
             // The 32-byte header starts with 0x99 0x88 and is written right after the calibration
             // pattern, at 0x40020.
-            byte[] ootm = Enumerable.Repeat((byte)0xff, 32).ToArray();
-            ootm[0] = 0x99;
-            ootm[1] = 0x88;
+            byte[] Stack_Data = Enumerable.Repeat((byte)0xff, 32).ToArray();
+            Stack_Data[0] = 0x99;
+            Stack_Data[1] = 0x88;
 
             // When Cfglen is set, bit 2 of byte 3 is cleared; otherwise the byte stays 0xFF.
             if (ToolConfig.Cfglen)
-                ootm[3] = 0xFB;
+                Stack_Data[3] = 0xFB;
 
             // Firmware length in 16-byte units, rounded up, e.g. 0x1234 bytes gives (0x1234 + 15)
             // >> 4 = 0x124. The two bytes stored cover up to 0xFFFF units.
             UInt32 len = (uint)((fw.Length + 15) >> 4);
 
             // The lengths are stored little-endian: low byte first, then high byte.
-            ootm[4] = (byte)(len & 0xFF);
-            ootm[5] = (byte)((len & 0xFF00) >> 8);
-            ootm[2] = (byte)(ootm[2] & 0xff); // default normal boot
+            Stack_Data[4] = (byte)(len & 0xFF);
+            Stack_Data[5] = (byte)((len & 0xFF00) >> 8);
+            Stack_Data[2] = (byte)(Stack_Data[2] & 0xff); // default normal boot
 
             // OTP data length in 16-byte units, rounded up and stored little-endian in bytes 6 and
             // 7.
-            ootm[6] = (byte)(((ToolConfig.QUARIREN_OTP_data_Len + 15) >> 4) & 0xFF);
-            ootm[7] = (byte)((((ToolConfig.QUARIREN_OTP_data_Len + 15) >> 4) & 0xFF00) >> 8);
+            Stack_Data[6] = (byte)(((ToolConfig.QUARIREN_OTP_data_Len + 15) >> 4) & 0xFF);
+            Stack_Data[7] = (byte)((((ToolConfig.QUARIREN_OTP_data_Len + 15) >> 4) & 0xFF00) >> 8);
 
             // Clearing bit 1 of byte 2 marks the OTP data as present whenever its length is
             // positive.
             if (ToolConfig.QUARIREN_OTP_data_Len > 0)//OTP HW
-                ootm[2] = (byte)(ootm[2] & 0xfd); //enable otp function
+                Stack_Data[2] = (byte)(Stack_Data[2] & 0xfd); //enable otp function
             // Bits 4 and 5 of byte 2 are cleared on every image, whatever the OTP length.
-            ootm[2] = (byte)(ootm[2] & 0xcf); //diable otp function
+            Stack_Data[2] = (byte)(Stack_Data[2] & 0xcf); //diable otp function
 
             for (int i = 0; i < 32; i++)
             {
-                fm3_1.WriteByte(ootm[i]);
+                fm3_1.WriteByte(Stack_Data[i]);
             }
 
             // OTP data is written in full at 0x40060, followed directly by its one-byte checksum.

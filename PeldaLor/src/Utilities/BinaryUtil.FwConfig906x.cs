@@ -45,7 +45,7 @@ namespace PeldaLor.Utilities
             uint temp_32;
             bool find_multi_reg;
             bool skip_check;
-            byte[] temp_32_pointer = new byte[32];
+            byte[] Stack_Data = new byte[32];
             // Indexed by L2 serial number, this array holds the slot each entry was placed in.
             // Entries that were never placed keep 0.
             ushort[] final_l2_index = new ushort[4096];
@@ -1632,43 +1632,43 @@ namespace PeldaLor.Utilities
                 // there.
                 for (j = 0; j < 32; j++)
                 {
-                    temp_32_pointer[j] = 0xFF;
+                    Stack_Data[j] = 0xFF;
                 }
 
-                temp_32_pointer[0] = 0x99;
-                temp_32_pointer[1] = 0x88;
+                Stack_Data[0] = 0x99;
+                Stack_Data[1] = 0x88;
                 if (ToolConfig.Cfglen)
                 {
-                    temp_32_pointer[3] = 0xFB;
+                    Stack_Data[3] = 0xFB;
                 }
                 // Boot mode 0 stores a firmware length of zero. Any other boot mode stores the
                 // firmware length computed above, in 16-byte units, two bytes low first.
                 if (gBootUpModeSelIdx == 0)
                 {
-                    temp_32_pointer[4] = 0;
-                    temp_32_pointer[5] = 0;
+                    Stack_Data[4] = 0;
+                    Stack_Data[5] = 0;
                 }
                 else
                 {
-                    temp_32_pointer[4] = (byte)(temp_32 & 0xFF);
-                    temp_32_pointer[5] = (byte)((temp_32 & 0xFF00) >> 8);
-                    temp_32_pointer[2] &= 0xFF;
+                    Stack_Data[4] = (byte)(temp_32 & 0xFF);
+                    Stack_Data[5] = (byte)((temp_32 & 0xFF00) >> 8);
+                    Stack_Data[2] &= 0xFF;
                 }
                 // Bytes 6 and 7 hold the configuration length in 16-byte units, rounded up, in the
                 // same form used by the stack unit fields.
-                temp_32_pointer[6] = (byte)(((g_final_config_length + 15) >> 4) & 0xFF);
-                temp_32_pointer[7] = (byte)((((g_final_config_length + 15) >> 4) & 0xFF00) >> 8);
+                Stack_Data[6] = (byte)(((g_final_config_length + 15) >> 4) & 0xFF);
+                Stack_Data[7] = (byte)((((g_final_config_length + 15) >> 4) & 0xFF00) >> 8);
                 // Bit 1 of byte 2 is cleared only when there is configuration data.
                 if (g_final_config_length != 0)
                 {
-                    temp_32_pointer[2] &= 0xFD;
+                    Stack_Data[2] &= 0xFD;
                 }
                 // Every calibration branch ends at 0x40020, so the header always lands at 0x40020
                 // to 0x4003F. This means the per-unit length fields at 0x40030 to 0x40035 lie
                 // inside it.
                 for (j = 0; j < 32; j++)
                 {
-                    fstream.WriteByte(temp_32_pointer[j]);
+                    fstream.WriteByte(Stack_Data[j]);
                 }
 
                 // The PHY flash header, 16 bytes at 0x40040, must be written before the firmware
