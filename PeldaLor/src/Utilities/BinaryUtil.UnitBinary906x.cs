@@ -38,7 +38,7 @@ namespace PeldaLor.Utilities
 
             // 512 rules and the two templates, all unused: the ACL pages set their rules through
             // the SDK.
-            struct_aclRule_info_form_906x[] aclRules = new struct_aclRule_info_form_906x[512];
+            struct_aclRule_info_form_906x[] aclRules = new struct_aclRule_info_form_906x[PRIVEVIO_906x_ACL_RULE_MAX];
             for (int i = 0; i < aclRules.Length; i++)
                 aclRules[i] = new struct_aclRule_info_form_906x();
             struct_aclTemplate_info_form_906x[] aclTemplates = new struct_aclTemplate_info_form_906x[2];

@@ -114,8 +114,8 @@ namespace PeldaLor.Utilities
     public class struct_aclRule_info_form
     {
         public ushort ruleStatus;
-        public ushort[] rule_mask = new ushort[9];
-        public ushort[] rule_hit_value = new ushort[9];
+        public ushort[] rule_mask = new ushort[DataType.PRIVEVIO_ACL_TEMPLFIELD_MAX];
+        public ushort[] rule_hit_value = new ushort[DataType.PRIVEVIO_ACL_TEMPLFIELD_MAX];
         public ushort acl_hit_action;
         public uint acl_action_aif;
         public bool enPolicer;
@@ -128,8 +128,8 @@ namespace PeldaLor.Utilities
     public class struct_aclRule_info_form_906x
     {
         public ushort ruleStatus;
-        public ushort[] rule_mask = new ushort[12];
-        public ushort[] rule_hit_value = new ushort[12];
+        public ushort[] rule_mask = new ushort[DataType.PRIVEVIO_906x_ACL_TEMPLFIELD_MAX];
+        public ushort[] rule_hit_value = new ushort[DataType.PRIVEVIO_906x_ACL_TEMPLFIELD_MAX];
         public ushort[] acl_hit_action = new ushort[3];
         public uint[] acl_action_aif = new uint[3];
         public ushort[] acl_action_list = new ushort[4];
@@ -143,8 +143,8 @@ namespace PeldaLor.Utilities
     /// <summary>A 904x ACL template: the field index and status of its nine slots.</summary>
     public class struct_aclTemplate_info_form
     {
-        public uint[] templateIndex = new uint[9];
-        public uint[] templateStatus = new uint[9];
+        public uint[] templateIndex = new uint[DataType.PRIVEVIO_ACL_TEMPLFIELD_MAX];
+        public uint[] templateStatus = new uint[DataType.PRIVEVIO_ACL_TEMPLFIELD_MAX];
     }
 
     /// <summary>A 906x ACL template, handed to the generator with the rules.</summary>

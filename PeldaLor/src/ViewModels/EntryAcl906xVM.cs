@@ -29,7 +29,7 @@ namespace PeldaLor.ViewModels
         /// </summary>
         public EntryAcl906xVM()
         {
-            ComboField = new string[12];
+            ComboField = new string[Utilities.DataType.PRIVEVIO_906x_ACL_TEMPLFIELD_MAX];
             Action = "";
             Action1 = "";
             Action2 = "";

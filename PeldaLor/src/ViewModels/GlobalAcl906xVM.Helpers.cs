@@ -235,22 +235,22 @@ namespace PeldaLor.ViewModels
             {
                 case "otag":
                     // Throws if val is null or has fewer than 10 words. The dump allocates 12.
-                    displayAif = pActAif.val[4].ToString("X8");
+                    displayAif = pActAif.val[BPI_AIF_OTAG].ToString("X8");
                     break;
                 case "itag":
-                    displayAif = pActAif.val[5].ToString("X8");
+                    displayAif = pActAif.val[BPI_AIF_ITAG].ToString("X8");
                     break;
                 case "priormk":
-                    displayAif = pActAif.val[6].ToString("X8");
+                    displayAif = pActAif.val[BPI_AIF_PRIORMK].ToString("X8");
                     break;
                 case "redir":
-                    displayAif = pActAif.val[7].ToString("X8");
+                    displayAif = pActAif.val[BPI_AIF_REDIR].ToString("X8");
                     break;
                 case "dscprmk":
-                    displayAif = pActAif.val[8].ToString("X8");
+                    displayAif = pActAif.val[BPI_AIF_DSCP].ToString("X8");
                     break;
                 case "prioasn":
-                    displayAif = pActAif.val[9].ToString("X8");
+                    displayAif = pActAif.val[BPI_AIF_PRIORASN].ToString("X8");
                     break;
                 default:
                     displayAif = "";

@@ -118,7 +118,7 @@ namespace PeldaLor.ViewModels
                     ExecutingResult = RuntimeExecLogs.ToString();
                     return;
                 }
-                if (!uint.TryParse(entry.VID, out value) || value > 4095)
+                if (!uint.TryParse(entry.VID, out value) || value > DataType.TOOL_MAX_VLAN_ID)
                 {
                     ExecLogsWriter("Entry " + i + ": Invalid VID " + entry.VID);
                     ExecutingResult = RuntimeExecLogs.ToString();

@@ -165,7 +165,7 @@ namespace PeldaLor.ViewModels
             if (entry.LutType == "Multicast" && !isGroup)
                 return "Multicast entry with a unicast MAC address";
             uint vid, fid, port;
-            if (!uint.TryParse(entry.VID, out vid) || vid > 4095)
+            if (!uint.TryParse(entry.VID, out vid) || vid > DataType.TOOL_MAX_VLAN_ID)
                 return "Invalid VID " + entry.VID;
             if (!uint.TryParse(entry.FId, out fid) || fid > 15)
                 return "Invalid FID " + entry.FId;

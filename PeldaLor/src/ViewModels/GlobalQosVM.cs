@@ -32,7 +32,7 @@ namespace PeldaLor.ViewModels
                     {
                         uint[] queues = { entry.Column0, entry.Column1, entry.Column2, entry.Column3,
                                           entry.Column4, entry.Column5, entry.Column6, entry.Column7 };
-                        for (int pri = 0; pri < 8; pri++)
+                        for (int pri = 0; pri < PRIVEVIO_MAX_NUM_OF_PRIORITY; pri++)
                         {
                             if (queues[pri] >= PRIVEVIO_MAX_NUM_OF_QUEUE)
                             {

@@ -100,7 +100,7 @@ namespace PeldaLor.ViewModels
         public virtual void addEntry()
         {
             RuntimeExecLogs = new System.IO.StringWriter();
-            for (uint vid = 1; vid <= 4095; vid++)
+            for (uint vid = 1; vid <= DataType.TOOL_MAX_VLAN_ID; vid++)
             {
                 if (!EntryVlanList.Any(x => x.VID == vid.ToString()))
                 {
@@ -147,7 +147,7 @@ namespace PeldaLor.ViewModels
         private string checkEntry(EntryVlanVM entry, int index)
         {
             uint vid;
-            if (!uint.TryParse(entry.VID, out vid) || vid < 1 || vid > 4095)
+            if (!uint.TryParse(entry.VID, out vid) || vid < 1 || vid > DataType.TOOL_MAX_VLAN_ID)
                 return "Invalid VID " + entry.VID;
             for (int j = 0; j < index; j++)
             {
