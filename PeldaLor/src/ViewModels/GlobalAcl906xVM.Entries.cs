@@ -748,7 +748,7 @@ namespace PeldaLor.ViewModels
                 if (uint.TryParse(startIdx, out startVal))
                 {
                     // Both indices are limited to 0..0x1FF, which is 0..511.
-                    if (Convert.ToUInt32(startIdx) > 0x1FF)
+                    if (startVal > 0x1FF)
                     {
                         MessageBox.Show("Start Index out of range");
                         return;
@@ -762,7 +762,7 @@ namespace PeldaLor.ViewModels
                 uint endVal;
                 if (uint.TryParse(endIdx, out endVal))
                 {
-                    if (Convert.ToUInt32(endIdx) > 0x1FF)
+                    if (endVal > 0x1FF)
                     {
                         MessageBox.Show("End Index out of range");
                         return;
@@ -1187,7 +1187,7 @@ namespace PeldaLor.ViewModels
                 uint startVal;
                 if (uint.TryParse(startIdx, out startVal))
                 {
-                    if (Convert.ToUInt32(startIdx) > 3)
+                    if (startVal > 3)
                     {
                         MessageBox.Show("L3 Format Out of Range");
                         return;

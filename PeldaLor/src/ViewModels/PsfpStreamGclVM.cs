@@ -829,7 +829,6 @@ namespace PeldaLor.ViewModels
             }
             catch (Exception)
             {
-                fs = null;
             }
             if (fs == null)
             {
