@@ -134,14 +134,14 @@ namespace PeldaLor.Tests
         }
 
         [Fact]
-        public void StackOfTwoWithAValidManualListIsHandedToTheSdkAndWritesTheBootImage()
+        public void StackOfTwoWithAValidManualListIsHandedToTheSdkAndWritesTheBootImageOfEachUnit()
         {
             WriteStackOfTwo(true, false);
             File.WriteAllBytes(Path.Combine(dir, "fw.bin"), new byte[16]);
             string output = Run("cfg.json fw.bin 1 0 True");
             Assert.DoesNotContain("Save to Bin", output);
             Assert.Contains("Generate OTP Programming Image success!", output);
-            Assert.Equal(new[] { "OTP_Boot_Image.bin" }, Written());
+            Assert.Equal(new[] { "OTP_Boot_Image.bin", "OTP_Boot_Image_S1.bin" }, Written().OrderBy(name => name));
         }
     }
 

@@ -1114,9 +1114,10 @@ namespace RptBatchPrintAgent
             }
 
             // OpenOrCreate does not truncate, so a longer file from an earlier run keeps its bytes
-            // beyond 0x60000. Every unit writes to this same file name, so the last unit generated
-            // is the one left on disk.
-            FileStream fm3 = new FileStream("OTP_Boot_Image.bin", FileMode.OpenOrCreate);
+            // beyond 0x60000. Each unit writes its own file, named as its configuration is: unit 0
+            // OTP_Boot_Image.bin, unit n OTP_Boot_Image_Sn.bin.
+            string imageName = WhichStackUnit == 0 ? "OTP_Boot_Image.bin" : "OTP_Boot_Image_S" + WhichStackUnit + ".bin";
+            FileStream fm3 = new FileStream(imageName, FileMode.OpenOrCreate);
             fm3.Seek(0, SeekOrigin.Begin);
             // The image is first filled with 0xFF up to 0x60000, so every region not written later
             // keeps 0xFF and the file reaches full size even if it held shorter data before.
@@ -1124,7 +1125,7 @@ namespace RptBatchPrintAgent
                 fm3.WriteByte(0xff);
             fm3.Close();
             byte[] fw = File.ReadAllBytes(ToolConfig.FirmwarePath);
-            FileStream fm3_1 = new FileStream("OTP_Boot_Image.bin", FileMode.OpenOrCreate);
+            FileStream fm3_1 = new FileStream(imageName, FileMode.OpenOrCreate);
             fm3_1.Seek(0, SeekOrigin.Begin);
             // The firmware is copied from offset 0. A firmware longer than 0x40000 would be
             // overwritten by the fixed blocks that follow.

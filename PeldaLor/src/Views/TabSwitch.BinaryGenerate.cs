@@ -521,7 +521,10 @@ namespace PeldaLor.Views
                     OTP_data[197] = 0xFB; // Disable Dual booting check
                 }
 
-                FileStream F1 = new FileStream("OTP_Boot_Image.bin", FileMode.OpenOrCreate); // Clean FW area
+                // Each unit writes its own image, named as its configuration is: unit 0
+                // OTP_Boot_Image.bin, unit n OTP_Boot_Image_Sn.bin.
+                string imageName = WhichStackUnit == 0 ? "OTP_Boot_Image.bin" : "OTP_Boot_Image_S" + WhichStackUnit + ".bin";
+                FileStream F1 = new FileStream(imageName, FileMode.OpenOrCreate); // Clean FW area
                 F1.Seek(0, SeekOrigin.Begin);
                 // Fills the first 393216 bytes (0x60000) with 0xFF so that any gap reads as erased
                 // flash. OpenOrCreate does not truncate, so bytes beyond this length in an
@@ -530,7 +533,7 @@ namespace PeldaLor.Views
                 F1.Close();
 
                 byte[] fw_bin = File.ReadAllBytes(ToolConfig.FirmwarePath);
-                FileStream fwStream = new FileStream("OTP_Boot_Image.bin", FileMode.OpenOrCreate);
+                FileStream fwStream = new FileStream(imageName, FileMode.OpenOrCreate);
                 fwStream.Seek(0, SeekOrigin.Begin);
                 // Firmware is written from offset 0. It has to fit below 0x40000, because the
                 // flash timing and stack data are written there next.
