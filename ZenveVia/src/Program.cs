@@ -102,8 +102,8 @@ namespace ZenveVia
 
         static int runFlashProcess(FlashOptions opts)
         {
-            // Starts as IO (0), so a thrown exception leaves the code at 0 and the process still
-            // exits with success after printing the message.
+            // Starts as IO (0); a thrown exception prints its message and ends the process with
+            // ERR_API, so the shell does not see a failed flash as a success.
             int exitCode = (int)Program.RETURN.IO;
 
             try
@@ -116,6 +116,7 @@ namespace ZenveVia
             {
                 Console.WriteLine("An exception was thrown.");
                 Console.WriteLine(e.Message);
+                exitCode = (int)RETURN.ERR_API;
 
                 // Exception.Data is never null, so Count is safe to read; the block prints only
                 // when the thrower attached key/value details.

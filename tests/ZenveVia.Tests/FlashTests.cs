@@ -97,6 +97,21 @@ namespace ZenveVia.Tests
         }
 
         [Fact]
+        public void FlashOfAFileThatCannotBeReadExitsWithErrApi()
+        {
+            // A sysfs attribute that only takes writes: it exists and has a length, but opening it
+            // to read is refused, to root too, once the switch has answered.
+            using (var veth = new Veth(5))
+            {
+                veth.StartSwitch(Path.GetTempFileName() + ".got");
+                var (code, output) = Run($"flash -m {veth.Mac} -f /sys/bus/platform/drivers_probe");
+                Assert.Equal(11, code);
+                Assert.Contains("Connection success", output);
+                Assert.Contains("An exception was thrown.", output);
+            }
+        }
+
+        [Fact]
         public void FlashOfEmptyFileExitsWithFileEmpty()
         {
             string file = Path.GetTempFileName();
