@@ -55,15 +55,14 @@ namespace PeldaLor.Views.Dialogs
         }
 
         /// <summary>
-        /// Assumes the row of the changed combo box is also the grid's SelectedItem. If no row is
-        /// selected, the cast gives null and the next line throws.
+        /// Sets the firewall of the row the changed combo box stands in, which is its DataContext,
+        /// whether or not the grid has a row selected.
         /// </summary>
         private void FirewallSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBox comboBox = sender as ComboBox;
-            if (comboBox.SelectedItem != null)
+            if (comboBox.SelectedItem != null && comboBox.DataContext is EntrySpecialUnicastVM entrySpecialUnicastVM)
             {
-                EntrySpecialUnicastVM entrySpecialUnicastVM = (EntrySpecialUnicastVM)this.RoutingUniList.SelectedItem;
                 entrySpecialUnicastVM.UcFirewall = (comboBox.SelectedItem.ToString() == "ON" ? true : false);
             }
         }
