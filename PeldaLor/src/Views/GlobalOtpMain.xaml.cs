@@ -36,13 +36,13 @@ namespace PeldaLor.Views
                 deviceMI.Style = findstyle;
                 deviceMI.Background = (Brush)bc.ConvertFrom("#1C1C1C");
                 deviceMI.Foreground = Brushes.LightGray;
-                // GetMacAddress is called outside the try block, so only the conversion below is
-                // guarded.
-                MacAddress mac = device.GetMacAddress();
                 byte[] macResult = new byte[6];
                 // 支持IP的過濾器版本無法取MAC，會raise exception
                 try
                 {
+                    // Reading the MAC is guarded with its conversion, so an adapter whose MAC
+                    // cannot be read falls back to zeros below.
+                    MacAddress mac = device.GetMacAddress();
                     // ToValue holds the 48-bit address in the low bits. On a little-endian
                     // machine, GetBytes puts the lowest byte first, so the first 6 bytes are kept
                     // and then reversed into wire order. Example: 0x001122334455 gives 55 44 33 22

@@ -113,9 +113,9 @@ namespace PeldaLor.Views
                 // Holds the adapter MAC in wire order, octet 0 first, for the SMAC boxes and
                 // vm.SourceMac.
                 byte[] macResult_byte = new byte[6];
-                macResult = device.GetMacAddress();
                 try
                 {
+                    macResult = device.GetMacAddress();
                     // The 48-bit MAC value is widened to long, and GetBytes lays it out
                     // least-significant byte first on little-endian machines. The first 6 bytes
                     // are the MAC reversed. Example: 00:E0:4C:12:34:56 gives 56 34 12 4C E0 00,
