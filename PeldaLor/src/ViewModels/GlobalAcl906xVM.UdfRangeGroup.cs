@@ -596,7 +596,7 @@ namespace PeldaLor.ViewModels
                                 // This call's result is not negated, unlike the other SDK calls.
                                 // It is passed to the SdkError lookup exactly as the SDK returns
                                 // it.
-                                retVal = privevio_acl_spmRange_set(rangeIndexInt32, out spmChk);
+                                retVal = privevio_acl_spmRange_set(rangeIndexInt32, ref spmChk);
                             }
                             catch (Exception ex)
                             {

@@ -175,10 +175,8 @@ namespace PeldaLor.ViewModels
 
                             try
                             {
-                                // port is passed as out, so the mask prepared above is not
-                                // guaranteed to reach the SDK; the call may overwrite port instead
-                                // of reading it.
-                                callRes = privevio_acl_spmRange_set(index, out port);
+                                // port is passed by ref, so the cleared mask above reaches the SDK.
+                                callRes = privevio_acl_spmRange_set(index, ref port);
                             }
                             catch (Exception ex)
                             {

@@ -91,7 +91,7 @@ namespace PeldaLor.ViewModels
 		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
 		public static extern Int32 privevio_acl_ipRange_get(UInt32 index, out privevio_range_ipType_e type, out UInt32 upper, out UInt32 lower);
 		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
-		public static extern Int32 privevio_acl_spmRange_set(UInt32 index, out privevio_portmask_s mask);
+		public static extern Int32 privevio_acl_spmRange_set(UInt32 index, ref privevio_portmask_s mask);
 		[DllImport("PeldaLor_SDK6620.dll", CallingConvention = CallingConvention.Cdecl)]
 		public static extern Int32 privevio_acl_spmRange_get(UInt32 index, out privevio_portmask_s mask);
 		/// <summary>
