@@ -1478,6 +1478,9 @@ namespace PeldaLor.ViewModels
                                                         case 6:
                                                             real_ipv6 = "0000:0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5];
                                                             break;
+                                                        case 7:
+                                                            real_ipv6 = "0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6];
+                                                            break;
                                                     }
                                                 }
                                                 else if ((strSplit3[0] != "") && (strSplit3[1] == ""))
@@ -1756,6 +1759,9 @@ namespace PeldaLor.ViewModels
                                                         break;
                                                     case 6:
                                                         real_ipv6_dip = "0000:0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5];
+                                                        break;
+                                                    case 7:
+                                                        real_ipv6_dip = "0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6];
                                                         break;
                                                 }
                                             }
@@ -2079,6 +2085,9 @@ namespace PeldaLor.ViewModels
                                                         case 6:
                                                             real_ipv6_dip = "0000:0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5];
                                                             break;
+                                                        case 7:
+                                                            real_ipv6_dip = "0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6];
+                                                            break;
                                                     }
                                                 }
                                                 else if ((strSplit3[0] != "") && (strSplit3[1] == ""))
@@ -2387,6 +2396,9 @@ namespace PeldaLor.ViewModels
                                                                 break;
                                                             case 6:
                                                                 real_ipv6_dip = "0000:0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5];
+                                                                break;
+                                                            case 7:
+                                                                real_ipv6_dip = "0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6];
                                                                 break;
                                                         }
                                                     }
@@ -2807,6 +2819,9 @@ namespace PeldaLor.ViewModels
                                                             break;
                                                         case 6:
                                                             real_ipv6_dip = "0000:0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5];
+                                                            break;
+                                                        case 7:
+                                                            real_ipv6_dip = "0000:" + strSplit4[0] + ":" + strSplit4[1] + ":" + strSplit4[2] + ":" + strSplit4[3] + ":" + strSplit4[4] + ":" + strSplit4[5] + ":" + strSplit4[6];
                                                             break;
                                                     }
                                                 }
