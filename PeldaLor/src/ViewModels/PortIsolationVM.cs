@@ -189,9 +189,17 @@ namespace PeldaLor.ViewModels
 
                 int ret;
 
-                // The return code is not checked, so the mask is read and shown even if the call
-                // failed.
+                // The driver returns zero or a negative code, negated as in portIsolationSet. On a
+                // failure its name is shown and the mask on screen stays as it was.
                 ret = privevio_port_isolation_get((uint)portIsolation.PortNum, out portmask);
+                ret = ret * -1;
+                if (ret != 0)
+                {
+                    ExecLogsWriter(Enum.GetName(typeof(SdkError), ret));
+                    ExecLogsNewLine();
+                    ExecutingResult = RuntimeExecLogs.ToString();
+                    return;
+                }
 
                 // Only bits 0 to 14 are read back; higher bits in the word are ignored.
                 BitArray bitArray = new BitArray(new int[] { portmask.bits[0] });
