@@ -1816,30 +1816,42 @@ namespace PeldaLor.ViewModels
                     ExecLogsWriter(Enum.GetName(typeof(SdkError), result));
                 ExecLogsNewLine();
 
-                // The single sys-time flag sets both the enable and basic-mode selections. Any
-                // value other than 0 or 1 leaves both unchanged.
+                // The sys-time flag sets the enable selection. Any value other than 0 or 1
+                // leaves it unchanged.
                 if (psys_time_en is 1)
                 {
                     globalPtp9075.SelectedEnableSync = "Enable";
-                    globalPtp9075.SelectedBasicMode = "Enable";
                 }
                 else if (psys_time_en is 0)
                 {
                     globalPtp9075.SelectedEnableSync = "Disable";
-                    globalPtp9075.SelectedBasicMode = "Disable";
                 }
+
+                // The basic mode is the port mode the sync step writes to every port: 2 for
+                // P2P TC+BC, 4 for GM. Any other value leaves the selection unchanged.
+                byte portmode;
+                result = ptp_PORTMODE_get(0, out portmode);
+                if (result == 0)
+                    ExecLogsWriter(" OK");
+                else
+                    ExecLogsWriter(Enum.GetName(typeof(SdkError), result));
+                ExecLogsNewLine();
+                if (portmode == 2)
+                    globalPtp9075.SelectedBasicMode = "P2P TC+BC";
+                else if (portmode == 4)
+                    globalPtp9075.SelectedBasicMode = "GM";
 
                 // Getting Slave0 port id of domain 0.
                 byte portid;
-                // Slave ports are read by domain id 0, 1 and 2. The number is stored as text, for
-                // example "4" for port 4.
+                // Slave ports are read by domain id 0, 1 and 2. The number is stored as the port's
+                // name in the slave menus, for example "Port4" for port 4.
                 result = ptp_slaveportid_get(0, out portid);
                 if (result == 0)
                     ExecLogsWriter(" OK");
                 else
                     ExecLogsWriter(Enum.GetName(typeof(SdkError), result));
                 ExecLogsNewLine();
-                globalPtp9075.SelectedSlave0 = portid.ToString();
+                globalPtp9075.SelectedSlave0 = "Port" + portid;
 
                 // Getting Slave1 port id of domain 1.
                 result = ptp_slaveportid_get(1, out portid);
@@ -1848,7 +1860,7 @@ namespace PeldaLor.ViewModels
                 else
                     ExecLogsWriter(Enum.GetName(typeof(SdkError), result));
                 ExecLogsNewLine();
-                globalPtp9075.SelectedSlave1 = portid.ToString();
+                globalPtp9075.SelectedSlave1 = "Port" + portid;
 
                 // Getting Slave2 port id of domain 2.
                 result = ptp_slaveportid_get(2, out portid);
@@ -1857,7 +1869,7 @@ namespace PeldaLor.ViewModels
                 else
                     ExecLogsWriter(Enum.GetName(typeof(SdkError), result));
                 ExecLogsNewLine();
-                globalPtp9075.SelectedSlave2 = portid.ToString();
+                globalPtp9075.SelectedSlave2 = "Port" + portid;
 
                 // Getting domain numbers.
                 byte domainnum;
@@ -1921,12 +1933,11 @@ namespace PeldaLor.ViewModels
                     ExecLogsWriter(Enum.GetName(typeof(SdkError), result));
                 ExecLogsNewLine();
 
-                // Bit i of the map marks port i, for example 0x0009 gives ports 0 and 3. Only true
-                // is written, so boxes already checked stay checked when their bit is clear.
+                // Bit i of the map marks port i, for example 0x0009 gives ports 0 and 3. Each box
+                // takes its bit, so a port whose bit is clear is unchecked.
                 for (int i = 0; i < 15; i++)
                 {
-                    if (((1 << i) & domain) != 0)
-                        globalPtp9075.Slave0JoinedPtpPorts[i] = true;
+                    globalPtp9075.Slave0JoinedPtpPorts[i] = ((1 << i) & domain) != 0;
                 }
                 result = ptp_domainmap_get(1, out domain);
                 if (result == 0)
@@ -1937,8 +1948,7 @@ namespace PeldaLor.ViewModels
 
                 for (int i = 0; i < 15; i++)
                 {
-                    if (((1 << i) & domain) != 0)
-                        globalPtp9075.Slave1JoinedPtpPorts[i] = true;
+                    globalPtp9075.Slave1JoinedPtpPorts[i] = ((1 << i) & domain) != 0;
                 }
 
                 result = ptp_domainmap_get(2, out domain);
@@ -1949,8 +1959,7 @@ namespace PeldaLor.ViewModels
                 ExecLogsNewLine();
                 for (int i = 0; i < 15; i++)
                 {
-                    if (((1 << i) & domain) != 0)
-                        globalPtp9075.Slave2JoinedPtpPorts[i] = true;
+                    globalPtp9075.Slave2JoinedPtpPorts[i] = ((1 << i) & domain) != 0;
                 }
             }
             catch (Exception e)
@@ -5091,6 +5100,7 @@ namespace PeldaLor.ViewModels
             RuntimeExecLogs = new StringWriter();
             int result;
             byte enable;
+            _TAICFG_S cfg = new _TAICFG_S();
             if (NotBinaryMode)  //Save in JSON if the current IF is not BINARY
             {
                 bool result1 = ToolConfig.CheckConn(); //Check connection as well.
@@ -5104,19 +5114,24 @@ namespace PeldaLor.ViewModels
 
             try
             {
+                // The 0/1 enable flag ticks the pin's box. The clock source is the clk_sel of the
+                // channel's TAI configuration, read next when the flag was read.
                 result = ptp_ppsenable_get(0, out enable);
+                GPIOB1 = enable == 1;
+                if (result == 0)
+                    result = ptp_tai_cfg_get(0, out cfg);
 
                 // The values 0..4 map to the same clock names used for clk_sel in
                 // gpioB19075Execute. Any other value leaves the selection unchanged.
-                if (enable == 0)
+                if (cfg.clk_sel == 0)
                     SelectedGPIOB1 = "Master";
-                else if (enable == 1)
+                else if (cfg.clk_sel == 1)
                     SelectedGPIOB1 = "Local";
-                else if (enable == 2)
+                else if (cfg.clk_sel == 2)
                     SelectedGPIOB1 = "Slave 0";
-                else if (enable == 3)
+                else if (cfg.clk_sel == 3)
                     SelectedGPIOB1 = "Slave 1";
-                else if (enable == 4)
+                else if (cfg.clk_sel == 4)
                     SelectedGPIOB1 = "Slave 2";
 
                 ExecLogsWriter("Getting GPIOB1 Data :");
@@ -5128,19 +5143,23 @@ namespace PeldaLor.ViewModels
                 ExecLogsNewLine();
 
                 result = ptp_ppsenable_get(1, out enable);
+                GPIOB2 = enable == 1;
+                cfg = new _TAICFG_S();
+                if (result == 0)
+                    result = ptp_tai_cfg_get(1, out cfg);
 
-                if (enable == 0)
+                if (cfg.clk_sel == 0)
                     SelectedGPIOB2 = "Master";
-                else if (enable == 1)
+                else if (cfg.clk_sel == 1)
                     SelectedGPIOB2 = "Local";
-                else if (enable == 2)
+                else if (cfg.clk_sel == 2)
                     SelectedGPIOB2 = "Slave 0";
-                else if (enable == 3)
+                else if (cfg.clk_sel == 3)
                     SelectedGPIOB2 = "Slave 1";
-                else if (enable == 4)
+                else if (cfg.clk_sel == 4)
                     SelectedGPIOB2 = "Slave 2";
 
-                ExecLogsWriter("Getting GPIOB1 Data :");
+                ExecLogsWriter("Getting GPIOB2 Data :");
                 if (result == 0)
                     ExecLogsWriter(" OK");
                 else
