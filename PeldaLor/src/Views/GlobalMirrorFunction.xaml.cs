@@ -53,10 +53,9 @@ namespace PeldaLor.Views
                     MirrorRxPort12.Visibility = Visibility.Hidden;
                     MirrorRxPort13.Visibility = Visibility.Hidden;
                     MirrorRxPort14.Visibility = Visibility.Hidden;
-                    // && binds tighter than ||, so ports 0 to 3 are hidden for 9068BA, and for any
-                    // chip outside 9068AV2, 9068AV3 and 9068AVA. Those three chips keep ports 0 to
-                    // 3.
-                    if (Savedchip != NORVOLIO9068AV2 && Savedchip != NORVOLIO9068AV3 && Savedchip != NORVOLIO9068AVA || Savedchip == NORVOLIO9068BA)
+                    // The 9068 chips (AV2, AV3, AVA and BA) also lose ports 0 to 3, as on the
+                    // session 2 page.
+                    if (Savedchip == NORVOLIO9068AV2 || Savedchip == NORVOLIO9068AV3 || Savedchip == NORVOLIO9068AVA || Savedchip == NORVOLIO9068BA)
                     {
                         label_MirrorRx0.Visibility = Visibility.Hidden;
                         label_MirrorRx1.Visibility = Visibility.Hidden;
