@@ -1828,8 +1828,8 @@ namespace PeldaLor.Views
 
         /// <summary>
         /// Limits the speed menu to what the interface on the button allows. SGMII gets 10M, 100M
-        /// and 1000M, and keeps its current speed. HISGMII is fixed at 2.5G. Any other value, such
-        /// as USXGMII, is fixed at 5G.
+        /// and 1000M, and keeps its current speed unless that is 2.5G or 5G, which becomes 1000M.
+        /// HISGMII is fixed at 2.5G. Any other value, such as USXGMII, is fixed at 5G.
         /// </summary>
         private void JudgeSerdesMode(PortGeneral906xVM portGeneral906XVM)
         {
@@ -1841,6 +1841,8 @@ namespace PeldaLor.Views
                 mbps_10.Visibility=Visibility.Visible;
                 mbps_100.Visibility=Visibility.Visible;
                 mbps_1000.Visibility = Visibility.Visible;
+                if (portGeneral906XVM.SelectedSpeed == "2.5G" || portGeneral906XVM.SelectedSpeed == "5G")
+                    portGeneral906XVM.SelectedSpeed = "1000M";
             }
             else if(portif=="HISGMII")
             {
