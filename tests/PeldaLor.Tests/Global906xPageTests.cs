@@ -138,6 +138,19 @@ namespace PeldaLor.Tests
         }
 
         [Fact]
+        public void PhyMasterPreambleIsSavedAndASavedPageWithoutItLoads32()
+        {
+            EmptyGlobalSections("GlobalPhyMaster");
+            ConfigObj["ViewModels"]["Global_S2"]["GlobalPhyMaster"]["InputPhyID"] = new JArray(1, 2, 3, 4);
+            var phy = new GlobalPhyMasterVM();
+            Assert.Equal(32u, phy.SelectedPreamble);
+
+            phy.InputPreamble.Execute("8");
+            Assert.Equal(ToolError.TOOL_ERR_OK, phy.SaveConfig());
+            Assert.Equal(8u, new GlobalPhyMasterVM().SelectedPreamble);
+        }
+
+        [Fact]
         public void AclTemplateGroupsAndTablesRoundTrip()
         {
             EmptyGlobalSections("GlobalAcl906x");

@@ -501,7 +501,9 @@ namespace PeldaLor.ViewModels
                 }
                 // ToArray copies the four IDs in slot order; slot k is the ID used for "PHY k".
                 byte[] PhyIDArray = InputPhyID.ToArray();
-                ret = privevio_mdx_init(PhyIDArray, (byte)SelectPower_Rate, 0x03);
+                // The preamble goes as its place in the menu's 0, 8, 16, 32 bits: the default 32
+                // is 0x03.
+                ret = privevio_mdx_init(PhyIDArray, (byte)SelectPower_Rate, (byte)Array.IndexOf(new uint[] { 0, 8, 16, 32 }, SelectedPreamble));
                 // The SDK reports failure as a negative code, so it is negated to match the
                 // positive SdkError values. GetName returns null for a code SdkError does not
                 // define.
@@ -3183,6 +3185,7 @@ namespace PeldaLor.ViewModels
                         // SaveConfig stores the rate as a string; the explicit (uint) conversion
                         // from a JToken also accepts a numeric string such as "5".
                         SelectPower_Rate = GloablPhyMasterJson["SelectPower_Rate"] != null ? (uint)GloablPhyMasterJson["SelectPower_Rate"] : 5;
+                        globalPhyMaster.SelectedPreamble = GloablPhyMasterJson["SelectedPreamble"] != null ? (uint)GloablPhyMasterJson["SelectedPreamble"] : 32;
                         // Each remaining key is optional and falls back to the same value the
                         // constructor uses when the key is absent.
                         globalPhyMaster.SelectedPhyIdMode = GloablPhyMasterJson["SelectedPhyIdMode"] != null ? GloablPhyMasterJson["SelectedPhyIdMode"].ToString() : "PHY 0";
@@ -3232,6 +3235,7 @@ namespace PeldaLor.ViewModels
                     rosPhyTestJson["InputPhyID"] = JArray.FromObject(InputPhyID);
                     // Stored as a string; loadJsonConfig converts it back with a uint cast.
                     rosPhyTestJson["SelectPower_Rate"] = SelectPower_Rate.ToString();
+                    rosPhyTestJson["SelectedPreamble"] = SelectedPreamble.ToString();
                     rosPhyTestJson["SelectedPhyIdMode"] = SelectedPhyIdMode;
                     rosPhyTestJson["PhyAddr"] = PhyAddr;
                     rosPhyTestJson["PhyVal"] = PhyVal;
