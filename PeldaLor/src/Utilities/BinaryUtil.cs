@@ -144,7 +144,7 @@ namespace PeldaLor.Utilities
         /// One byte length per firw config item. The order must follow the field layout the lengths
         /// are applied to.
         /// </summary>
-        byte[] fw_cfg_items_len = {    1, 1, 1, 1, 1, 4, 4, 1,
+        byte[] fw_cfg_items_len = {    1, 1, 1, 1, 1, 1, 4, 4, 1,
                                        2, 1, 4, 2, 2, 1, 4 ,1,4,1,1,1,1,1,1,
                                        2,2,2,2,2,2,2,2,2,2,1,1,2,1,1,1,1,4,1,1};
 
