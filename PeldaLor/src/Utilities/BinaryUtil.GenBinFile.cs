@@ -20,7 +20,11 @@ namespace PeldaLor.Utilities {
             int[] doffset = new int[10];
             int[] reg_offset = new int[10];
             int[] reg_item_size = new int[10];
+            // The firmware config bank starts erased, 0xFF, as flash does: no port reads as
+            // disabled until a byte says so.
             byte[] fw_data_bankN = new byte[gFWCfgLen];
+            for (int i1 = 0; i1 < gFWCfgLen; i1++)
+                fw_data_bankN[i1] = 0xFF;
             gFWCfgChanged = false;
             gFWCfgAdded = false;
             ushort portdisable;
