@@ -24,6 +24,7 @@ namespace PeldaLor.Tests
             var ptp = new GlobalPtp9075VM();
             ptp.PortNumRemappingEnable = true;
             ptp.PortNumRemapping[5] = 4;
+            ptp.AsCapableMaskDef = "0xZZ";
             ptp.DelayTh_NanoSec = 0;
             ptp.PacketDestAddr = "01:80:C2:00:00";
             ptp.PacketEtherType = "0x5FF";
@@ -33,6 +34,9 @@ namespace PeldaLor.Tests
 
             string log = ptp.ExecutingResult;
             Assert.StartsWith("Port Number remapping: Repeated Value", log);
+            // An unreadable domain 1 mask is not sent as 0, which would drop every port from domain 1.
+            Assert.Contains("asCapableMask: Invalid Format", log);
+            Assert.DoesNotContain("ptp_protocolPortmask_set", log);
             Assert.Contains("Delay threshold unit: Input Nanoseconds Overflow.", log);
             Assert.Contains("Invalid MAC Address", log);
             Assert.Contains("Input EtherType Overflow", log);

@@ -3403,13 +3403,17 @@ namespace PeldaLor.ViewModels
             {
                 copyresult = 0;
                 // Domains 0 and 2 stay at 0x7FFF, all 15 ports. Only the domain 1 mask comes from
-                // the user. If parsing fails, domain 1 keeps 0 and the call is still made.
+                // the user. If parsing fails, string2uint logs the reason and no call is made.
                 portmask = new ushort[] { 0x7FFF, 0x0, 0x7FFF };
 
                 // Call convert function for converting string to uint.
                 if (string2uint(AsCapableMaskDef, out copyresult))
                 {
                     portmask[1] = (ushort)copyresult;
+                }
+                else
+                {
+                    return;
                 }
 
                 // Call SDK function.
