@@ -49,11 +49,12 @@ namespace PeldaLor.Tests
                 + "\",\"SavedIF\":\"BINARY\"},\"GlobalOtp\":{" + otp + "}" + more + "},\"Port\":{}}}");
         }
 
-        /// <summary>A manual stacking list of units 1 and 2, their S0 ports linked to each other.</summary>
+        /// <summary>A manual stacking list of units 1 and 2, their S0 ports linked to each other and their
+        /// S1 ports unused ("OFF" on unit 1, "N/A" on unit 2).</summary>
         private void WriteStackOfTwo(bool master1, bool master2)
         {
             Func<int, bool, string> unit = (id, master) => "{\"Model\":\"NORVOLIO9075AVA\",\"MAC Address\":\"00:E0:4C:00:00:0" + id
-                + "\",\"isMaster\":\"" + master + "\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + (3 - id) + "\",\"S1 Link To\":\"OFF\"}";
+                + "\",\"isMaster\":\"" + master + "\",\"Unit ID\":\"" + id + "\",\"S0 Link To\":\"" + (3 - id) + "\",\"S1 Link To\":\"" + (id == 1 ? "OFF" : "N/A") + "\"}";
             WriteJson("NORVOLIO9075AVA", "", ",\"TabStacking\":{\"GroupID\":\"1\",\"EntryStackingList\":[" + unit(1, master1) + "," + unit(2, master2) + "]}");
         }
 

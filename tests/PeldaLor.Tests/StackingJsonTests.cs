@@ -22,7 +22,7 @@ namespace PeldaLor.Tests
             // The form TabSwitch's export and the console write: isMaster as bool text.
             LoadStacking(JArray.Parse(@"[
                 { ""Model"": ""NORVOLIO9072AVA"", ""MAC Address"": ""00:E0:4C:00:00:01"", ""isMaster"": ""True"", ""Unit ID"": ""1"", ""S0 Link To"": ""2"", ""S1 Link To"": ""OFF"" },
-                { ""Model"": ""NORVOLIO9068AVA"", ""MAC Address"": ""00:E0:4C:00:00:02"", ""isMaster"": ""False"", ""Unit ID"": ""2"", ""S0 Link To"": ""OFF"", ""S1 Link To"": ""1"" } ]"));
+                { ""Model"": ""NORVOLIO9068AVA"", ""MAC Address"": ""00:E0:4C:00:00:02"", ""isMaster"": ""False"", ""Unit ID"": ""2"", ""S0 Link To"": ""N/A"", ""S1 Link To"": ""1"" } ]"));
 
             var vm = new GlobalStackingVM();
 

@@ -1608,7 +1608,7 @@ namespace RptBatchPrintAgent
 
         /// <summary>
         /// Valid only with exactly one master, unique MAC addresses and unit IDs, and every link
-        /// that is not "OFF" answered by the target unit linking back to this one.
+        /// that is not "OFF" or "N/A" answered by the target unit linking back to this one.
         /// </summary>
         public bool CheckManual()
         {
@@ -1646,9 +1646,8 @@ namespace RptBatchPrintAgent
                 }
                 for (int i = 0; i < StackingConfig.entryStackingVMs.Count; i++)
                 {
-                    // Only "OFF" counts as unlinked here, so an "N/A" link fails unless a unit's
-                    // ID equals "N/A".
-                    if (StackingConfig.entryStackingVMs[i].S0 != "OFF")
+                    // "OFF" and "N/A" both mean the stacking port is unused, as in the loader.
+                    if (StackingConfig.entryStackingVMs[i].S0 != "OFF" && StackingConfig.entryStackingVMs[i].S0 != "N/A")
                     {
                         bool flag_exist = false;
                         for (int j = 0; j < StackingConfig.entryStackingVMs.Count; j++)
@@ -1670,7 +1669,7 @@ namespace RptBatchPrintAgent
                             return false;
                         }
                     }
-                    if (StackingConfig.entryStackingVMs[i].S1 != "OFF")
+                    if (StackingConfig.entryStackingVMs[i].S1 != "OFF" && StackingConfig.entryStackingVMs[i].S1 != "N/A")
                     {
                         bool flag_exist = false;
                         for (int j = 0; j < StackingConfig.entryStackingVMs.Count; j++)

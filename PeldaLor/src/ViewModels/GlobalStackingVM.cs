@@ -1232,7 +1232,7 @@ namespace PeldaLor.ViewModels
 
         /// <summary>
         /// The manual list must have exactly one master, unique MACs and unique unit IDs. Each S0
-        /// or S1 link must also be reciprocated. A link value holds the neighbour's unit ID, and
+        /// or S1 link that is not "OFF" or "N/A" must also be reciprocated. A link value holds the neighbour's unit ID, and
         /// that neighbour must point back through either of its ports. For example, unit 1 with S0
         /// = "2" needs unit 2 to have S0 or S1 = "1".
         /// </summary>
@@ -1282,9 +1282,9 @@ namespace PeldaLor.ViewModels
 
             for (int i = 0; i < StackingList.Count; i++)
             {
-                // Only "OFF" exempts a port here. Any other value, including "N/A", must name a
-                // linked unit. SetOnTool treats "N/A" as off only when copying the flags.
-                if (StackingList[i].S0 != "OFF")
+                // "OFF" and "N/A" exempt a port, as when SetOnTool copies the flags. Any other
+                // value must name a linked unit.
+                if (StackingList[i].S0 != "OFF" && StackingList[i].S0 != "N/A")
                 {
                     bool found = false;
                     for (int j = 0; j < StackingList.Count; j++)
@@ -1308,7 +1308,7 @@ namespace PeldaLor.ViewModels
                         return false;
                     }
                 }
-                if (StackingList[i].S1 != "OFF")
+                if (StackingList[i].S1 != "OFF" && StackingList[i].S1 != "N/A")
                 {
                     bool found = false;
                     for (int j = 0; j < StackingList.Count; j++)
